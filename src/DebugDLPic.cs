@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DebugDLPic : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () 
+	{
+	}
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+using System;
+
+public static class NotificationsAndroid
+{
+    static AndroidJavaClass pluginClass;
+    static DateTime startTime = new DateTime(1970, 1, 1).AddHours((DateTime.Now - DateTime.UtcNow).TotalHours);
+
+    public static void Init()
+    {
+        pluginClass = new AndroidJavaClass("com.tb.notification.NotificationUnityPlugin");
+
+        pluginClass.CallStatic("_init");       
+    }
+
+    public static void SetDefaultStrings()
+    {
+        pluginClass.CallStatic("_setDefaultStrings");
+    }
+
+    public static void SetRepeatingNotification(int id, DateTime timeToFire, long millisToRepeat)
+    {
+        pluginClass.CallStatic("_scheduleRepeatingNotification", id, GetMillisFromDate(timeToFire), millisToRepeat);
+    }
+
+    public static void SetRepeatingNotification(int id, DateTime timeToFire, long millisToRepeat, string status, string title, string content)
+    {
+        pluginClass.CallStatic("_scheduleRepeatingNotification", id, GetMillisFromDate(timeToFire), millisToRepeat, status, title, content);
+    }
+
+    public static void SetNotification(int id, DateTime timeToFire)
+    {
+        pluginClass.CallStatic("_scheduleNotification", id, GetMillisFromDate(timeToFire));
+    }
+
+    public static void SetNotification(int id, DateTime timeToFire, string status, string title, string content)
+    {
+        pluginClass.CallStatic("_scheduleNotification", id, GetMillisFromDate(timeToFire), status, title, content);
+    }
+
+    public static void SetNotification(int id, int dayOfWeek, int hour, int minute)
+    {
+        pluginClass.CallStatic("_scheduleNotification", id, dayOfWeek, hour, minute);
+    }
+
+    public static void SetNotification(int id, int dayOfWeek, int hour, int minute, string status, string title, string content)
+    {
+        pluginClass.CallStatic("_scheduleNotification", id, dayOfWeek, hour, minute, status, title, content);
+    }
+
+    public static void Clear(int id)
+    {
+        pluginClass.CallStatic("_clear", id);
+    }
+
+    public static void ClearFew(int count, bool clearExisting = true)
+    {
+        pluginClass.CallStatic("_clearAll", count, clearExisting);
+    }
+
+    public static void ClearAll(bool clearExisting = true)
+    {
+        pluginClass.CallStatic("_clearAll", clearExisting);
+    }    
+
+    private static long GetMillisFromDate(DateTime date)
+    {
+        return (long)((date - startTime).TotalMilliseconds);
+    }    
+}
