@@ -11,7 +11,8 @@ public class GameTrigger : MonoBehaviour {
 		Miss,
 		Gate,
 		Keeper,
-		Goal
+		Goal,
+		Out
 	};
 
 	public TextMesh combo;

@@ -166,7 +166,7 @@ public class Initializator : MonoBehaviour
 		gameController.ui = ui;
 
 		
-		Transform tempTransform = Instantiate(booster) as Transform;
+		Transform tempTransform = Instantiate(this.booster) as Transform;
 		tempTransform.name = "Booster";
 		SPBooster booster = tempTransform.GetComponent<SPBooster>();
 		booster.levelController = levelController.transform;

@@ -5,6 +5,7 @@
  * plays the video, and the reward event credits 15 gold. The static instance lets other code
  * toggle canShow through CanShowPromo.
  */
+using MIVEFEN.MoPubLib;
 using UnityEngine;
 using System;
 

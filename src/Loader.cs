@@ -1,3 +1,4 @@
+using MIVEFEN.MoPubLib;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

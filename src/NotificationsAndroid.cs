@@ -13,6 +13,11 @@ public static class NotificationsAndroid
         pluginClass.CallStatic("_init");       
     }
 
+    public static int GetCurrNum()
+    {
+        return pluginClass.CallStatic<int>("_getCurrNum");
+    }
+
     public static void SetDefaultStrings()
     {
         pluginClass.CallStatic("_setDefaultStrings");
@@ -38,6 +43,19 @@ public static class NotificationsAndroid
         pluginClass.CallStatic("_scheduleNotification", id, GetMillisFromDate(timeToFire), status, title, content);
     }
 
+    public static void SetNotification(string id, DateTime timeToFire, string status, string title, string content)
+    {
+        pluginClass.CallStatic("_scheduleNotification", id, GetMillisFromDate(timeToFire), status, title, content);
+    }
+
+    public static void SetNotification(int id, string idString, DateTime timeToFire, long millisToRepeat, string status, string title, string content, bool vibrate, string customSoundId)
+    {
+        if (millisToRepeat > 0)
+            pluginClass.CallStatic("_scheduleRepeatingNotification", id, idString, GetMillisFromDate(timeToFire), millisToRepeat, status, title, content, vibrate, customSoundId);
+        else
+            pluginClass.CallStatic("_scheduleNotification", id, idString, GetMillisFromDate(timeToFire), status, title, content, vibrate, customSoundId);
+    }
+
     public static void SetNotification(int id, int dayOfWeek, int hour, int minute)
     {
         pluginClass.CallStatic("_scheduleNotification", id, dayOfWeek, hour, minute);
@@ -53,6 +71,12 @@ public static class NotificationsAndroid
         pluginClass.CallStatic("_clear", id);
     }
 
+    public static void Remove(int[] ids)
+    {
+        foreach (int id in ids)
+            Clear(id);
+    }
+
     public static void ClearFew(int count, bool clearExisting = true)
     {
         pluginClass.CallStatic("_clearAll", count, clearExisting);
@@ -62,6 +86,11 @@ public static class NotificationsAndroid
     {
         pluginClass.CallStatic("_clearAll", clearExisting);
     }    
+
+    public static void RemoveAll(bool clearExisting = true)
+    {
+        ClearAll(clearExisting);
+    }
 
     private static long GetMillisFromDate(DateTime date)
     {

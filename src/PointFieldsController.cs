@@ -1,3 +1,4 @@
+using MIVEFEN.MoPubLib;
 using UnityEngine;
 
 public class PointFieldsController : MonoBehaviour

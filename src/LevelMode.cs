@@ -1,0 +1,7 @@
+public enum LevelMode {
+	OnlyBallsMode,
+	OnlyTimeMode,
+	BallsAndTimeMode,
+	Both,
+	FreeFlowMode
+}

@@ -1,0 +1,8 @@
+namespace MIVEFEN.Rater.Controller
+{
+    public interface ICondition
+    {
+        bool IsSatisfied();
+        string GetDebugString();
+    }
+}

@@ -1,0 +1,8 @@
+public enum ObstacleType {
+	BigShield,
+	MediumShield,
+	SmallShield,
+	TinyShield,
+	Box,
+	Can
+}

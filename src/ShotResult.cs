@@ -1,0 +1,10 @@
+public enum ShotResult {
+	InProgress,
+	Goal,
+	Save,
+	Miss,
+	Gate,
+	TimedOut,
+	TryAgain,
+	TieBreaker
+}

@@ -1,0 +1,5 @@
+public enum TypeOfAchievement {
+	Penalty,
+	Challenge,
+	Other
+}
