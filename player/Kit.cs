@@ -75,10 +75,11 @@ public static class Kit
 		return m;
 	}
 
-	// A prefab asset (never awakened; Instantiate copies it), registered for Resources.Load when a path is given.
-	public static GameObject Prefab(string name, string resourcesPath = null)
+	// A prefab asset (never awakened; Instantiate copies it), registered for Resources.Load when a path is given;
+	// a uGUI one has a RectTransform.
+	public static GameObject Prefab(string name, string resourcesPath = null, bool rectTransform = false)
 	{
-		GameObject go = Engine.NewPrefab(name);
+		GameObject go = Engine.NewPrefab(name, rectTransform);
 		if (resourcesPath != null) Engine.RegisterPrefab(resourcesPath, go);
 		return go;
 	}

@@ -55,9 +55,9 @@ namespace UnityEngine
 			return assets.TryGetValue(path, out asset) ? asset : null;
 		}
 
-		public static GameObject NewPrefab(string name)
+		public static GameObject NewPrefab(string name, bool rectTransform = false)
 		{
-			GameObject go = new GameObject(name);
+			GameObject go = rectTransform ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
 			go.isAssetRoot = true;
 			return go;
 		}
