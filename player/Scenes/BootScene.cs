@@ -32,7 +32,7 @@ public static class BootScene
 	}
 
 	// The consent window: welcome text with its "See details" link (Show), the start button (Close), the
-	// progress bar, the scroll view whose content receives the policy's paragraphs, and the event system.
+	// progress bar, the scroll view (its content receives the policy's paragraphs) and the event system.
 	private static void BuildPrivacyWindow()
 	{
 		GameObject window = Ui("PrivacyPolicy", null, 0f, 0f);
@@ -50,6 +50,8 @@ public static class BootScene
 		scroll.AddComponent<ScrollRect>();
 		policy.scroll = scroll.AddComponent<Scrollbar>();
 		policy.content = policy.contentRect = (RectTransform)Ui("Content", scroll.transform, 0f, 0f).transform;
+		// Download hides the start button; the policy view has its own, so the downloaded text can be accepted.
+		Tappable(Label("AcceptButton", scroll.transform, 0f, -4.7f, "ACCEPT").gameObject, policy, "Close");
 
 		policy.paragraphPrefab = Kit.Prefab("Paragraph", null, true);
 		policy.paragraphPrefab.AddComponent<Text>();
