@@ -6,16 +6,10 @@ namespace MIVEFEN.MoPubLib {
     public abstract class AdManagerBase<T> : MonoBehaviour where T : AdManagerBase<T> {
         private static T instance;
 
-        private static int idempotenceDelayMillis;
         private static string fsEntryId;
         private static string fsInGameId;
         private static string fsVideoId;
         private static string bannerPhoneId;
-        private static string bannerTabletId;
-        private static bool disableAnalytics;
-        private static bool adsForChildrenAllowed;
-        private static bool idempotent;
-        private static bool isLandscapeMode;
 
         public static event Action RewardedVideoReceivedEvent;
         public static event Action RewardedVideoReceiveFailedEvent;
@@ -42,17 +36,12 @@ namespace MIVEFEN.MoPubLib {
             return go.AddComponent<T>();
         }
 
+        // Keeps the ad unit ids; the other settings mean nothing to the ad-network stand-in.
         protected void Init(int idempotenceDelayMillis, string fsEntryId, string fsInGameId, string fsVideoId, string bannerPhoneId, string bannerTabletId, bool disableAnalytics, bool adsForChildrenAllowed, bool idempotent, bool isLandscapeMode) {
-            AdManagerBase<T>.idempotenceDelayMillis = idempotenceDelayMillis;
             AdManagerBase<T>.fsEntryId = fsEntryId;
             AdManagerBase<T>.fsInGameId = fsInGameId;
             AdManagerBase<T>.fsVideoId = fsVideoId;
             AdManagerBase<T>.bannerPhoneId = bannerPhoneId;
-            AdManagerBase<T>.bannerTabletId = bannerTabletId;
-            AdManagerBase<T>.disableAnalytics = disableAnalytics;
-            AdManagerBase<T>.adsForChildrenAllowed = adsForChildrenAllowed;
-            AdManagerBase<T>.idempotent = idempotent;
-            AdManagerBase<T>.isLandscapeMode = isLandscapeMode;
         }
 
         public static bool IsRewardedVideoReady() {
