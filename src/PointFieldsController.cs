@@ -90,7 +90,7 @@ public class PointFieldsController : MonoBehaviour
 
         for (int i = 0; i < generatedPointFieldsMeshes.Length; i++)
         {
-            if (generatedPointFieldsMeshes[i].enabled == true)
+            if (generatedPointFieldsMeshes[i].gameObject.activeSelf)
                 cnt++;
         }
 
