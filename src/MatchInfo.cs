@@ -122,7 +122,7 @@ public class MatchInfo {
     }
 
     public static MatchInfo NewTrainingMatch(int nationNum, int stadiumNum) {
-        return NewTrainingMatch(null, stadiumNum);
+        return NewTrainingMatch(Global.nations[nationNum], stadiumNum);
     }
 
     public static MatchInfo NewTrainingMatch(Nationality n, int stadiumNum) {

@@ -174,9 +174,7 @@ public static class MatchAssets
 		ms.right = ms.nationNameRight.transform;
 		ui.matchStatus = ms;
 
-		ui.menuButton = Kit.Obj("MenuButton", root, -9.5f, 5f, 3f);
-		ui.menu = Kit.Obj("Menu", root, 0f, 0f, 1f);
-		ui.menu.SetActive(false);
+		InMatchMenu(ui, root);
 		ui.trainingSwap = Kit.Obj("TrainingSwap", root);
 
 		GameObject slider = Kit.Obj("Slider", root, 0f, 2f, 1f);
@@ -196,6 +194,35 @@ public static class MatchAssets
 		ui.opponentForfeitedOverlay = Overlay("OpponentForfeited", root);
 		ui.youForfeitedOverlay = Overlay("YouForfeited", root);
 		ui.loadingOverlay = Overlay("LoadingOverlay", root);
+	}
+
+	// The in-match menu: MenuButton scripts (OnTouchDown from the touch router, so on the swipe layer, in front of
+	// the swipe area) call UIControl's actions by name; the bets popup that ShowMenuAction hides first.
+	private static void InMatchMenu(UIControl ui, Transform root)
+	{
+		ui.menuButton = MenuEntry("MenuButton", root, "Menu", -9.5f, 5f, 3f, ui, "ShowMenuAction");
+		ui.menu = Kit.Obj("Menu", root, 0f, 0f, 1f);
+		string[] names = { "Resume", "Restart", "SwapSides", "QuitToMain" };
+		string[] actions = { "HideMenuAction", "RestartMatchAction", "SwapSidesAction", "QuitToMainAction" };
+		for (int i = 0; i < names.Length; i++)
+			MenuEntry(names[i], ui.menu.transform, names[i], 0f, 3f - 2f * i, 0f, ui, actions[i]);
+		ui.menu.SetActive(false);
+		BetsPopup bets = Kit.Add<BetsPopup>(Kit.Obj("BetsPopup", root, -2f, -2f, 2f));
+		bets.betTitle = Kit.Obj("BetTitle", bets.transform);
+		bets.betValue = Kit.Label("BetValue", bets.transform, "");
+		bets.isAccepted = Kit.Label("BetAccepted", bets.transform, "");
+		ui.betsPopup = bets;
+	}
+
+	private static GameObject MenuEntry(string name, Transform parent, string text, float x, float y, float z, UIControl ui, string action)
+	{
+		GameObject go = Kit.Label(name, parent, text, x, y, z).gameObject;
+		go.layer = SwipeLayer;
+		Kit.Box(go, name == "MenuButton" ? 1f : 4f, 1f, 0.1f);
+		MenuButton b = Kit.Add<MenuButton>(go);
+		b.control = ui;
+		b.methodToCall = action;
+		return go;
 	}
 
 	private static GameObject Overlay(string name, Transform parent)
