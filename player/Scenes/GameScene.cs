@@ -175,7 +175,15 @@ public static class GameScene
 		Kit.Add<RaterGameCounter>(rater);
 		MIVEFEN.Rater.Example.RaterExample raterExample = Kit.Add<MIVEFEN.Rater.Example.RaterExample>(rater);
 		raterExample.raterWindow = Hidden(Kit.Obj("RaterWindow", hud, 0f, 0f, -4f));
-		Kit.Add<MIVEFEN.Rater.Example.RaterWindow>(raterExample.raterWindow);
+		MIVEFEN.Rater.Example.RaterWindow raterWindow = Kit.Add<MIVEFEN.Rater.Example.RaterWindow>(raterExample.raterWindow);
+		Kit.Label("RaterText", raterWindow.transform, "Enjoying the game? Rate it!", 0f, 2f);
+		string[] answers = { "RateLater", "RateLow", "RateHigh" };
+		for (int i = 0; i < answers.Length; i++)
+		{
+			int answer = i;
+			GameObject b = Kit.Quad(answers[i], raterWindow.transform, -4f + i * 4f, -2f, 3f, 1f);
+			Kit.Add<UnityEngine.UI.Button>(b).onClick.AddListener(() => raterWindow.RateAction(answer));
+		}
 
 		// The goal: bands (PointFields), uprights and crossbar (Gate), Miss volumes behind the goal and on the ground.
 		GameObject goal = Kit.Obj("Goal", null, 0f, 0f, GoalZ);

@@ -1,6 +1,25 @@
-// Stand-in for the Unity engine: UnityEngine.UI (Text, Scrollbar, ScrollRect), state holders that draw
-// nothing.
+// Stand-in for the Unity engine: UnityEngine.UI (Text, Scrollbar, ScrollRect, Button), state holders that draw
+// nothing; and UnityEngine.Events (UnityEvent), the calls that the Inspector wires to a button.
+using System.Collections.Generic;
 using UnityEngine.EventSystems;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+
+	public class UnityEvent
+	{
+		private readonly List<UnityAction> calls = new List<UnityAction>();
+
+		public void AddListener(UnityAction call) { calls.Add(call); }
+		public void RemoveListener(UnityAction call) { calls.Remove(call); }
+
+		public void Invoke()
+		{
+			foreach (UnityAction call in calls.ToArray()) call();
+		}
+	}
+}
 
 namespace UnityEngine.UI
 {
@@ -14,6 +33,19 @@ namespace UnityEngine.UI
 	{
 		public float size { get; set; } = 0.2f;
 		public float value { get; set; }
+	}
+
+	// Clicked when a press and its release land on it: here on its collider, as the player has no canvas raycaster.
+	public class Button : MonoBehaviour
+	{
+		public class ButtonClickedEvent : Events.UnityEvent { }
+
+		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+
+		private void OnMouseUpAsButton()
+		{
+			onClick.Invoke();
+		}
 	}
 
 	public class ScrollRect : MonoBehaviour
