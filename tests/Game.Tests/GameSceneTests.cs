@@ -103,4 +103,122 @@ public class GameSceneTests
 			(string)run.Pref("SavedStats"));
 		Assert.DoesNotContain("[exception]", run.Errors);
 	}
+
+	[Fact]
+	public void BoostsAreBoughtWithGoldBeforeTheRunAndChangeIt()
+	{
+		PlayerRun run = PlayerRun.Start(Arcade + "tap SlowMotionBoost; wait 0.5; tap SecondChanceBoost; wait 0.5; "
+			+ "tap SeekerBoost; show; tap NoFundsClose; tap ComboInfo; show; tap BoostPopupClose; " + Play + "show; "
+			+ "swipe 640 150 640 450; wait 1.8; tap SlowMoButton; wait 4; show; " + Wide + Wide + Wide + "wait 3; show; "
+			+ Wide + "wait 3; show", prefsFile: ArcadePrefs("GoldAmount", 100));
+		string[] screens = Screens(run);
+		Assert.Contains("Gold: 25", screens[1]);
+		Assert.Contains("SlowMotionLabel: equiped", screens[1]);
+		Assert.Contains("SecondChanceLabel: equiped", screens[1]);
+		Assert.Contains("SeekerLabel: 100", screens[1]);
+		Assert.Contains("NoFundsText: Not enough gold", screens[1]);
+		Assert.Contains("BoostName: Combo", screens[2]);
+		Assert.Contains("BoostDescription: You can achieve combo multiplier of 12.", screens[2]);
+		Assert.Contains("SlowMoCount: x6", screens[3]);
+		Assert.Contains("SlowMoCount: x5", screens[4]);
+		// The second chance gives a fourth ball: the end screen comes after the fourth miss.
+		Assert.DoesNotContain("EndScore: 5500", screens[5]);
+		Assert.Contains("EndScore: 5500", screens[6]);
+		Assert.Equal(26, run.Pref("GoldAmount"));
+		Assert.Contains("|Second Chance Used|1|Combo Breaker Used|0|Slowmo Used|2|", (string)run.Pref("SavedStats"));
+		Assert.DoesNotContain("[exception]", run.Errors);
+	}
+
+	[Fact]
+	public void PowerKickCarriesAWeakKickOverTheCrossbar()
+	{
+		const string weakKick = "swipe 640 150 640 230; wait 4.5; show";
+		PlayerRun plain = PlayerRun.Start(Arcade + Play + weakKick, prefsFile: ArcadePrefs("GoldAmount", 100));
+		PlayerRun power = PlayerRun.Start(Arcade + "tap PowerKickBoost; wait 0.5; " + Play + weakKick,
+			prefsFile: ArcadePrefs("GoldAmount", 100));
+		Assert.Contains("ScoreText: 0", plain.Output);
+		Assert.Contains("ScoreText: 5500", power.Output);
+		Assert.Equal(50, power.Pref("GoldAmount"));
+	}
+
+	[Fact]
+	public void SpinSwipesCurveTheFlyingBallIntoAnotherBand()
+	{
+		const string kick = "swipe 640 150 640 450; wait 1.7; ";
+		const string spin = "swipe 300 300 900 300 0.04; ";
+		PlayerRun straight = PlayerRun.Start(Arcade + Play + "show; " + kick + "wait 4; show", prefsFile: ArcadePrefs());
+		PlayerRun curved = PlayerRun.Start(Arcade + Play + kick + spin + spin + spin + "wait 4; show", prefsFile: ArcadePrefs());
+		Assert.Contains("WindSpeed: 1km/h", Screens(straight)[1]);
+		Assert.Contains("ScoreText: 5500", Screens(straight)[2]);
+		Assert.Contains("WindSpeed: 3km/h", Screens(straight)[2]);
+		Assert.Contains("ScoreText: 2000", curved.Output);
+		Assert.DoesNotContain("[exception]", curved.Errors);
+	}
+
+	[Fact]
+	public void PauseAndEscapeStopTheGameTheShopOpensAndRetryAndExitWork()
+	{
+		PlayerRun run = PlayerRun.Start(TimeAttack + "tap SeekerBoost; tap NoFundsShop; wait 1; show; key Escape; wait 0.5; "
+			+ "show; key Escape; show; tap ExitResume; " + Play + "tap ButtonPause; wait 2; show; tap ExitResume; wait 2; "
+			+ "show; wait 64; tap Retry; wait 2; show; " + Play + "tap ButtonPause; tap ExitGame; wait 1", prefsFile: Prefs());
+		string[] screens = Screens(run);
+		Assert.Contains("ShopPrice1: 0.99", screens[1]);
+		// Escape closes the shop first; the next one opens the exit popup.
+		Assert.DoesNotContain("ExitText", screens[2]);
+		Assert.Contains("ExitText: Exit game?", screens[3]);
+		Assert.Contains("ExitText: Exit game?", screens[4]);
+		Assert.Contains("TimeLeftTime: 00:58", screens[4]);
+		Assert.DoesNotContain("ExitText", screens[5]);
+		Assert.Contains("TimeLeftTime: 00:56", screens[5]);
+		// Retry reloads the scene straight into the boosts menu.
+		Assert.Contains("SlowMotionLabel: 25", screens[6]);
+		Assert.DoesNotContain("TapToPlay", screens[6]);
+		Assert.Equal(3, run.Output.Split("[scene] GameScene").Length);
+		Assert.EndsWith("[scene] MainMenu", run.Output.Trim());
+		Assert.DoesNotContain("[exception]", run.Errors);
+	}
+
+	[Fact]
+	public void RatePromptOpensWhenItsConditionsHoldAndKeepsTheAnswer()
+	{
+		Dictionary<string, string> offline = new Dictionary<string, string> { { "PLAYER_OFFLINE", "1" } };
+		const string gameOver = Play + Wide + Wide + Wide + "wait 4; show; tap ButtonPause; show; ";
+		// The second session (the boot scene counts them) after a game: the end screen asks, pausing waits for it.
+		PlayerRun later = PlayerRun.Start(Arcade + gameOver + "tap RateLater; tap ButtonPause; show",
+			prefsFile: ArcadePrefs("RaterSession", 1), env: offline);
+		string[] screens = Screens(later);
+		Assert.Contains("RaterText: Enjoying the game? Rate it!", screens[1]);
+		Assert.DoesNotContain("ExitText", screens[2]);
+		Assert.Contains("ExitText: Exit game?", screens[3]);
+		Assert.DoesNotContain("RaterText", screens[3]);
+		Assert.Equal(1, later.Pref("RaterSkips"));
+		Assert.Equal(0, later.Pref("Rater"));
+
+		// Leaving asks too, and goes on once answered; a high rating opens the review link.
+		PlayerRun high = PlayerRun.Start(Arcade + Play + "tap ButtonPause; tap ExitGame; wait 2; show; tap RateHigh; wait 1",
+			prefsFile: ArcadePrefs("RaterSession", 1), env: offline);
+		Assert.Contains("RaterText: Enjoying the game? Rate it!", high.Output);
+		Assert.Contains("[url] market://details?id=com.example.game", high.Output);
+		Assert.EndsWith("[scene] MainMenu", high.Output.Trim());
+		Assert.Equal(1, high.Pref("Rater"));
+
+		// The first session does not ask.
+		PlayerRun first = PlayerRun.Start(Arcade + gameOver, prefsFile: ArcadePrefs(), env: offline);
+		Assert.DoesNotContain("RaterText", first.Output);
+		Assert.Contains("ExitText: Exit game?", first.Output);
+	}
+
+	[Fact]
+	public void RetryAndExitShowAnInterstitialUnlessAdsWereRemoved()
+	{
+		const string script = Arcade + Play + Wide + Wide + Wide + "wait 4; tap Retry; wait 2; " + Play
+			+ "tap ButtonPause; tap ExitGame; wait 2";
+		PlayerRun ads = PlayerRun.Start(script, prefsFile: ArcadePrefs());
+		PlayerRun noAds = PlayerRun.Start(script, prefsFile: ArcadePrefs("NoAds", 1));
+		string inGame = ads.Output.Substring(ads.Output.IndexOf("[scene] GameScene"));
+		Assert.Equal(3, inGame.Split("[ads] interstitial shown").Length);
+		Assert.EndsWith("[scene] MainMenu", ads.Output.Trim());
+		Assert.DoesNotContain("[ads] interstitial", noAds.Output);
+		Assert.EndsWith("[scene] MainMenu", noAds.Output.Trim());
+	}
 }
