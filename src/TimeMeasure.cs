@@ -118,6 +118,7 @@ public class TimeMeasure : MonoBehaviour
 	{
 		ResetTimer();
 		timePassed = 44;
+		GlobalController.instantiate.canPlay = true;
 		Boosts.secondChanceEquiped = false;
 		float secondChanceTime = 0.7f;
 		

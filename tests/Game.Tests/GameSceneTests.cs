@@ -142,6 +142,17 @@ public class GameSceneTests
 	}
 
 	[Fact]
+	public void TimeAttackSecondChanceGivesExtraTimeThatStillScores()
+	{
+		PlayerRun run = PlayerRun.Start(TimeAttack + "tap SecondChanceBoost; wait 0.5; " + Play + "wait 60; show; " + Straight
+			+ "show; wait 20; show", prefsFile: Prefs("GoldAmount", 100));
+		string[] screens = Screens(run);
+		Assert.Contains("TimeLeftTime: 00:13", screens[1]);
+		Assert.Contains("ScoreText: 5500", screens[2]);
+		Assert.Contains("EndScore: 5500", screens[3]);
+	}
+
+	[Fact]
 	public void SpinSwipesCurveTheFlyingBallIntoAnotherBand()
 	{
 		const string kick = "swipe 640 150 640 450; wait 1.7; ";
