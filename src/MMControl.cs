@@ -156,6 +156,7 @@ public class MMControl : MonoBehaviour {
 
 		// Initialize all global variables and the MMControl class.
 		Global.Init();
+		Global.actualGameMode = "Training";
 		
 		// Initialize Flurry once.
 		if( !Global.flurryInitialized ) {
