@@ -351,7 +351,7 @@ public class ChampionshipInfo {
                     for (int i = 0; i < 2; i++) {
                         final[i] = indexes[i + 12];
                     }
-                    champWinner = (eliminated && playerLadderPos == 0) ? final[1] : final[0];
+                    champWinner = final[eliminated ? 1 - playerLadderPos : playerLadderPos];
                     break;
             }
             currentPlayerScore = PlayerPrefs.GetInt(startParam_CurrentScorePlayer);
@@ -384,11 +384,11 @@ public class ChampionshipInfo {
     }
 
     public void AdvanceFromGroup() {
-        var playerWin = -1;
         var oppWin = 0;
         var ar = new ArrayList(groupTeams);
         ar.Sort();
         var ladder = (ar.ToArray(typeof(ChampGroupTeam)) as ChampGroupTeam[]);
+        var playerWin = ladder[0].isPlayer ? 0 : -1;
         if (!ladder[0].isPlayer && !ladder[1].isPlayer) { //Placed at bottom of the group
             eliminated = true;
             groupWinner = ladder[0].nation;

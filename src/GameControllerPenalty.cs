@@ -358,6 +358,7 @@ public class GameControllerPenalty : GameControllerBase {
 		SwapRoles();
 		
 		Reset();
+		keeper.Reset();
 		
 		if (isLastTurn) {
 			FinishRound();
@@ -401,7 +402,7 @@ public class GameControllerPenalty : GameControllerBase {
 					AchievementsController.UnlockAchievement(TypeOfAchievement.Penalty, "Hope smasher");
 			}
 			else
-				AchievementsController.UnlockAchievement(TypeOfAchievement.Penalty, "It's judge fault!");
+				AchievementsController.UnlockAchievement(TypeOfAchievement.Penalty, "It's judge's fault!");
 			cams.EnableMatchResultsCam();
 			
 			if (matchInfo.isChampionship && Global.championship != null) {

@@ -191,6 +191,7 @@ public class Initializator : MonoBehaviour
 		UIControl ui = uiObject.GetComponent<UIControl>();
 		ui.control = gameController;
 		ui.swipeControl.control = gameController;
+		gameController.animator = animator;
 		
 		gameController.ball = gameSceneScript.ball;
 		gameController.keeper = gameSceneScript.keeper;
@@ -210,6 +211,7 @@ public class Initializator : MonoBehaviour
 		shadowController.AddShadow(gameSceneScript.shooter.hips, true);
 		
 		gameController.Init(matchInfo);
+		gameSceneScript.keeper.transform.parent = null;
 		gameSceneScript.UnpackForPenalty();
 		resultsObject.transform.parent = resultsModelsAnchor.parent;
 		coinFlipModelsObject.transform.parent = coinFlipAnchor.parent;
@@ -254,6 +256,7 @@ public class Initializator : MonoBehaviour
 		UIControl ui = uiObject.GetComponent<UIControl>();
 		ui.control = gameController;
 		ui.swipeControl.control = gameController;
+		gameController.animator = animator;
 		
 		gameController.ball = gameSceneScript.ball;
 		gameController.keeper = gameSceneScript.keeper;
@@ -273,6 +276,7 @@ public class Initializator : MonoBehaviour
 		shadowController.AddShadow(gameSceneScript.keeper.hips, true);
 		shadowController.AddShadow(gameSceneScript.shooter.hips, true);
 		gameController.Init(matchInfo);
+		gameSceneScript.keeper.transform.parent = null;
 		gameSceneScript.UnpackForPenalty();
 		resultsObject.transform.parent = resultsModelsAnchor.parent;
 		coinFlipModelsObject.transform.parent = coinFlipAnchor.parent;

@@ -373,6 +373,10 @@ public class MMControl : MonoBehaviour {
 		mode = GameMode.Championship;
 		SwitchToPane( Pane.ChampPane );
 	}
+
+	private void NationPickChamp() {
+		SwitchToPane( Pane.NationPickChamp );
+	}
 	
 	/// <summary>
 	/// Champ Action.

@@ -34,5 +34,7 @@ public static class StadiumScene
 		init.fadeForTutorialPrefab = fade;
 
 		GameObject.Find("NewUICam").GetComponent<Camera>().cullingMask |= 1 << MatchAssets.SwipeLayer;
+
+		StadiumPenalty.Build(init);
 	}
 }
