@@ -347,6 +347,14 @@ public class MMControl : MonoBehaviour {
 	private void ShowMPGameModePicker() {
 		SwitchToPane( Pane.MPModePick );
 	}	
+
+	private void ShowMainFromMP() {
+		SwitchToPane( Pane.Main );
+	}
+
+	private void MPOpenFriendlist() {
+		SwitchToPane( Pane.MPWaiting );
+	}
 	
 	/// <summary>
 	/// Training Action. Executed after the user has picked a nation in the pane.
