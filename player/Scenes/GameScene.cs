@@ -4,6 +4,7 @@
 // (y 3 to 13). Ball.Fire's numbers carry a strong straight swipe there at a height of 6 to 9; a swipe held wide
 // passes outside the uprights into the Miss volume behind the goal, a short one lands on the Miss ground. The UI
 // lives apart at UiOrigin, in front of the orthographic "NewUICam".
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class GameScene
@@ -11,7 +12,7 @@ public static class GameScene
 	public static readonly Vector3 UiOrigin = new Vector3(1000f, -12f, 0f);
 	private const float GoalZ = 59.6f;
 
-	private static readonly System.Collections.Generic.List<GameTrigger> triggers = new System.Collections.Generic.List<GameTrigger>();
+	private static readonly List<GameTrigger> triggers = new List<GameTrigger>();
 
 	public static void Build()
 	{
@@ -56,7 +57,8 @@ public static class GameScene
 		Kit.Obj("Shadow");
 		Kit.Obj("ShadowBall");
 
-		// HUD texts, seen by NewUICam.
+		// HUD texts, seen by NewUICam. Training hides the tagged score and combo texts (Initializator) and then the
+		// groups named "Score", "Combo" and "HighScore" (GameControllerTraining.Start finds them by name).
 		Transform hud = Kit.Obj("HUD", null, UiOrigin.x, UiOrigin.y, UiOrigin.z + 3f).transform;
 		hud.gameObject.layer = ui;
 		init.score = Tagged(Kit.Label("ScoreText", Kit.Obj("Score", hud, -8f, 5.2f).transform, "0"), "Score");
