@@ -1,6 +1,6 @@
 // The boot scene ("Boot", first in the build): the loading screen (Loader on "Loading"), the privacy window
 // (PrivacyPolicy, uGUI) and the objects that the scene keeps for the others (GlobalController, AdController
-// with AdManagerClick, ShopManager, NotificationMain, Statistics).
+// with AdManagerClick, ShopManager, NotificationMain, Statistics, the rewarded-video banner).
 using MIVEFEN.Other.Info;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -29,6 +29,24 @@ public static class BootScene
 		Kit.Add<Statistics>(Kit.Obj("Statistics"));
 
 		BuildPrivacyWindow();
+		BuildVideoBanner();
+	}
+
+	// The rewarded-video banner, made once here: InstantVideo keeps its parent across scene loads. It waits right
+	// of MainMenu's view and slides in by xMoveOffset; its parent is at the origin, as InstantVideo moves it to the
+	// anchor's local position.
+	private static void BuildVideoBanner()
+	{
+		GameObject promo = Kit.Obj("VideoPromo");
+		GameObject banner = Kit.Quad("VideoBanner", promo.transform, 2.3f, 1.55f, 0.5f, 0.25f, -0.5f);
+		InstantVideo video = Kit.Add<InstantVideo>(banner);
+		video.xMoveOffset = -0.8f;
+		ButtonNew button = Kit.Add<ButtonNew>(banner);
+		button.control = video;
+		button.methodToCall = "PlayVideo";
+		GameObject shine = Kit.Obj("VideoShine", banner.transform);
+		Kit.Add<MeshRenderer>(shine);
+		Kit.Add<ShineAdColony>(shine).shineTime = 2f;
 	}
 
 	// The consent window: welcome text with its "See details" link (Show), the start button (Close), the

@@ -44,8 +44,6 @@ public static class MainMenuScene
 		store.equipmentStore = BuildEquipmentStore();
 		store.shopStatsAssets = Kit.Obj("ShopStatsAssets", null, 0f, 1f, -1f);
 		store.shopStatsAssets.SetActive(false);
-
-		BuildVideoBanner();
 	}
 
 	// PaneSwipeNew's carousel: the panes with SelectMode (TimeAttack 0, Arcade 1, Training 2, Shop 3), the
@@ -212,22 +210,6 @@ public static class MainMenuScene
 			equips[i].otherItems = new[] { equips[(i + 1) % 3], equips[(i + 2) % 3] };
 		group.SetActive(false);
 		return group;
-	}
-
-	// The rewarded-video banner: it waits right of the view and InstantVideo slides it in by xMoveOffset.
-	// Its parent is at the origin, as InstantVideo moves it to the anchor's local position.
-	private static void BuildVideoBanner()
-	{
-		GameObject promo = Kit.Obj("VideoPromo");
-		GameObject banner = Kit.Quad("VideoBanner", promo.transform, 2.3f, 1.55f, 0.5f, 0.25f, -0.5f);
-		InstantVideo video = Kit.Add<InstantVideo>(banner);
-		video.xMoveOffset = -0.8f;
-		ButtonNew button = Kit.Add<ButtonNew>(banner);
-		button.control = video;
-		button.methodToCall = "PlayVideo";
-		GameObject shine = Kit.Obj("VideoShine", banner.transform);
-		Kit.Add<MeshRenderer>(shine);
-		Kit.Add<ShineAdColony>(shine).shineTime = 2f;
 	}
 
 	// The game's Button (OnMouseDown -> control.Invoke(methodToCall)) on a small quad.

@@ -84,8 +84,8 @@ public class GameSceneTests
 	{
 		// Gold, white, blue, red: each the target in turn, so the multiplier grows; clearing the bands gives 10 s.
 		PlayerRun run = PlayerRun.Start(TimeAttack + Play + "show; " + Straight + "show; swipe 640 150 450 450; wait 4.5; "
-			+ "swipe 640 150 560 450; wait 4.5; swipe 640 150 850 450; wait 4.5; show; " + Wide + "show; wait 50; show",
-			prefsFile: Prefs());
+			+ "swipe 640 150 560 450; wait 4.5; swipe 640 150 850 450; wait 4.5; show; " + Wide + "show; wait 50; show; "
+			+ "tap GoToMain; wait 1; show", prefsFile: Prefs("PlayerLevel", 1.99f));
 		string[] screens = Screens(run);
 		Assert.Contains("TimeLeftTime: 00:58", screens[1]);
 		Assert.Contains("ScoreText: 5500", screens[2]);
@@ -101,6 +101,8 @@ public class GameSceneTests
 		Assert.Equal(6, run.Pref("GoldAmount"));
 		Assert.Contains("|Kicks Attempted|5|Field Goals Made|4|Missed Field Goals|1|Kick Accuracy|80|",
 			(string)run.Pref("SavedStats"));
+		// The game took the player level past 2: back in MainMenu the unlock popup shows (job 7).
+		Assert.Contains("TimeAttackUnlockedText: ARCADE UNLOCKED", screens[5]);
 		Assert.DoesNotContain("[exception]", run.Errors);
 	}
 
