@@ -12,7 +12,7 @@ public class GameTrigger : MonoBehaviour {
 		Gate,
 		Keeper,
 		Goal,
-		Out
+		Out = Miss
 	};
 
 	public TextMesh combo;

@@ -154,6 +154,7 @@ public class Initializator : MonoBehaviour
 		ui.swipeControl.control = gameController;
 		ui.popup.control = gameController;
 		ui.powerupPopup.control = gameController;
+		ui.resultsPane.nextChallenge.GetComponentInChildren<SPNextLevel>().control = levelController;
 		
 		gameController.ball = gameSceneScript.ball;
 		gameController.keeper = gameSceneScript.keeper;

@@ -359,6 +359,10 @@ public class LevelController : MonoBehaviour
             ball_count = time_session + 2;
         return ball_count;
     }
+    public void NextLevel()
+    {
+        control.ui.Invoke("NextMatchAction", 0);
+    }
     public static void MoveH(Transform tr)
     {
         GameObject tempSp = GameObject.Find("_LevelController");

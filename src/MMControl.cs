@@ -156,6 +156,7 @@ public class MMControl : MonoBehaviour {
 
 		// Initialize all global variables and the MMControl class.
 		Global.Init();
+		selectedChallenge = Global.unlockedChallenge;
 		
 		// Initialize Flurry once.
 		if( !Global.flurryInitialized ) {
@@ -312,6 +313,10 @@ public class MMControl : MonoBehaviour {
 			mode = GameMode.Multi;
 			currentPane = panes.mpModePick;
 			panes.mpModePick.Show( null, "ShowMainFromMP", "ShowMainFromMP" );
+			break;
+		case Pane.Challenge:
+			challengeNameMesh.text = "Challenge " + (selectedChallenge + 1);
+			challengePopup.SetActive( true );
 			break;
 		case Pane.Transition: break;
 		}

@@ -57,6 +57,9 @@ public static class MenuScene
 
 		control.challengePopup = Kit.Obj("ChallengePopup", null, 0f, 33f, 330f);
 		control.challengeNameMesh = Kit.Label("ChallengeName", control.challengePopup.transform, "");
+		// The challenge pane (MMControl.ChallengeAction, the nation pick's back in challenge mode): play it or close.
+		MMBtn("ChallengePlay", control.challengePopup.transform, "Play", -8f, -8f, "Game");
+		MMBtn("ChallengeClose", control.challengePopup.transform, "Close", 8f, -8f, "HidePopups");
 		control.challengePopup.SetActive(false);
 		control.alreadyPickedOverlay = Window("AlreadyPicked", "AlreadyPickedText", "Already picked");
 		control.connectionUnavailableOverlay = Window("ConnectionUnavailable", "ConnectionText", "Connection unavailable");

@@ -34,5 +34,10 @@ public static class StadiumScene
 		init.fadeForTutorialPrefab = fade;
 
 		GameObject.Find("NewUICam").GetComponent<Camera>().cullingMask |= 1 << MatchAssets.SwipeLayer;
+
+		// Challenge mode: its UI, obstacles and booster; the obstacles 2.6 in front of the goal (z 59.6), 3.8 to 6.8
+		// high, where the kicks pass (Ball.Fire leaves the foot at 8.6 m/s upwards at least).
+		if (Global.matchInfo != null && Global.matchInfo.gameMode == MatchInfo.GameMode.ChallengeSP)
+			ChallengeAssets.Fill(init, GameScene.UiOrigin, new Vector3(0f, 4.8f, 57f), MatchAssets.SwipeLayer);
 	}
 }
