@@ -88,7 +88,7 @@ public class MenuTests
 	{
 		PlayerRun run = PlayerRun.Start(Menu + NationPick + "swipe 602 398 402 398 0.3; wait 0.5; tap Flag0; show; tap PageLeft; wait 0.5; "
 			+ "tap Flag2; show; tap Flag5; tap KitSwitch; show; tap NationNext; wait 4; tap Stadium2; tap StadiumNext; wait 4; "
-			+ "tap PlayButton; tap PlayButton; wait 0.5; swipe 640 150 640 450; wait 4.5; show; tap MenuButton; show; tap QuitToMain; wait 1; show",
+			+ "show; swipe 640 150 640 450; wait 4.5; show; tap MenuButton; show; tap QuitToMain; wait 1; show",
 			scene: "Menu", prefsFile: Prefs("UnTData", new string('1', 70), "UnSData", "1100"));
 		string[] s = Screens(run);
 		Assert.Contains("NationName: Sweden", s[1]);
@@ -98,10 +98,12 @@ public class MenuTests
 		Assert.Contains("KitSwitch: Switch kit", s[3]);
 		Assert.Equal(5, run.Pref("LastPlayedNation"));
 		Assert.Contains("[scene] Stadium02", run.Output);
-		Assert.Contains("ScoreToAdd: +4000", s[4]);
-		Assert.Contains("QuitToMain: QuitToMain", s[5]);
-		Assert.StartsWith("Menu", s[6]);
-		Assert.Contains("Training: Training", s[6]);
+		// A training kick: the ball flies, the next one is placed and the wind is rolled again.
+		Assert.Contains("WindSpeed: 4km/h", s[4]);
+		Assert.Contains("WindSpeed: 3km/h", s[5]);
+		Assert.Contains("QuitToMain: QuitToMain", s[6]);
+		Assert.StartsWith("Menu", s[7]);
+		Assert.Contains("Training: Training", s[7]);
 		Assert.DoesNotContain("[exception]", run.Errors);
 	}
 }
