@@ -11,24 +11,12 @@ public class ChallengeTests
 	private const string ToStadium = "wait 1; tap Challenge; wait 2; tap Flag0; tap NationNext; wait 4; ";
 	private const string Miss = "swipe 640 150 640 450; wait 3; ";
 
-	private static string[] Screens(PlayerRun run)
-	{
-		return run.Output.Split("scene: ");
-	}
-
-	private static string Prefs(params object[] keysAndValues)
-	{
-		Dictionary<string, object> values = new Dictionary<string, object>();
-		for (int i = 0; i < keysAndValues.Length; i += 2) values[(string)keysAndValues[i]] = keysAndValues[i + 1];
-		return PlayerRun.PrefsWith(values);
-	}
-
 	[Fact]
 	public void ChallengeFromMenuHitShieldWinNextLevelAndQuit()
 	{
 		PlayerRun run = PlayerRun.Start(ToStadium + "show; tap ChallengePopup; wait 1; swipe 640 150 888 290; wait 7; show; "
 			+ "tap NextChallenge; wait 1; show; tap ChallengePopup; wait 1; tap Main; wait 1; show", scene: "Menu");
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("[scene] Stadium01", run.Output);
 		Assert.Contains("PopupTitle: balls limit", s[1]);
 		Assert.Contains("PopupNumber: 1", s[1]);
@@ -54,8 +42,8 @@ public class ChallengeTests
 	public void OutOfBallsOffersABallForHundredCoinsThenTheLevelIsLostAndRestarts()
 	{
 		PlayerRun run = PlayerRun.Start(ToStadium + "tap ChallengePopup; wait 1; " + Miss + Miss + Miss + "show; tap BuyBall; wait 1; show; "
-			+ "swipe 640 150 640 450; wait 6; show; tap Retry; wait 1; show", scene: "Menu", prefsFile: Prefs("Data", "1.150"));
-		string[] s = Screens(run);
+			+ "swipe 640 150 640 450; wait 6; show; tap Retry; wait 1; show", scene: "Menu", prefsFile: PlayerRun.PrefsWith("Data", "1.150"));
+		string[] s = run.Screens();
 		Assert.Contains("BallsLeft: Balls left: 0", s[1]);
 		Assert.Contains("BallOfferText: 1 more ball for 100 coins", s[1]);
 		Assert.DoesNotContain("ResultScore", s[1]);
@@ -78,8 +66,8 @@ public class ChallengeTests
 		PlayerRun run = PlayerRun.Start("wait 1; tap Challenge; wait 2; tap Flag0; wait 1; tap NationBack; wait 2; show; tap ChallengePlay; wait 4; "
 			+ "show; tap ChallengePopup; wait 1; swipe 640 150 640 270; wait 1; show; swipe 640 150 1152 262; wait 2; show; wait 60; show; "
 			+ "tap BuyTime; wait 1; show; wait 17; show",
-			scene: "Menu", prefsFile: Prefs("Data", "1.100", "unlockedChallenge", 11));
-		string[] s = Screens(run);
+			scene: "Menu", prefsFile: PlayerRun.PrefsWith("Data", "1.100", "unlockedChallenge", 11));
+		string[] s = run.Screens();
 		Assert.Contains("ChallengeName: Challenge 12", s[1]);
 		Assert.Contains("PopupTitle: time limit", s[2]);
 		Assert.Contains("PopupNumber: 1", s[2]);
@@ -103,11 +91,11 @@ public class ChallengeTests
 	public void BoosterDoublesAShieldAndACanScoresItsReward()
 	{
 		PlayerRun booster = PlayerRun.Start(ToStadium + "tap ChallengePopup; wait 2; swipe 640 150 824 254; wait 1; show",
-			scene: "Menu", prefsFile: Prefs("unlockedChallenge", 13));
+			scene: "Menu", prefsFile: PlayerRun.PrefsWith("unlockedChallenge", 13));
 		Assert.Contains("Score: 400", booster.Output);
 		Assert.Contains("Points(Clone): +400", booster.Output);
 		PlayerRun can = PlayerRun.Start(ToStadium + "tap ChallengePopup; wait 1; swipe 640 150 772 222; wait 2; show",
-			scene: "Menu", prefsFile: Prefs("unlockedChallenge", 14));
+			scene: "Menu", prefsFile: PlayerRun.PrefsWith("unlockedChallenge", 14));
 		Assert.Contains("Score: 1500", can.Output);
 	}
 }

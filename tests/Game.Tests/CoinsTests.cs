@@ -8,7 +8,7 @@ public class CoinsTests
 	[Fact]
 	public void CoinsAreReadBackFromPrefsAndSavedOnChange()
 	{
-		string prefs = PlayerRun.PrefsWith(new Dictionary<string, object> { { "Data", "1.250" } });
+		string prefs = PlayerRun.PrefsWith("Data", "1.250");
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
 		Global.Init();
 		Assert.Equal(250, Global.Currency);

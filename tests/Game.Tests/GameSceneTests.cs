@@ -3,6 +3,7 @@
 // player's fixed random seed. Kicks are swipes on the screen: a strong straight one flies into a band, one held
 // to the right passes the uprights into the Miss volume.
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 public class GameSceneTests
@@ -16,11 +17,10 @@ public class GameSceneTests
 	private const string Straight = "swipe 640 150 640 450; wait 4.5; ";
 	private const string Wide = "swipe 640 150 1200 450; wait 5; ";
 
+	// The privacy consent given, then the keys and values.
 	private static string Prefs(params object[] keysAndValues)
 	{
-		Dictionary<string, object> values = new Dictionary<string, object> { { "smigielko", 1 } };
-		for (int i = 0; i < keysAndValues.Length; i += 2) values[(string)keysAndValues[i]] = keysAndValues[i + 1];
-		return PlayerRun.PrefsWith(values);
+		return PlayerRun.PrefsWith(new object[] { "smigielko", 1 }.Concat(keysAndValues).ToArray());
 	}
 
 	// Arcade needs player level 2 in the menu.

@@ -9,11 +9,10 @@ public class MainMenuTests
 	// Screen points of the mode carousel (world y 1.15) and a drag of about one pane to the left.
 	private const string SwipeToNextPane = "swipe 900 414 400 414 0.3; wait 1";
 
+	// The privacy consent given, then the keys and values.
 	private static string Prefs(params object[] keysAndValues)
 	{
-		Dictionary<string, object> values = new Dictionary<string, object> { { "smigielko", 1 } };
-		for (int i = 0; i < keysAndValues.Length; i += 2) values[(string)keysAndValues[i]] = keysAndValues[i + 1];
-		return PlayerRun.PrefsWith(values);
+		return PlayerRun.PrefsWith(new object[] { "smigielko", 1 }.Concat(keysAndValues).ToArray());
 	}
 
 	[Fact]

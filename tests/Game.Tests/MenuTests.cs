@@ -9,26 +9,13 @@ public class MenuTests
 	private const string Menu = "wait 1; ";
 	private const string NationPick = "tap Training; wait 2; ";
 
-	// The screens printed by each `show`, in order.
-	private static string[] Screens(PlayerRun run)
-	{
-		return run.Output.Split("scene: ");
-	}
-
-	private static string Prefs(params object[] keysAndValues)
-	{
-		Dictionary<string, object> values = new Dictionary<string, object>();
-		for (int i = 0; i < keysAndValues.Length; i += 2) values[(string)keysAndValues[i]] = keysAndValues[i + 1];
-		return PlayerRun.PrefsWith(values);
-	}
-
 	[Fact]
 	public void OptionsCreditsFeedbackAndQuit()
 	{
 		PlayerRun run = PlayerRun.Start(Menu + "tap Options; wait 0.5; swipe 1076 404 880 404 0.3; swipe 1076 316 700 316 0.3; "
 			+ "tap VibrationsCheckbox; tap AutoAudioCheckbox; show; key Escape; show; tap Credits; wait 3; show; key Escape; "
 			+ "tap Feedback; tap Quit; show; tap QuitNo; show; tap Quit; tap QuitYes; show", scene: "Menu");
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("VibrationsTick: on", s[1]);
 		Assert.Contains("AutoAudioTick: on", s[1]);
 		Assert.DoesNotContain("OptionsTitle", s[2]);
@@ -50,8 +37,8 @@ public class MenuTests
 		PlayerRun run = PlayerRun.Start(Menu + NationPick + "tap Flag2; tap NationNext; wait 4; tap Stadium3; tap UnlockYes; show; "
 			+ "wait 9; tap Achievements; wait 0.6; show; tap OtherAchievements; wait 0.6; show; tap AchievementsGroups; "
 			+ "tap PenaltyAchievements; wait 0.6; show; key Escape; show",
-			scene: "Menu", prefsFile: Prefs("Data", "1.1000"));
-		string[] s = Screens(run);
+			scene: "Menu", prefsFile: PlayerRun.PrefsWith("Data", "1.1000"));
+		string[] s = run.Screens();
 		Assert.Contains("AchievementName: New is better", s[1]);
 		Assert.Equal("0:1:0:0:", run.Pref("OtherAchievements"));
 		Assert.Contains("PenaltyAchievements: Penalty", s[2]);
@@ -68,8 +55,8 @@ public class MenuTests
 	public void LockedTeamOrStadiumUnlocksWithEnoughCoins()
 	{
 		PlayerRun run = PlayerRun.Start(Menu + NationPick + "tap Flag5; show; tap UnlockYes; wait 0.5; show; tap Flag6; show",
-			scene: "Menu", prefsFile: Prefs("Data", "1.250"));
-		string[] s = Screens(run);
+			scene: "Menu", prefsFile: PlayerRun.PrefsWith("Data", "1.250"));
+		string[] s = run.Screens();
 		Assert.Contains("UnlockType: team", s[1]);
 		Assert.Contains("UnlockPrice: 200", s[1]);
 		Assert.Contains("UnlockYes: Yes", s[1]);
@@ -89,8 +76,8 @@ public class MenuTests
 		PlayerRun run = PlayerRun.Start(Menu + NationPick + "swipe 602 398 402 398 0.3; wait 0.5; tap Flag0; show; tap PageLeft; wait 0.5; "
 			+ "tap Flag2; show; tap Flag5; tap KitSwitch; show; tap NationNext; wait 4; tap Stadium2; tap StadiumNext; wait 4; "
 			+ "show; swipe 640 150 640 450; wait 4.5; show; tap MenuButton; show; tap QuitToMain; wait 1; show",
-			scene: "Menu", prefsFile: Prefs("UnTData", new string('1', 70), "UnSData", "1100"));
-		string[] s = Screens(run);
+			scene: "Menu", prefsFile: PlayerRun.PrefsWith("UnTData", new string('1', 70), "UnSData", "1100"));
+		string[] s = run.Screens();
 		Assert.Contains("NationName: Sweden", s[1]);
 		Assert.Contains("NationName: Telefonica", s[2]);
 		Assert.DoesNotContain("KitSwitch", s[2]);

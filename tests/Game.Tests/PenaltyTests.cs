@@ -33,11 +33,6 @@ public class PenaltyTests
 		return r;
 	}
 
-	private static string[] Screens(PlayerRun run)
-	{
-		return run.Output.Split("scene: ");
-	}
-
 	private static Dictionary<string, string> Seed(int seed)
 	{
 		return new Dictionary<string, string> { { "PLAYER_SEED", seed.ToString() } };
@@ -46,13 +41,9 @@ public class PenaltyTests
 	// A championship saved in the given phase by the player's team Orange (3), with its ladder of nations.
 	private static string Saved(int phase, int ladderPos, string nations, string groupTeams = null)
 	{
-		Dictionary<string, object> values = new Dictionary<string, object>
-		{
-			{ "IsChampSaved", 1 }, { "CurrentPhase", phase }, { "PlayerLadderPos", ladderPos }, { "PlayerNation", 3 },
-			{ "RoundsWon", phase == 4 ? 1 : 0 }, { "Eliminated", 0 }, { "CurrentRound", 1 }, { "CurrentNations", nations }
-		};
-		if (groupTeams != null) values["SavedGroupTeams"] = groupTeams;
-		return PlayerRun.PrefsWith(values);
+		return PlayerRun.PrefsWith("IsChampSaved", 1, "CurrentPhase", phase, "PlayerLadderPos", ladderPos, "PlayerNation", 3,
+			"RoundsWon", phase == 4 ? 1 : 0, "Eliminated", 0, "CurrentRound", 1, "CurrentNations", nations,
+			"SavedGroupTeams", groupTeams);
 	}
 
 	[Fact]
@@ -60,7 +51,7 @@ public class PenaltyTests
 	{
 		PlayerRun run = PlayerRun.Start(NewChampionshipMatch + "show; " + Repeat(Round, 2) + "show; " + Repeat(Round, 3)
 			+ "wait 3; show; tap BackToMenu; wait 2; show", scene: "Menu");
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("[scene] Stadium03", run.Output);
 		Assert.Contains("NationLeft: orange", s[1]);
 		Assert.Contains("NationRight: chile", s[1]);
@@ -83,7 +74,7 @@ public class PenaltyTests
 	{
 		PlayerRun run = PlayerRun.Start(NewChampionshipMatch + Round + "tap MenuButton; show; tap Restart; wait 0.5; show; tap Resume; "
 			+ "wait 8; show; tap MenuButton; tap QuitToMain; wait 1; show", scene: "Menu");
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("Round: 2", s[1]);
 		Assert.Contains("Restart: Restart", s[1]);
 		Assert.Contains("SwapSides: SwapSides", s[1]);
@@ -102,7 +93,7 @@ public class PenaltyTests
 	{
 		PlayerRun run = PlayerRun.Start(NewChampionshipMatch + Repeat(Straight + "wait 10.5; ", 5) + "show; " + Score + "wait 12.5; show",
 			scene: "Menu", env: Seed(3));
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("Round: 6", s[1]);
 		Assert.Contains("AchievementName: Tie breaker!", s[1]);
 		Assert.Contains("ResultRounds: 6", s[2]);
@@ -118,7 +109,7 @@ public class PenaltyTests
 		string match = "tap GroupNext; wait 9; " + Swipes(Score, 22) + "wait 3; tap BackToMenu; wait 3; ";
 		PlayerRun run = PlayerRun.Start("wait 1; tap Championship; wait 3; tap Flag3; wait 1; tap Flag3; wait 4; show; " + match + "show; "
 			+ match + match + "show; tap GroupNext; wait 3; show", scene: "Menu");
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("GroupTeam1: Orange", s[1]);
 		Assert.Contains("GroupPlayed1: 0", s[1]);
 		Assert.Contains("GroupPlayed1: 1", s[2]);
@@ -132,7 +123,7 @@ public class PenaltyTests
 
 		PlayerRun resumed = PlayerRun.Start("wait 1; tap Championship; wait 1; show; tap ChampContinue; wait 3; show", scene: "Menu",
 			prefsFile: run.PrefsFile);
-		s = Screens(resumed);
+		s = resumed.Screens();
 		Assert.Contains("ChampLoadNation: Orange", s[1]);
 		Assert.Contains("ChampLoadPrompt: Continue the championship?", s[1]);
 		Assert.Contains("LadderNext: Next", s[2]);
@@ -144,7 +135,7 @@ public class PenaltyTests
 		string prefs = Saved(1, 0, "3a10a11a12a3a10a13a14a15a16a17a18", "3.3.3.0.5.1a10.3.2.1.2.0a11.3.1.2.0.0a12.3.0.3.-1.0");
 		PlayerRun run = PlayerRun.Start(ResumedMatch + Swipes(Dive, 20) + "wait 3; show; tap BackToMenu; wait 2; show",
 			scene: "Menu", prefsFile: prefs, env: Seed(2));
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("ResultGoalsPlayer: 0", s[1]);
 		Assert.Contains("ResultGoalsOpponent: 1", s[1]);
 		Assert.Contains("TryAgain: Try again", s[1]);
@@ -162,7 +153,7 @@ public class PenaltyTests
 		string prefs = Saved(3, 0, "3a10a11a12a13a14a15a16a3a11a13a15a3a13");
 		PlayerRun run = PlayerRun.Start(ResumedMatch + Swipes(Score, 22) + "wait 3; show; tap BackToMenu; wait 5; show; "
 			+ "tap ChampWonBack; wait 2; tap Trophies; wait 2; tap TrophyNext; wait 3; show", scene: "Menu", prefsFile: prefs);
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("CoinsAwarded: 30", s[1]);
 		Assert.Contains("AchievementName: I'm number one!", s[1]);
 		Assert.Contains("ChampWonText: You are the champion!", s[2]);
@@ -178,6 +169,6 @@ public class PenaltyTests
 	{
 		PlayerRun run = PlayerRun.Start("wait 1; tap Championship; wait 4; show", scene: "Menu",
 			prefsFile: Saved(4, 1, "10a11a12a3a13a14a15a16a11a3a13a15a11a3"));
-		Assert.Contains("ChampWonText: You are the champion!", Screens(run)[1]);
+		Assert.Contains("ChampWonText: You are the champion!", run.Screens()[1]);
 	}
 }

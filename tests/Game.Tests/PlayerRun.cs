@@ -53,13 +53,22 @@ public sealed class PlayerRun
 		}
 	}
 
-	// Writes prefs before a run, in the stand-in's file format.
-	public static string PrefsWith(Dictionary<string, object> values)
+	// The screens printed by each `show`, in order (the text before the first one comes first).
+	public string[] Screens()
+	{
+		return Output.Split("scene: ");
+	}
+
+	// Writes prefs before a run, in the stand-in's file format: key, value, key, value... (a null value is left out)
+	public static string PrefsWith(params object[] keysAndValues)
 	{
 		string path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 		Dictionary<string, object[]> rows = new Dictionary<string, object[]>();
-		foreach (KeyValuePair<string, object> kv in values)
-			rows[kv.Key] = new object[] { kv.Value is int ? "int" : kv.Value is float ? "float" : "string", kv.Value };
+		for (int i = 0; i < keysAndValues.Length; i += 2)
+		{
+			object v = keysAndValues[i + 1];
+			if (v != null) rows[(string)keysAndValues[i]] = new object[] { v is int ? "int" : v is float ? "float" : "string", v };
+		}
 		File.WriteAllText(path, JsonSerializer.Serialize(rows));
 		return path;
 	}

@@ -6,18 +6,13 @@ using Xunit;
 
 public class TutorialTests
 {
-	private static string[] Screens(PlayerRun run)
-	{
-		return run.Output.Split("scene: ");
-	}
-
 	[Fact]
 	public void TutorialShootThenSaveUnlocksFreshmanAndReturnsToMenu()
 	{
 		PlayerRun run = PlayerRun.Start("wait 1; tap Tutorial; wait 0.5; show; tap TutorialNo; show; tap Tutorial; tap TutorialYes; wait 4; show; "
 			+ "swipe 540 250 790 550 0.2; wait 9; show; wait 10; show; swipe 900 250 300 550 0.2; wait 4; show; wait 3; show",
 			scene: "Menu", env: new Dictionary<string, string> { { "PLAYER_SEED", "17" } });
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("TutorialText: Play the tutorial?", s[1]);
 		Assert.DoesNotContain("TutorialText", s[2]);
 		Assert.StartsWith("Stadium01", s[3]);
@@ -38,7 +33,7 @@ public class TutorialTests
 		PlayerRun run = PlayerRun.Start("wait 1; tap Multiplayer; wait 1; show; tap MPBack; wait 1; show; tap Multiplayer; wait 1; "
 			+ "tap MPPenalty; wait 2; show; tap Stadium1; tap StadiumNext; wait 3; show; key Escape; show; tap MPCancel; wait 1; show; "
 			+ "tap Multiplayer; wait 1; tap MPChallenge; wait 1; show", scene: "Menu");
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("MPPenalty: Penalty", s[1]);
 		Assert.Contains("MPChallenge: Challenge", s[1]);
 		Assert.DoesNotContain("MPPenalty", s[2]);
