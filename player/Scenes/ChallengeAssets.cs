@@ -101,6 +101,7 @@ public static class ChallengeAssets
 	private static GameObject UiPrefab(Vector3 origin, int touchLayer)
 	{
 		GameObject root = Kit.Prefab("UIChallenge");
+		root.tag = "UIControl";
 		root.layer = UiLayer;
 		root.transform.position = origin;
 		Transform r = root.transform;

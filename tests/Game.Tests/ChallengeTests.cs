@@ -36,6 +36,7 @@ public class ChallengeTests
 		Assert.DoesNotContain("ResultScore", s[3]);
 		Assert.StartsWith("Menu", s[4]);
 		Assert.Contains("Challenge: Challenge", s[4]);
+		Assert.DoesNotContain("[exception]", run.Errors);
 	}
 
 	[Fact]
