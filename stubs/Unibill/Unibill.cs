@@ -17,22 +17,15 @@ public class PurchasableItem
 
 	public decimal priceInLocalCurrency { get; private set; }
 
-	// The gold that a completed purchase of this item credits.
-	internal readonly decimal gold;
-
-	internal PurchasableItem(string name, decimal price, decimal gold)
+	internal PurchasableItem(string name, decimal price)
 	{
 		this.name = name;
 		this.priceInLocalCurrency = price;
-		this.gold = gold;
 	}
 }
 
 public static class Unibiller
 {
-	// Set only by tests, to take the branch of a completed purchase.
-	public static bool Paid;
-
 	public static event Action<UnibillState> onBillerReady;
 	public static event Action<bool> onTransactionsRestored;
 	public static event Action<PurchaseFailedEvent> onPurchaseFailed;
@@ -44,10 +37,10 @@ public static class Unibiller
 	// The shop's item order: its price labels are filled from these, slot by slot.
 	private static readonly PurchasableItem[] items =
 	{
-		new PurchasableItem("100 Gold Coins", 0.99m, 100),
-		new PurchasableItem("250 Gold Coins", 1.99m, 250),
-		new PurchasableItem("500 Gold Coins", 3.99m, 500),
-		new PurchasableItem("1000 Gold Coins", 6.99m, 1000),
+		new PurchasableItem("100 Gold Coins", 0.99m),
+		new PurchasableItem("250 Gold Coins", 1.99m),
+		new PurchasableItem("500 Gold Coins", 3.99m),
+		new PurchasableItem("1000 Gold Coins", 6.99m),
 	};
 
 	public static PurchasableItem[] AllPurchasableItems
@@ -64,20 +57,12 @@ public static class Unibiller
 		}
 	}
 
+	// Unpaid: the purchase fails.
 	public static void initiatePurchase(PurchasableItem item, string developerPayload)
 	{
-		if (!Paid)
+		if (onPurchaseFailed != null)
 		{
-			if (onPurchaseFailed != null)
-			{
-				onPurchaseFailed(new PurchaseFailedEvent());
-			}
-			return;
-		}
-		CreditBalance("gold", item.gold);
-		if (onPurchaseCompleteEvent != null)
-		{
-			onPurchaseCompleteEvent(new PurchaseEvent());
+			onPurchaseFailed(new PurchaseFailedEvent());
 		}
 	}
 
