@@ -27,11 +27,6 @@ namespace UnityEngine
 			get { return states.Exists(s => s.enabled); }
 		}
 
-		public bool IsPlaying(string name)
-		{
-			return this[name].enabled;
-		}
-
 		// The default clip: the first state.
 		public bool Play()
 		{
@@ -106,6 +101,5 @@ namespace UnityEngine
 		public int GetInteger(int id) { return Get<int>(id); }
 		public void SetFloat(string name, float value) { parameters[StringToHash(name)] = value; }
 		public float GetFloat(string name) { return Get<float>(StringToHash(name)); }
-		public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
 	}
 }

@@ -107,11 +107,5 @@ namespace UnityEngine
 		public static int height { get { return screenHeight; } }
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
-		// The player sets the screen size with this.
-		public static void SetResolution(int width, int height, bool fullscreen)
-		{
-			screenWidth = width;
-			screenHeight = height;
-		}
 	}
 }

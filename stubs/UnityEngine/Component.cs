@@ -63,7 +63,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -71,8 +70,6 @@ namespace UnityEngine
 		internal bool awoken;
 		internal bool onEnableCalled;
 		internal bool started;
-
-		public bool useGUILayout = true;
 
 		public void Invoke(string methodName, float time)
 		{
@@ -145,9 +142,5 @@ namespace UnityEngine
 			Engine.StopCoroutines(this, c => true);
 		}
 
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
 	}
 }

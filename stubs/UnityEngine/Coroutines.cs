@@ -40,6 +40,5 @@ namespace UnityEngine
 
 		public bool isDone { get { return done; } }
 		public float progress { get { return done ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 }

@@ -54,9 +54,6 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get { return pointer; } }
 		public static bool GetMouseButton(int button) { return button == 0 && pressed; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && pressedThisFrame; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && releasedThisFrame; }
-
 		public static int touchCount { get { return touching ? 1 : 0; } }
 
 		public static Touch GetTouch(int index)

@@ -51,11 +51,6 @@ namespace UnityEngine
 			return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName);
 		}
 
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < 32 ? names[layer] : "";
-		}
-
 		// The player names the project's own layers with this (the project's layer table).
 		public static void SetLayerName(int layer, string layerName)
 		{
@@ -67,8 +62,6 @@ namespace UnityEngine
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = -1;
-
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
 		// Collider pairs that overlapped at the last step.
@@ -258,11 +251,6 @@ namespace UnityEngine
 		public void WakeUp()
 		{
 			sleeping = false;
-		}
-
-		public bool IsSleeping()
-		{
-			return sleeping;
 		}
 
 		internal void Step(float dt)

@@ -97,13 +97,6 @@ namespace UnityEngine
 			return Find(name);
 		}
 
-		public bool IsChildOf(Transform other)
-		{
-			for (Transform t = this; t != null; t = t.parentTransform)
-				if (t == other) return true;
-			return false;
-		}
-
 		internal bool PathEndsWith(string path)
 		{
 			Transform t = this;
@@ -172,11 +165,6 @@ namespace UnityEngine
 			return rotation * d;
 		}
 
-		public Vector3 InverseTransformDirection(Vector3 d)
-		{
-			return Quaternion.Inverse(rotation) * d;
-		}
-
 		public void Translate(Vector3 translation)
 		{
 			Translate(translation, Space.Self);
@@ -242,10 +230,6 @@ namespace UnityEngine
 			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
 		}
 
-		public void DetachChildren()
-		{
-			foreach (Transform c in new List<Transform>(children)) c.parent = null;
-		}
 	}
 
 	public class RectTransform : Transform

@@ -12,8 +12,6 @@ namespace UnityEngine.Events
 		private readonly List<UnityAction> calls = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { calls.Add(call); }
-		public void RemoveListener(UnityAction call) { calls.Remove(call); }
-
 		public void Invoke()
 		{
 			foreach (UnityAction call in calls.ToArray()) call();
