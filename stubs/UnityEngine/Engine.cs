@@ -125,11 +125,6 @@ namespace UnityEngine
 			PlayerPrefs.Save();
 		}
 
-		public static void Pause(bool paused)
-		{
-			foreach (MonoBehaviour mb in AllScripts()) Send(mb, "OnApplicationPause", paused);
-		}
-
 		// ---- scenes ----
 
 		internal static int SceneIndex(string name)

@@ -92,12 +92,6 @@ namespace UnityEngine
 			return (T)Engine.Clone(original, null, null);
 		}
 
-		public static T FindObjectOfType<T>() where T : Component
-		{
-			List<T> live = Engine.Live<T>();
-			return live.Count > 0 ? live[0] : null;
-		}
-
 		public static T[] FindObjectsOfType<T>() where T : Component
 		{
 			return Engine.Live<T>().ToArray();
