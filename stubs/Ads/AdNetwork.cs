@@ -1,7 +1,8 @@
-// Stand-in for the ad network under MIVEFEN.MoPubLib.AdManagerBase: an ad is always ready, an
-// interstitial shows and is dismissed at once, a rewarded video plays at once and rewards, a standard
-// banner is created and destroyed. Nothing is shown; each of these is printed.
+// Stand-in for the ad network under MIVEFEN.MoPubLib.AdManagerBase: an ad is ready whenever the device is
+// online, an interstitial shows and is dismissed at once, a rewarded video plays at once and rewards, a
+// standard banner is created and destroyed. Nothing is shown; each of these is printed.
 using System;
+using UnityEngine;
 
 namespace Ads
 {
@@ -12,7 +13,7 @@ namespace Ads
 
         public static bool IsReady(string adUnitId)
         {
-            return true;
+            return Application.internetReachability != NetworkReachability.NotReachable;
         }
 
         // Returns once the interstitial has been dismissed.

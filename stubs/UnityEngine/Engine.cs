@@ -97,18 +97,18 @@ namespace UnityEngine
 				fixedAccumulator -= Time.fixedDeltaTime;
 				inFixedStep = true;
 				Time.fixedTime += Time.fixedDeltaTime;
-				foreach (MonoBehaviour mb in Running()) if (mb.started) CallMessage(mb, "FixedUpdate");
+				CallRunning("FixedUpdate");
 				Physics.Simulate(Time.fixedDeltaTime);
 				inFixedStep = false;
 				RunCoroutines(true);
 			}
 
 			Input.DispatchMouseEvents();
-			foreach (MonoBehaviour mb in Running()) if (mb.started) CallMessage(mb, "Update");
+			CallRunning("Update");
 			RunInvokes();
 			RunCoroutines(false);
-			foreach (MonoBehaviour mb in Running()) if (mb.started) CallMessage(mb, "LateUpdate");
-			foreach (MonoBehaviour mb in Running()) if (mb.started) CallMessage(mb, "OnGUI");
+			CallRunning("LateUpdate");
+			CallRunning("OnGUI");
 			RunDestroyQueue();
 			if (pendingScene != null)
 			{
@@ -191,9 +191,20 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null && mb.awoken && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) list.Add(mb);
+				if (mb != null && IsRunning(mb)) list.Add(mb);
 			}
 			return list;
+		}
+
+		private static bool IsRunning(MonoBehaviour mb)
+		{
+			return mb.awoken && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy;
+		}
+
+		// Checked at each call: a behaviour disabled, deactivated or destroyed earlier in the frame is passed over.
+		private static void CallRunning(string message)
+		{
+			foreach (MonoBehaviour mb in Running()) if (mb.started && IsRunning(mb)) CallMessage(mb, message);
 		}
 
 		private static List<MonoBehaviour> AllScripts()

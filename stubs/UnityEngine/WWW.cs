@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: WWW, a real HTTP GET. The request is made when the object is created and
 // waited for there (at most 5 seconds), so a coroutine that yields on it resumes with the answer; no answer
-// gives `error`, as in Unity. Like a hosts file, the environment variable PLAYER_HOSTS
-// ("host=127.0.0.1:8080,other=...") points a host that the code names at this machine.
+// gives `error`, as in Unity, and so does every request while the device is offline. Like a hosts file, the
+// environment variable PLAYER_HOSTS ("host=127.0.0.1:8080,other=...") points a host that the code names at
+// this machine.
 using System;
 using System.Net.Http;
 
@@ -21,6 +22,11 @@ namespace UnityEngine
 		{
 			this.url = url;
 			text = "";
+			if (Application.Offline)
+			{
+				error = "Unable to resolve host: no network connection";
+				return;
+			}
 			foreach (string entry in (Environment.GetEnvironmentVariable("PLAYER_HOSTS") ?? "").Split(','))
 			{
 				string[] pair = entry.Split('=');

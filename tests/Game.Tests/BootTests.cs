@@ -27,17 +27,19 @@ public class BootTests
 	[Fact]
 	public void PolicyDetailsComeFromTheServerOrElseFromTheLocalCopy()
 	{
-		int closed = FreePort();
-		PlayerRun offline = PlayerRun.Start("wait 1; tap SeeDetails; wait 1; show", env: Hosts(closed));
-		Assert.Contains("Paragraph(Clone): By tapping Start you accept this policy.", offline.Output);
-		Assert.DoesNotContain("InitialText:", offline.Output);
-
 		int port = FreePort();
 		using (HttpListener server = new HttpListener())
 		{
 			server.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			server.Start();
 			Task.Run(() => Serve(server));
+			// With no connection on the device, the reachable server goes unasked.
+			Dictionary<string, string> offlineEnv = Hosts(port);
+			offlineEnv["PLAYER_OFFLINE"] = "1";
+			PlayerRun offline = PlayerRun.Start("wait 1; tap SeeDetails; wait 1; show", env: offlineEnv);
+			Assert.Contains("Paragraph(Clone): By tapping Start you accept this policy.", offline.Output);
+			Assert.DoesNotContain("InitialText:", offline.Output);
+
 			PlayerRun online = PlayerRun.Start("wait 1; tap SeeDetails; wait 1; show; tap AcceptButton; wait 5; show", env: Hosts(port));
 			Assert.Contains("Paragraph(Clone): Served policy\nParagraph(Clone): Second paragraph.", online.Output.Replace("\r", ""));
 			Assert.DoesNotContain("By tapping Start", online.Output);

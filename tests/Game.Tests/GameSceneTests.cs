@@ -208,7 +208,7 @@ public class GameSceneTests
 		Assert.Equal(0, later.Pref("Rater"));
 
 		// Leaving asks too, and goes on once answered; a high rating opens the review link.
-		PlayerRun high = PlayerRun.Start(Arcade + Play + "tap ButtonPause; tap ExitGame; wait 2; show; tap RateHigh; wait 1",
+		PlayerRun high = PlayerRun.Start(Arcade + Play + "tap ButtonPause; tap ExitGame; wait 2; show; tap RateHigh; wait 7",
 			prefsFile: ArcadePrefs("RaterSession", 1), env: offline);
 		Assert.Contains("RaterText: Enjoying the game? Rate it!", high.Output);
 		Assert.Contains("[url] market://details?id=com.example.game", high.Output);

@@ -113,5 +113,12 @@ public class MainMenuTests
 		Assert.Single(run.Output.Split("[ads] rewarded video played").Skip(1));
 		Assert.Contains("GoldLabel: 55", run.Output);
 		Assert.Equal(55, run.Pref("GoldAmount"));
+
+		// With no connection no ad is ready: the banner goes and the promo credits nothing.
+		PlayerRun offline = PlayerRun.Start("wait 2; tap VideoBanner; wait 11; tap VideoBanner; wait 1", prefsFile: Prefs("GoldAmount", 40),
+			env: new Dictionary<string, string> { { "PLAYER_OFFLINE", "1" } });
+		Assert.Contains("[ads] banner destroyed", offline.Output);
+		Assert.DoesNotContain("[ads] rewarded video played", offline.Output);
+		Assert.Equal(40, offline.Pref("GoldAmount"));
 	}
 }

@@ -70,6 +70,14 @@ public class PenaltyTests
 	}
 
 	[Fact]
+	public void DivesJustAfterTheComputersShotsStillLeadToTheResults()
+	{
+		PlayerRun run = PlayerRun.Start(NewChampionshipMatch + Repeat(Score + "wait 7.5; " + Dive + "wait 4; ", 5) + "wait 3; show",
+			scene: "Menu");
+		Assert.Contains("ResultRounds: 5", run.Output);
+	}
+
+	[Fact]
 	public void InMatchMenuRestartsTheMatchOrQuitsToMenu()
 	{
 		PlayerRun run = PlayerRun.Start(NewChampionshipMatch + Round + "tap MenuButton; show; tap Restart; wait 0.5; show; tap Resume; "

@@ -10,6 +10,7 @@ namespace MIVEFEN.MoPubLib {
         private static string fsInGameId;
         private static string fsVideoId;
         private static string bannerPhoneId;
+        private static bool connectionAvailable = true;
 
         public static event Action RewardedVideoReceivedEvent;
         public static event Action RewardedVideoReceiveFailedEvent;
@@ -42,6 +43,15 @@ namespace MIVEFEN.MoPubLib {
             AdManagerBase<T>.fsInGameId = fsInGameId;
             AdManagerBase<T>.fsVideoId = fsVideoId;
             AdManagerBase<T>.bannerPhoneId = bannerPhoneId;
+        }
+
+        // Tells the listeners when the connection goes or comes back (at the start, when there is none).
+        private void Update() {
+            bool available = Application.internetReachability != NetworkReachability.NotReachable;
+            if(available == connectionAvailable)
+                return;
+            connectionAvailable = available;
+            if(NetworkStateChangedEvent != null) NetworkStateChangedEvent(available);
         }
 
         public static bool IsRewardedVideoReady() {
