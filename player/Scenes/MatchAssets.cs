@@ -175,7 +175,8 @@ public static class MatchAssets
 		ui.matchStatus = ms;
 
 		InMatchMenu(ui, root);
-		ui.trainingSwap = Kit.Obj("TrainingSwap", root);
+		// The swap control, where the match status is (Toggle shows one of the two); UIControl.Init hides it.
+		ui.trainingSwap = MenuEntry("TrainingSwap", root, "Swap sides", 0f, 5f, 1f, ui, "SwapSidesAction");
 
 		GameObject slider = Kit.Obj("Slider", root, 0f, 2f, 1f);
 		OverlaySlider os = Kit.Add<OverlaySlider>(slider);
@@ -202,8 +203,8 @@ public static class MatchAssets
 	{
 		ui.menuButton = MenuEntry("MenuButton", root, "Menu", -9.5f, 5f, 3f, ui, "ShowMenuAction");
 		ui.menu = Kit.Obj("Menu", root, 0f, 0f, 1f);
-		string[] names = { "Resume", "Restart", "SwapSides", "QuitToMain" };
-		string[] actions = { "HideMenuAction", "RestartMatchAction", "SwapSidesAction", "QuitToMainAction" };
+		string[] names = { "Resume", "Restart", "QuitToMain" };
+		string[] actions = { "HideMenuAction", "RestartMatchAction", "QuitToMainAction" };
 		for (int i = 0; i < names.Length; i++)
 			MenuEntry(names[i], ui.menu.transform, names[i], 0f, 3f - 2f * i, 0f, ui, actions[i]);
 		ui.menu.SetActive(false);

@@ -27,8 +27,8 @@ public static class StadiumPenalty
 	}
 
 	// The end-of-match pane inside the penalty UI prefab: bars, underlay, win/lose art, the seven counts (revealed
-	// by AppearCoroutine), play again / back to menu / try again (MenuButton, touched through the swipe layer) and
-	// the coins award with its vault and coin prefab.
+	// by AppearCoroutine), play again / back to menu (MenuButton, touched through the swipe layer), the try again
+	// label (the loss's counterpart of the win art) and the coins award with its vault and coin prefab.
 	private static void ResultsPane(UIControl ui)
 	{
 		ResultsPane rp = ui.resultsPane;
@@ -54,7 +54,7 @@ public static class StadiumPenalty
 			rp.savesPlayer.gameObject, rp.savesOpponent.gameObject, rp.missesPlayer.gameObject, rp.missesOpponent.gameObject };
 		rp.playAgain = Button("PlayAgain", t, "Play again", 0f, -4f, ui, "RestartMatchAction");
 		rp.backToMenu = Button("BackToMenu", t, "Menu", 0f, -4f, ui, "QuitToMainAction");
-		rp.tryAgain = Button("TryAgain", t, "Try again", 5f, -4f, ui, "RestartMatchAction");
+		rp.tryAgain = Kit.Label("TryAgain", t, "Try again", 5f, -4f, -0.3f).gameObject;
 		rp.shareDialogObject = Kit.Obj("ShareDialog", t);
 		rp.shareDialogObject.SetActive(false);
 

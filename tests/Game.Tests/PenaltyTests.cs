@@ -77,7 +77,7 @@ public class PenaltyTests
 		string[] s = run.Screens();
 		Assert.Contains("Round: 2", s[1]);
 		Assert.Contains("Restart: Restart", s[1]);
-		Assert.Contains("SwapSides: SwapSides", s[1]);
+		Assert.DoesNotContain("SwapSides", s[1]);
 		Assert.Contains("QuitToMain: QuitToMain", s[1]);
 		Assert.DoesNotContain("Round:", s[2]);
 		Assert.Contains("Round: 1", s[3]);
@@ -133,15 +133,17 @@ public class PenaltyTests
 	public void LosingAMatchEliminatesFromTheChampionship()
 	{
 		string prefs = Saved(1, 0, "3a10a11a12a3a10a13a14a15a16a17a18", "3.3.3.0.5.1a10.3.2.1.2.0a11.3.1.2.0.0a12.3.0.3.-1.0");
-		PlayerRun run = PlayerRun.Start(ResumedMatch + Swipes(Dive, 20) + "wait 3; show; tap BackToMenu; wait 2; show",
-			scene: "Menu", prefsFile: prefs, env: Seed(2));
+		PlayerRun run = PlayerRun.Start(ResumedMatch + Swipes(Dive, 20) + "wait 3; show; tap TryAgain; wait 9; show; "
+			+ "tap BackToMenu; wait 2; show", scene: "Menu", prefsFile: prefs, env: Seed(2));
 		string[] s = run.Screens();
 		Assert.Contains("ResultGoalsPlayer: 0", s[1]);
 		Assert.Contains("ResultGoalsOpponent: 1", s[1]);
 		Assert.Contains("TryAgain: Try again", s[1]);
 		Assert.Contains("AchievementName: It's judge's fault!", s[1]);
 		Assert.DoesNotContain("CoinsAwarded", s[1]);
-		Assert.Contains("ChampEliminatedText: You have been eliminated", s[2]);
+		Assert.DoesNotContain("Round:", s[2]);
+		Assert.Contains("BackToMenu: Menu", s[2]);
+		Assert.Contains("ChampEliminatedText: You have been eliminated", s[3]);
 		Assert.Equal("0:0:0:0:1:0:0:0:", run.Pref("PenaltyAchievements"));
 		Assert.Equal(0, run.Pref("IsChampSaved"));
 		Assert.DoesNotContain("[exception]", run.Errors);
