@@ -57,7 +57,7 @@ public class SelectMode : MonoBehaviour {
 
 		for (int i = 0; i < control.panes.Length; i++)
 		{
-			control.panes[i].localPosition = new Vector3(40 * (control.ActualPosition + i), 25, Mathf.Abs(30 * (control.ActualPosition + i)));
+			control.panes[i].localPosition = new Vector3(control.xPosVal * (control.ActualPosition + i), 0, Mathf.Clamp(Mathf.Abs(0.4f * (control.ActualPosition + i)), 0, 0.3f));
 		}
 	}
 }

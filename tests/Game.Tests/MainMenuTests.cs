@@ -27,6 +27,13 @@ public class MainMenuTests
 	}
 
 	[Fact]
+	public void TappingASidePaneKeepsTheCentredModeTappable()
+	{
+		PlayerRun run = PlayerRun.Start("wait 2; tap PaneArcade; wait 1; tap PaneTimeAttack; wait 2", prefsFile: Prefs());
+		Assert.Contains("[scene] GameScene", run.Output);
+	}
+
+	[Fact]
 	public void LevelTwoShowsItsLabelAndOpensArcade()
 	{
 		PlayerRun run = PlayerRun.Start("wait 2; show; " + SwipeToNextPane + "; tap PaneArcade; wait 1; show",
