@@ -91,6 +91,7 @@ public class TimeMeasure : MonoBehaviour
 				Statistics.SaveStats();
 
 				pointFieldsController.ToggleUiControlEnable(false);
+				Boosts.TurnOffBoosts();
 
 		        Invoke ("ShowEndGameScreen", 1.5f);
 			}

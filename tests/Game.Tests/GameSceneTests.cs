@@ -144,6 +144,15 @@ public class GameSceneTests
 	}
 
 	[Fact]
+	public void BoostsBoughtForATimeAttackRunEndWithItsTimeUp()
+	{
+		PlayerRun run = PlayerRun.Start(TimeAttack + "tap PowerKickBoost; wait 0.5; " + Play + "wait 64; tap GoToMain; " + Arcade
+			+ Play + "swipe 640 150 640 230; wait 4.5; show", prefsFile: ArcadePrefs("GoldAmount", 100));
+		Assert.Contains("ScoreText: 0", Screens(run)[1]);
+		Assert.Equal(50, run.Pref("GoldAmount"));
+	}
+
+	[Fact]
 	public void TimeAttackSecondChanceGivesExtraTimeThatStillScores()
 	{
 		PlayerRun run = PlayerRun.Start(TimeAttack + "tap SecondChanceBoost; wait 0.5; " + Play + "wait 60; show; " + Straight
