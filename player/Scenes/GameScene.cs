@@ -228,7 +228,8 @@ public static class GameScene
 		clock.secondChanceObj = secondChance;
 		end.pointFieldsController = fields;
 		end.retry = Hidden(Button("Retry", end.transform, -3f, -2f, fields, "RetryUiStats"));
-		end.exit = Hidden(Button("GoToMain", end.transform, 3f, -2f, end, "GoToMain"));
+		end.exit = Hidden(Kit.Quad("GoToMain", end.transform, 3f, -2f, 3f, 1f));
+		Kit.Add<LoadMainMenu>(end.exit);
 
 		foreach (GameTrigger t in triggers)
 		{

@@ -234,11 +234,11 @@ public class GameSceneTests
 	public void RetryAndExitShowAnInterstitialUnlessAdsWereRemoved()
 	{
 		const string script = Arcade + Play + Wide + Wide + Wide + "wait 4; tap Retry; wait 2; " + Play
-			+ "tap ButtonPause; tap ExitGame; wait 2";
+			+ "tap ButtonPause; tap ExitGame; wait 2; " + Arcade + Play + Wide + Wide + Wide + "wait 4; tap GoToMain; wait 2";
 		PlayerRun ads = PlayerRun.Start(script, prefsFile: ArcadePrefs());
 		PlayerRun noAds = PlayerRun.Start(script, prefsFile: ArcadePrefs("NoAds", 1));
 		string inGame = ads.Output.Substring(ads.Output.IndexOf("[scene] GameScene"));
-		Assert.Equal(3, inGame.Split("[ads] interstitial shown").Length);
+		Assert.Equal(4, inGame.Split("[ads] interstitial shown").Length);
 		Assert.EndsWith("[scene] MainMenu", ads.Output.Trim());
 		Assert.DoesNotContain("[ads] interstitial", noAds.Output);
 		Assert.EndsWith("[scene] MainMenu", noAds.Output.Trim());
