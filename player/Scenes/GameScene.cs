@@ -187,7 +187,8 @@ public static class GameScene
 			Kit.Add<UnityEngine.UI.Button>(b).onClick.AddListener(() => raterWindow.RateAction(answer));
 		}
 
-		// The goal: bands (PointFields), uprights and crossbar (Gate), Miss volumes behind the goal and on the ground.
+		// The goal: bands (PointFields, on the "Field" layer that BallTrack's raycasts look for), uprights and
+		// crossbar (Gate), Miss volumes behind the goal and on the ground.
 		GameObject goal = Kit.Obj("Goal", null, 0f, 0f, GoalZ);
 		GameTrigger miss = Trigger("Miss", goal.transform, GameTrigger.Type.Miss, new Vector3(0f, 0f, 40.6f), new Vector3(400f, 200f, 79f), true);
 		Trigger("MissGround", goal.transform, GameTrigger.Type.Miss, new Vector3(0f, -1f, -75f), new Vector3(400f, 2f, 150.9f), true);
@@ -210,6 +211,7 @@ public static class GameScene
 		{
 			GameObject band = Kit.Obj(colours[i] + "Field", fields.transform, 0f, 8f, 0f);
 			band.tag = colours[i] + "Field";
+			band.layer = MatchAssets.FieldLayer;
 			band.transform.localScale = new Vector3(1f, 10f, 1f);
 			fields.pointFieldsMeshes[i] = Kit.Add<MeshRenderer>(band);
 			Kit.Box(band, 1f, 1f, 1f, true);

@@ -153,6 +153,17 @@ public class GameSceneTests
 	}
 
 	[Fact]
+	public void SeekerSteersTheKickIntoAnotherBand()
+	{
+		const string kick = "swipe 640 150 720 450; wait 4.5; show";
+		PlayerRun plain = PlayerRun.Start(Arcade + Play + kick, prefsFile: ArcadePrefs());
+		PlayerRun seeker = PlayerRun.Start(Arcade + "tap SeekerBoost; wait 0.5; " + Play + kick,
+			prefsFile: ArcadePrefs("GoldAmount", 100));
+		Assert.Contains("ScoreText: 2000", plain.Output);
+		Assert.Contains("ScoreText: 5500", seeker.Output);
+	}
+
+	[Fact]
 	public void TimeAttackSecondChanceGivesExtraTimeThatStillScores()
 	{
 		PlayerRun run = PlayerRun.Start(TimeAttack + "tap SecondChanceBoost; wait 0.5; " + Play + "wait 60; show; " + Straight
