@@ -49,6 +49,23 @@ public static class Kit
 		return go;
 	}
 
+	// A shop's gold packs, step apart along x: ShopItemClick with the billing items' "<priceVal> Gold Coins", and
+	// under each the price label that ShopPrices fills.
+	public static TextMesh[] Packs(Transform parent, string packName, string priceName, float step)
+	{
+		int[] gold = { 100, 250, 500, 1000 };
+		TextMesh[] prices = new TextMesh[gold.Length];
+		for (int i = 0; i < gold.Length; i++)
+		{
+			GameObject pack = Quad(packName + gold[i], parent, step * (i - 1.5f), 0f, 0.75f * step, 0.75f * step, -0.1f);
+			ShopItemClick click = Add<ShopItemClick>(pack);
+			click.itemNo = i;
+			click.priceVal = gold[i];
+			prices[i] = Label(priceName + gold[i], pack.transform, "", 0f, -0.25f * step, -0.05f);
+		}
+		return prices;
+	}
+
 	public static Camera Cam(string name, Vector3 position, bool orthographic, float sizeOrFov, float depth, int cullingMask, string tag = "Untagged")
 	{
 		GameObject go = Obj(name);

@@ -154,9 +154,7 @@ public static class GameScene
 		Button("ExitResume", popups.exitPopup.transform, 2f, -2f, popups, "HideExitPopup");
 		shop.shopPopup = Kit.Obj("ShopPopup", null, UiOrigin.x, -23.37f, UiOrigin.z);
 		shop.shopPopup.layer = ui;
-		ShopPrices prices = Kit.Add<ShopPrices>(shop.shopPopup);
-		for (int i = 0; i < prices.prices.Length; i++)
-			prices.prices[i] = Kit.Label("ShopPrice" + (i + 1), shop.shopPopup.transform, "", -6f + i * 4f, 0f);
+		Kit.Add<ShopPrices>(shop.shopPopup).prices = Kit.Packs(shop.shopPopup.transform, "ShopPack", "ShopPrice", 4f);
 		Button("ShopClose", shop.shopPopup.transform, 0f, -3f, shop, "HideShop");
 
 		// The end screen slides in to y = -14.25.

@@ -101,23 +101,8 @@ public static class MainMenuScene
 		GameObject popup = Kit.Obj("ShopPopup", null, 0f, -1.22f, -2f);
 		Kit.Box(popup, 3.6f, 2f, 0.1f);
 		control.shopPopup = popup;
-		Kit.Add<ShopPrices>(popup).prices = Packs(popup.transform, "Pack", "Price");
+		Kit.Add<ShopPrices>(popup).prices = Kit.Packs(popup.transform, "Pack", "Price", 0.8f);
 		Btn("ShopClose", popup.transform, 1.5f, 0.8f, control, "HideShop", -0.1f);
-	}
-
-	private static TextMesh[] Packs(Transform parent, string packName, string priceName)
-	{
-		int[] gold = { 100, 250, 500, 1000 };
-		TextMesh[] prices = new TextMesh[gold.Length];
-		for (int i = 0; i < gold.Length; i++)
-		{
-			GameObject pack = Kit.Quad(packName + gold[i], parent, -1.2f + 0.8f * i, 0f, 0.6f, 0.6f, -0.1f);
-			ShopItemClick click = Kit.Add<ShopItemClick>(pack);
-			click.itemNo = i;
-			click.priceVal = gold[i];
-			prices[i] = Kit.Label(priceName + gold[i], pack.transform, "", 0f, -0.2f, -0.05f);
-		}
-		return prices;
 	}
 
 	// The Music and Sound rows: the ON/OFF text calls MusicClick/SoundClick, the switch is an OptionClick
@@ -187,7 +172,7 @@ public static class MainMenuScene
 			tab.shopController = shop;
 		}
 		shop.goldItems = Kit.Obj("GoldItems", store.transform, 0f, -0.1f);
-		shop.prices = Packs(shop.goldItems.transform, "StorePack", "StorePrice");
+		shop.prices = Kit.Packs(shop.goldItems.transform, "StorePack", "StorePrice", 0.8f);
 		shop.shirtsItems = Items(store.transform, "Shirt", 4);
 		shop.glovesItems = Items(store.transform, "Gloves", 7);
 		shop.boostsItems = Items(store.transform, "Boost", 10);

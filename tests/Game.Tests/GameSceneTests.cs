@@ -195,7 +195,7 @@ public class GameSceneTests
 			+ "show; key Escape; show; tap ExitResume; " + Play + "tap ButtonPause; wait 2; show; tap ExitResume; wait 2; "
 			+ "show; wait 64; tap Retry; wait 2; show; " + Play + "tap ButtonPause; tap ExitGame; wait 1", prefsFile: Prefs());
 		string[] screens = Screens(run);
-		Assert.Contains("ShopPrice1: 0.99", screens[1]);
+		Assert.Contains("ShopPrice100: 0.99", screens[1]);
 		// Escape closes the shop first; the next one opens the exit popup.
 		Assert.DoesNotContain("ExitText", screens[2]);
 		Assert.Contains("ExitText: Exit game?", screens[3]);
