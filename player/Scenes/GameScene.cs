@@ -154,9 +154,7 @@ public static class GameScene
 		Button("ExitResume", popups.exitPopup.transform, 2f, -2f, popups, "HideExitPopup");
 		shop.shopPopup = Kit.Obj("ShopPopup", null, UiOrigin.x, -23.37f, UiOrigin.z);
 		shop.shopPopup.layer = ui;
-		ShopPrices prices = Kit.Add<ShopPrices>(shop.shopPopup);
-		for (int i = 0; i < prices.prices.Length; i++)
-			prices.prices[i] = Kit.Label("ShopPrice" + (i + 1), shop.shopPopup.transform, "", -6f + i * 4f, 0f);
+		Kit.Add<ShopPrices>(shop.shopPopup).prices = Kit.Packs(shop.shopPopup.transform, "ShopPack", "ShopPrice", 4f);
 		Button("ShopClose", shop.shopPopup.transform, 0f, -3f, shop, "HideShop");
 
 		// The end screen slides in to y = -14.25.
@@ -187,7 +185,8 @@ public static class GameScene
 			Kit.Add<UnityEngine.UI.Button>(b).onClick.AddListener(() => raterWindow.RateAction(answer));
 		}
 
-		// The goal: bands (PointFields), uprights and crossbar (Gate), Miss volumes behind the goal and on the ground.
+		// The goal: bands (PointFields, on the "Field" layer that BallTrack's raycasts look for), uprights and
+		// crossbar (Gate), Miss volumes behind the goal and on the ground.
 		GameObject goal = Kit.Obj("Goal", null, 0f, 0f, GoalZ);
 		GameTrigger miss = Trigger("Miss", goal.transform, GameTrigger.Type.Miss, new Vector3(0f, 0f, 40.6f), new Vector3(400f, 200f, 79f), true);
 		Trigger("MissGround", goal.transform, GameTrigger.Type.Miss, new Vector3(0f, -1f, -75f), new Vector3(400f, 2f, 150.9f), true);
@@ -210,6 +209,7 @@ public static class GameScene
 		{
 			GameObject band = Kit.Obj(colours[i] + "Field", fields.transform, 0f, 8f, 0f);
 			band.tag = colours[i] + "Field";
+			band.layer = MatchAssets.FieldLayer;
 			band.transform.localScale = new Vector3(1f, 10f, 1f);
 			fields.pointFieldsMeshes[i] = Kit.Add<MeshRenderer>(band);
 			Kit.Box(band, 1f, 1f, 1f, true);
@@ -228,7 +228,8 @@ public static class GameScene
 		clock.secondChanceObj = secondChance;
 		end.pointFieldsController = fields;
 		end.retry = Hidden(Button("Retry", end.transform, -3f, -2f, fields, "RetryUiStats"));
-		end.exit = Hidden(Button("GoToMain", end.transform, 3f, -2f, end, "GoToMain"));
+		end.exit = Hidden(Kit.Quad("GoToMain", end.transform, 3f, -2f, 3f, 1f));
+		Kit.Add<LoadMainMenu>(end.exit);
 
 		foreach (GameTrigger t in triggers)
 		{

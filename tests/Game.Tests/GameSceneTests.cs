@@ -144,6 +144,26 @@ public class GameSceneTests
 	}
 
 	[Fact]
+	public void BoostsBoughtForATimeAttackRunEndWithItsTimeUp()
+	{
+		PlayerRun run = PlayerRun.Start(TimeAttack + "tap PowerKickBoost; wait 0.5; " + Play + "wait 64; tap GoToMain; " + Arcade
+			+ Play + "swipe 640 150 640 230; wait 4.5; show", prefsFile: ArcadePrefs("GoldAmount", 100));
+		Assert.Contains("ScoreText: 0", Screens(run)[1]);
+		Assert.Equal(50, run.Pref("GoldAmount"));
+	}
+
+	[Fact]
+	public void SeekerSteersTheKickIntoAnotherBand()
+	{
+		const string kick = "swipe 640 150 720 450; wait 4.5; show";
+		PlayerRun plain = PlayerRun.Start(Arcade + Play + kick, prefsFile: ArcadePrefs());
+		PlayerRun seeker = PlayerRun.Start(Arcade + "tap SeekerBoost; wait 0.5; " + Play + kick,
+			prefsFile: ArcadePrefs("GoldAmount", 100));
+		Assert.Contains("ScoreText: 2000", plain.Output);
+		Assert.Contains("ScoreText: 5500", seeker.Output);
+	}
+
+	[Fact]
 	public void TimeAttackSecondChanceGivesExtraTimeThatStillScores()
 	{
 		PlayerRun run = PlayerRun.Start(TimeAttack + "tap SecondChanceBoost; wait 0.5; " + Play + "wait 60; show; " + Straight
@@ -175,7 +195,7 @@ public class GameSceneTests
 			+ "show; key Escape; show; tap ExitResume; " + Play + "tap ButtonPause; wait 2; show; tap ExitResume; wait 2; "
 			+ "show; wait 64; tap Retry; wait 2; show; " + Play + "tap ButtonPause; tap ExitGame; wait 1", prefsFile: Prefs());
 		string[] screens = Screens(run);
-		Assert.Contains("ShopPrice1: 0.99", screens[1]);
+		Assert.Contains("ShopPrice100: 0.99", screens[1]);
 		// Escape closes the shop first; the next one opens the exit popup.
 		Assert.DoesNotContain("ExitText", screens[2]);
 		Assert.Contains("ExitText: Exit game?", screens[3]);
@@ -225,11 +245,11 @@ public class GameSceneTests
 	public void RetryAndExitShowAnInterstitialUnlessAdsWereRemoved()
 	{
 		const string script = Arcade + Play + Wide + Wide + Wide + "wait 4; tap Retry; wait 2; " + Play
-			+ "tap ButtonPause; tap ExitGame; wait 2";
+			+ "tap ButtonPause; tap ExitGame; wait 2; " + Arcade + Play + Wide + Wide + Wide + "wait 4; tap GoToMain; wait 2";
 		PlayerRun ads = PlayerRun.Start(script, prefsFile: ArcadePrefs());
 		PlayerRun noAds = PlayerRun.Start(script, prefsFile: ArcadePrefs("NoAds", 1));
 		string inGame = ads.Output.Substring(ads.Output.IndexOf("[scene] GameScene"));
-		Assert.Equal(3, inGame.Split("[ads] interstitial shown").Length);
+		Assert.Equal(4, inGame.Split("[ads] interstitial shown").Length);
 		Assert.EndsWith("[scene] MainMenu", ads.Output.Trim());
 		Assert.DoesNotContain("[ads] interstitial", noAds.Output);
 		Assert.EndsWith("[scene] MainMenu", noAds.Output.Trim());
