@@ -178,7 +178,7 @@ public class AchievementsController : MonoBehaviour
 			{
 				if(i >= unlocked.Length)
 				{
-					return;
+					break;
 				}
 				if (unlocked[i] == "1")
 				{
@@ -198,7 +198,7 @@ public class AchievementsController : MonoBehaviour
 			{
 				if(i >= unlocked.Length)
 				{
-					return;
+					break;
 				}
 				if (unlocked[i] == "1")
 				{

@@ -52,6 +52,17 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void AShorterSavedPenaltyListStillLoadsTheOtherGroups()
+	{
+		PlayerRun run = PlayerRun.Start(Menu + NationPick + "tap Flag5; tap UnlockYes; wait 0.5", scene: "Menu",
+			prefsFile: PlayerRun.PrefsWith("Data", "1.250", "PenaltyAchievements", "1:", "ChallengeAchievements", "1:0:0:0:0:0:0:0:0:",
+				"OtherAchievements", "0:1:0:0:"));
+		Assert.Equal("1:0:0:0:0:0:0:0:", run.Pref("PenaltyAchievements"));
+		Assert.Equal("1:0:0:0:0:0:0:0:0:", run.Pref("ChallengeAchievements"));
+		Assert.Equal("1:1:0:0:", run.Pref("OtherAchievements"));
+	}
+
+	[Fact]
 	public void LockedTeamOrStadiumUnlocksWithEnoughCoins()
 	{
 		PlayerRun run = PlayerRun.Start(Menu + NationPick + "tap Flag5; show; tap UnlockYes; wait 0.5; show; tap Flag6; show",
