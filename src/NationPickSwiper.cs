@@ -21,11 +21,11 @@ public class NationPickSwiper : MonoBehaviour
     {
         var distance = (Input.mousePosition.x - initialPosition.x);
         if (distance > horizontalTreshold) {
-            control.PageUp();
+            control.PageDown();
             OnTouchDown();
         }
         else if (distance < -horizontalTreshold) {
-            control.PageDown();
+            control.PageUp();
             OnTouchDown();
         }
     }

@@ -104,4 +104,12 @@ public class MenuTests
 		Assert.Contains("Training: Training", s[7]);
 		Assert.DoesNotContain("[exception]", run.Errors);
 	}
+
+	[Fact]
+	public void DraggingRightBesideTheFlagsPagesAsOnAFlag()
+	{
+		PlayerRun run = PlayerRun.Start(Menu + NationPick + "swipe 640 360 840 360 0.3; wait 0.5; tap Flag0; show", scene: "Menu",
+			prefsFile: PlayerRun.PrefsWith("UnTData", new string('1', 70)));
+		Assert.Contains("NationName: Turkey", run.Screens()[1]);
+	}
 }
