@@ -393,6 +393,7 @@ public class ChampionshipInfo {
             eliminated = true;
             groupWinner = ladder[0].nation;
             currentOpponent = ladder[1].nation;
+            StartLadder();
         } else {
             switch (groupName) {
                 case "A":
@@ -455,7 +456,7 @@ public class ChampionshipInfo {
 
     public void BuildFinalLadder() {
         playerLadderPos /= 2;
-        final[playerLadderPos] = playerNation;
+        final[playerLadderPos] = (eliminated ? currentOpponent : playerNation);
         if (playerLadderPos == 0) {
             final[1] = UnityEngine.Random.Range(0, 2) == 0 ? semi[2] : semi[3];
             currentOpponent = final[1];

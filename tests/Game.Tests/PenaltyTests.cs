@@ -158,6 +158,15 @@ public class PenaltyTests
 	}
 
 	[Fact]
+	public void LosingTheSemiFinalSendsTheOpponentToTheFinal()
+	{
+		PlayerRun run = PlayerRun.Start(ResumedMatch + Swipes(Dive, 20) + "wait 3; tap BackToMenu; wait 3; show", scene: "Menu",
+			prefsFile: Saved(2, 0, "3a10a11a12a13a14a15a16a3a11a13a15"), env: Seed(2));
+		Assert.Contains("ChampEliminatedText: You have been eliminated", run.Screens()[1]);
+		Assert.StartsWith("3a10a11a12a13a14a15a16a3a11a13a15a11a", (string)run.Pref("CurrentNations"));
+	}
+
+	[Fact]
 	public void WinningTheFinalMakesTheChampionAndRaisesTheTrophy()
 	{
 		string prefs = Saved(3, 0, "3a10a11a12a13a14a15a16a3a11a13a15a3a13");
