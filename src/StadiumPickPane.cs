@@ -123,7 +123,8 @@ public class StadiumPickPane : MMPane {
 			previewPane.renderer.material = previewMats[stadiumPick.stadiumNum];
 			previewPane.renderer.material.SetAlpha(1);
 			
-			currentlySelectedStadium.ToggleSelected(false);
+			if (currentlySelectedStadium != null)
+				currentlySelectedStadium.ToggleSelected(false);
 			currentlySelectedStadium = stadiumPick;
 			currentlySelectedStadium.ToggleSelected(true);
 		}
