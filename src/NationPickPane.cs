@@ -181,6 +181,13 @@ public class NationPickPane : MMPane
         }
     }
 
+    // Next moves on only once a nation is picked (none is on a first start, when no nation was played before).
+    new void NextAction()
+    {
+        if (control.selectedNation != -1)
+            base.NextAction();
+    }
+
     public void DisplayNation(int nationNum)
     {
 

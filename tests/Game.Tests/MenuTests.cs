@@ -112,4 +112,12 @@ public class MenuTests
 			prefsFile: PlayerRun.PrefsWith("UnTData", new string('1', 70)));
 		Assert.Contains("NationName: Turkey", run.Screens()[1]);
 	}
+
+	[Fact]
+	public void NextBeforeAnyNationIsPickedStaysOnTheNationPick()
+	{
+		PlayerRun run = PlayerRun.Start(Menu + "tap Championship; wait 3; tap NationNext; wait 3; show", scene: "Menu");
+		Assert.Contains("NationNext: Next", run.Screens()[1]);
+		Assert.DoesNotContain("[exception]", run.Errors);
+	}
 }
