@@ -52,6 +52,17 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void AShorterSavedPenaltyListStillLoadsTheOtherGroups()
+	{
+		PlayerRun run = PlayerRun.Start(Menu + NationPick + "tap Flag5; tap UnlockYes; wait 0.5", scene: "Menu",
+			prefsFile: PlayerRun.PrefsWith("Data", "1.250", "PenaltyAchievements", "1:", "ChallengeAchievements", "1:0:0:0:0:0:0:0:0:",
+				"OtherAchievements", "0:1:0:0:"));
+		Assert.Equal("1:0:0:0:0:0:0:0:", run.Pref("PenaltyAchievements"));
+		Assert.Equal("1:0:0:0:0:0:0:0:0:", run.Pref("ChallengeAchievements"));
+		Assert.Equal("1:1:0:0:", run.Pref("OtherAchievements"));
+	}
+
+	[Fact]
 	public void LockedTeamOrStadiumUnlocksWithEnoughCoins()
 	{
 		PlayerRun run = PlayerRun.Start(Menu + NationPick + "tap Flag5; show; tap UnlockYes; wait 0.5; show; tap Flag6; show",
@@ -91,6 +102,22 @@ public class MenuTests
 		Assert.Contains("QuitToMain: QuitToMain", s[6]);
 		Assert.StartsWith("Menu", s[7]);
 		Assert.Contains("Training: Training", s[7]);
+		Assert.DoesNotContain("[exception]", run.Errors);
+	}
+
+	[Fact]
+	public void DraggingRightBesideTheFlagsPagesAsOnAFlag()
+	{
+		PlayerRun run = PlayerRun.Start(Menu + NationPick + "swipe 640 360 840 360 0.3; wait 0.5; tap Flag0; show", scene: "Menu",
+			prefsFile: PlayerRun.PrefsWith("UnTData", new string('1', 70)));
+		Assert.Contains("NationName: Turkey", run.Screens()[1]);
+	}
+
+	[Fact]
+	public void NextBeforeAnyNationIsPickedStaysOnTheNationPick()
+	{
+		PlayerRun run = PlayerRun.Start(Menu + "tap Championship; wait 3; tap NationNext; wait 3; show", scene: "Menu");
+		Assert.Contains("NationNext: Next", run.Screens()[1]);
 		Assert.DoesNotContain("[exception]", run.Errors);
 	}
 }
