@@ -295,6 +295,11 @@ public class GameControllerPenalty : GameControllerBase {
 		timescaleInterpolator.Stop();
 		CancelInvoke("TurnTimeout");
 		CancelInvoke("LaunchRandomBall");
+		CancelInvoke("ShootAfterDelay");
+		CancelInvoke("FinishTurnWithSlider");
+		CancelInvoke("FinishTurn");
+		CancelInvoke("CoinFlipFinished");
+		turnEnded = true;
 		CoinFlipPlay();
 	}
 	

@@ -96,6 +96,18 @@ public class PenaltyTests
 		Assert.DoesNotContain("[exception]", run.Errors);
 	}
 
+	// A restart drops the kick still waiting to be taken, and the one in flight: the new match starts at round 1.
+	[Fact]
+	public void RestartDuringAKickStartsTheNewMatchAtRoundOne()
+	{
+		const string restart = "tap MenuButton; tap Restart; tap Resume; wait 8; show; ";
+		PlayerRun run = PlayerRun.Start(NewChampionshipMatch + Score + "wait 0.5; " + restart + Score + "wait 1.8; " + restart,
+			scene: "Menu");
+		string[] s = run.Screens();
+		Assert.Contains("Round: 1", s[1]);
+		Assert.Contains("Round: 1", s[2]);
+	}
+
 	[Fact]
 	public void DrawAfterFiveRoundsGoesToTieBreakerRounds()
 	{
