@@ -217,7 +217,7 @@ public class GameControllerPenalty : GameControllerBase {
 	}
 	
 	protected void CoinFlipPlay () {
-		CoinFlipPlay(((int)(Random.value * 100000000f) % 2) == 0);
+		CoinFlipPlay(((int)(Random.value * 100f) % 2) == 0);
 	}
 	
 	protected void CoinFlipPlay (bool heads) {

@@ -108,11 +108,20 @@ public class PenaltyTests
 		Assert.Contains("Round: 1", s[2]);
 	}
 
+	// The coin is fair: with seed 3 it gives the computer the first kick, taken while the player waits, so the
+	// player's one kick ends round 1.
+	[Fact]
+	public void CoinFlipCanGiveTheComputerTheFirstKick()
+	{
+		PlayerRun run = PlayerRun.Start(NewChampionshipMatch + "wait 6; " + Score + "wait 6; show", scene: "Menu", env: Seed(3));
+		Assert.Contains("Round: 2", run.Output);
+	}
+
 	[Fact]
 	public void DrawAfterFiveRoundsGoesToTieBreakerRounds()
 	{
 		PlayerRun run = PlayerRun.Start(NewChampionshipMatch + Repeat(Straight + "wait 10.5; ", 5) + "show; " + Score + "wait 12.5; show",
-			scene: "Menu", env: Seed(3));
+			scene: "Menu", env: Seed(6));
 		string[] s = run.Screens();
 		Assert.Contains("Round: 6", s[1]);
 		Assert.Contains("AchievementName: Tie breaker!", s[1]);
