@@ -199,7 +199,7 @@ public class GameControllerPenalty : GameControllerBase {
 		
 		CancelInvoke("LaunchRandomBall");
 		CancelInvoke("FinishTurnWithSlider");
-		FinishTurn();
+		StartTurn();
 		Reset();
 	}
 	
