@@ -75,7 +75,7 @@ public class GameControllerTutorial : GameControllerPenalty {
 	}
 	
 	private void ShowShotResult () {
-		Invoke("FinishTurnWithSlider", 0.7f);
+		this.Reinvoke("FinishTurnWithSlider", 0.7f);
 	}
 	
 	private void Stage0 () {		
@@ -156,6 +156,10 @@ public class GameControllerTutorial : GameControllerPenalty {
 	
 	protected override void BallHitGoal () {
 		if (shotResult == ShotResult.InProgress || shotResult == ShotResult.Save || shotResult == ShotResult.Gate) {
+			// A goal after a keeper touch overrides the save, and the stage that the save moved on.
+			if (shotResult == ShotResult.Save) {
+				stage--;
+			}
 			if (stage < 1) {
 				shotResult = ShotResult.Goal;
 				
