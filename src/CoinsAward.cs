@@ -64,6 +64,7 @@ public class CoinsAward : MonoBehaviour
 	
 	public void AwardPlayer(int amount)
 	{
+        StopAllCoroutines();
         if (list != null && list.Length != 0)
         {
             for (int i = 0; i < list.Length; i++)
