@@ -177,6 +177,7 @@ public class Initializator : MonoBehaviour
 		shadowController.AddShadow(gameSceneScript.keeper.hips, true);
 
 		gameController.InitMatch(matchInfo);
+		gameSceneScript.keeper.transform.parent = null;
 		gameSceneScript.UnpackForChallenge();
 		resultsObject.transform.parent = resultsModelsAnchor.parent;
 		

@@ -99,4 +99,16 @@ public class ChallengeTests
 			scene: "Menu", prefsFile: PlayerRun.PrefsWith("unlockedChallenge", 14));
 		Assert.Contains("Score: 1500", can.Output);
 	}
+
+	// Challenge 8, the first with a keeper: the keeper stays in the stadium, so each kick is followed by the next.
+	[Fact]
+	public void KeeperLevelTakesOneKickAfterAnother()
+	{
+		PlayerRun run = PlayerRun.Start(ToStadium + "tap ChallengePopup; wait 1; " + Miss + "show; " + Miss + "show",
+			scene: "Menu", prefsFile: PlayerRun.PrefsWith("unlockedChallenge", 7));
+		string[] s = run.Screens();
+		Assert.Contains("BallsLeft: Balls left: 4", s[1]);
+		Assert.Contains("BallsLeft: Balls left: 3", s[2]);
+		Assert.DoesNotContain("[exception]", run.Errors);
+	}
 }
