@@ -153,7 +153,7 @@ public class Level {
 			}
 			else if(obstacles[i] == ObstacleType.Can) {
 				scale[i] = NormalCan;
-				if(delegates == null) {
+				if(delegates == null || delegates[i] == null) {
 					reward[i] = rCanN;
 				}
 				else {

@@ -111,8 +111,8 @@ public class LevelController : MonoBehaviour
          ), 
           new Level( // 6
             new ObstacleType[]{ ObstacleType.SmallShield, ObstacleType.SmallShield, ObstacleType.SmallShield, ObstacleType.SmallShield, ObstacleType.Can, ObstacleType.Can },
-            new Vector3[]{ new Vector3(2.2f, -0.5f, -1), new Vector3(-2.4f,0.7f,0), new Vector3(-2.4f, -0.4f, 0), new Vector3(-1.5f, -0.4f, 0), new Vector3(1.2f, -1, 1)},
-            new Movement[]{ MoveV, MoveH , null , null, null },
+            new Vector3[]{ new Vector3(2.2f, -0.5f, -1), new Vector3(-2.4f,0.7f,0), new Vector3(-2.4f, -0.4f, 0), new Vector3(-1.5f, -0.4f, 0), new Vector3(1.2f, -1, 1), new Vector3(-1.2f, -1, 1)},
+            new Movement[]{ MoveV, MoveH , null , null, null, null },
             LevelMode.OnlyTimeMode,
             true, false, 6
         ),

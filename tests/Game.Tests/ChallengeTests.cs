@@ -88,6 +88,7 @@ public class ChallengeTests
 		Assert.Equal(11, run.Pref("unlockedChallenge"));
 	}
 
+	// The booster of challenge 14 doubles a shield's reward; the can of challenge 15 stands still and scores 1000.
 	[Fact]
 	public void BoosterDoublesAShieldAndACanScoresItsReward()
 	{
@@ -97,7 +98,7 @@ public class ChallengeTests
 		Assert.Contains("Points(Clone): +400", booster.Output);
 		PlayerRun can = PlayerRun.Start(ToStadium + "tap ChallengePopup; wait 1; swipe 640 150 772 222; wait 2; show",
 			scene: "Menu", prefsFile: PlayerRun.PrefsWith("unlockedChallenge", 14));
-		Assert.Contains("Score: 1500", can.Output);
+		Assert.Contains("Score: 1000", can.Output);
 	}
 
 	// Challenge 8, the first with a keeper: the keeper stays in the stadium, so each kick is followed by the next.
