@@ -229,7 +229,7 @@ public class SPUIControl : MonoBehaviour
 	{
 		if(levelController.currentLevelMode != LevelController.Levels[Global.matchInfo.challengeNum+1].levelMode)
 		{
-			if(Global.matchInfo.challengeNum+1 > 33)
+			if(Global.matchInfo.challengeNum+1 > 32)
 			{
 				QuitToMainAction();
 				return;
@@ -255,7 +255,7 @@ public class SPUIControl : MonoBehaviour
 		}
 		else
 		{
-			if(Global.matchInfo.challengeNum+1 > 33)
+			if(Global.matchInfo.challengeNum+1 > 32)
 			{
 				QuitToMainAction();
 				return;
