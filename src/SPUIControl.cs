@@ -280,7 +280,10 @@ public class SPUIControl : MonoBehaviour
 			timeControl.text =  m.ToString() + ":" + s.ToString();
 		else
 		{
-			timeControl.renderer.material = fontTime[1];
+			if(m == 0)
+				timeControl.renderer.material = fontTime[1];
+			else
+				timeControl.renderer.material = fontTime[0];
 			timeControl.text =  m.ToString()  + ":0" + s.ToString();
 		}
 	}
