@@ -227,12 +227,12 @@ public class SwipeController : MonoBehaviour {
             }
         }
 
-        // Adds an impulse every frame until elapsedTime reaches time.
+        // Adds an impulse every physics step until elapsedTime reaches time.
         while(elapsedTime < time) {
             ball.rb.AddForce(direction * spinFactor * 1.5f, ForceMode.Impulse);
             elapsedTime += Time.fixedDeltaTime;
 
-            yield return null;
+            yield return new WaitForFixedUpdate();
         }
     }
 
