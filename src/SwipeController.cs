@@ -118,10 +118,11 @@ public class SwipeController : MonoBehaviour {
 
             float swipeTime = 0.0f;
             Vector2 swipeLength = (Vector2)Input.mousePosition - startPos;
+            bool open = valid;
 
             if(valid) {
                 // Clearing valid here, and cancelling the timer, lets one touch produce only one
-                // shot even if Invalidate already fired.
+                // shot or spin even if Invalidate already fired.
                 valid = false;
                 CancelInvoke("Invalidate");
 
@@ -144,7 +145,7 @@ public class SwipeController : MonoBehaviour {
                 }
             }
 
-            if(Ball.isFired) {
+            if(open && Ball.isFired) {
                 swipeTime = Time.time - startTime;
 
                 Vector3 touchPos = Input.mousePosition;

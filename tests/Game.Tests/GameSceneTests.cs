@@ -188,6 +188,16 @@ public class GameSceneTests
 		Assert.DoesNotContain("[exception]", curved.Errors);
 	}
 
+	// A spin swipe held past the time limit (0.5 s) spins once, when the limit passes, not again when the finger
+	// lifts: the kick keeps its band, where two spins would curve it out.
+	[Fact]
+	public void HeldSpinSwipeSpinsOnce()
+	{
+		PlayerRun run = PlayerRun.Start(Arcade + Play + "swipe 640 150 640 450; wait 1.2; swipe 300 300 900 300 0.6; wait 4; show",
+			prefsFile: ArcadePrefs());
+		Assert.Contains("ScoreText: 5500", run.Output);
+	}
+
 	[Fact]
 	public void PauseAndEscapeStopTheGameTheShopOpensAndRetryAndExitWork()
 	{
