@@ -265,7 +265,7 @@ public class SwipeController : MonoBehaviour {
         sumX += gos[0].transform.position.x;
         if(gos.Length > 1)
             sumX += gos[1].transform.position.x;
-        sumX /= gos.Length;
+        sumX /= Mathf.Min(gos.Length, 2);
 
         Vector3 newDir = seekerDir;
 
