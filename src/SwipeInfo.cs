@@ -19,7 +19,7 @@ public class SwipeInfo
 	}
 	
 	public static SwipeInfo FromString(string swipeString){
-		var inputStringAsBytes = System.Text.Encoding.UTF8.GetBytes (swipeString);
+		var inputStringAsBytes = Convert.FromBase64String (swipeString);
 		return new SwipeInfo(
 			System.BitConverter.ToSingle(inputStringAsBytes, 0), 
 			System.BitConverter.ToSingle(inputStringAsBytes, 4),  
@@ -32,7 +32,7 @@ public class SwipeInfo
 		BitConverter.GetBytes(vector.x).CopyTo(condensedData, 0);
 		BitConverter.GetBytes(vector.y).CopyTo(condensedData, 4);
 		BitConverter.GetBytes(time).CopyTo(condensedData, 8);
-		return System.Text.Encoding.UTF8.GetString (condensedData);
+		return Convert.ToBase64String (condensedData);
 	}
 	
 	public override string ToString()
