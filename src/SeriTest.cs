@@ -33,7 +33,7 @@ public class SeriTest : MonoBehaviour
 	public void StringToState(string stateString)
 	{
 		var structureArray = stateString.Split(new char[]{'.'});
-		for (int i = 0; i < structureArray.Length - 2; i++)
+		for (int i = 0; i < structureArray.Length - 1; i++)
 		{
 			armatureStructure[i].DeserializeLocal(structureArray[i]);
 		}
