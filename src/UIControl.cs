@@ -74,9 +74,9 @@ public class UIControl : MonoBehaviour {
 	}
 
 	public void Toggle(bool e) {
-		// The match status shows only while trainingSwap is inactive, even when the HUD is
-		// enabled.
-		matchStatus.gameObject.SetActive(e && !trainingSwap.activeSelf);
+		// The match status shows only while trainingSwap is inactive and the match is not a
+		// training, even when the HUD is enabled.
+		matchStatus.gameObject.SetActive(e && !trainingSwap.activeSelf && !Global.matchInfo.IsTraining());
 		menuButton.SetActive(e);
 		swipeCanvas.SetActive(e);
 	}
