@@ -509,8 +509,8 @@ public class GameControllerChallenge : GameControllerBase
     public void AddTime(int seconds)
 	{
         
-		ui.minutes = 0;
-		ui.seconds = 15;
+		ui.minutes = seconds / 60;
+		ui.seconds = seconds % 60;
 		ui.SetupTimer();		
 	}
 	
