@@ -117,6 +117,8 @@ public class GameControllerChallenge : GameControllerBase
 		
 		StopCoroutine("ChangeTimescaleToRealtime");
 		CancelInvoke("LaunchRandomBall");
+		CancelInvoke("FinishMatch");
+		CancelInvoke("BallReset");
 		
 		StartMatch();
 	}
