@@ -171,6 +171,7 @@ public class SPShield : MonoBehaviour {
 	
 	public void RestartMat(){
 		isActive = true;
+		Destroy(mr.sharedMaterial);
 		mr.material = startMaterial;
 	}
 	
