@@ -125,13 +125,12 @@ public class SPShield : MonoBehaviour {
 		
 		if (!isActive) 
 		{
-			// These texts ignore the booster and show plain plus or minus reward.
-			ShowText(-reward, true);
+			ShowText(boosterActive ? (-2 * reward) : -reward, true);
 		}
 		else
 		{
 			isActive = false;
-			ShowText(reward, true);
+			ShowText(boosterActive ? (2 * reward) : reward, true);
 			mr.material = (Material) Instantiate(shieldMat);
 			if (control.levelController.currentLevelMode == LevelMode.OnlyTimeMode) 
 			{
