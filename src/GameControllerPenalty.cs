@@ -199,7 +199,7 @@ public class GameControllerPenalty : GameControllerBase {
 		
 		CancelInvoke("LaunchRandomBall");
 		CancelInvoke("FinishTurnWithSlider");
-		FinishTurn();
+		StartTurn();
 		Reset();
 	}
 	
@@ -217,7 +217,7 @@ public class GameControllerPenalty : GameControllerBase {
 	}
 	
 	protected void CoinFlipPlay () {
-		CoinFlipPlay(((int)(Random.value * 100000000f) % 2) == 0);
+		CoinFlipPlay(((int)(Random.value * 100f) % 2) == 0);
 	}
 	
 	protected void CoinFlipPlay (bool heads) {
@@ -295,6 +295,11 @@ public class GameControllerPenalty : GameControllerBase {
 		timescaleInterpolator.Stop();
 		CancelInvoke("TurnTimeout");
 		CancelInvoke("LaunchRandomBall");
+		CancelInvoke("ShootAfterDelay");
+		CancelInvoke("FinishTurnWithSlider");
+		CancelInvoke("FinishTurn");
+		CancelInvoke("CoinFlipFinished");
+		turnEnded = true;
 		CoinFlipPlay();
 	}
 	

@@ -229,7 +229,7 @@ public class SPUIControl : MonoBehaviour
 	{
 		if(levelController.currentLevelMode != LevelController.Levels[Global.matchInfo.challengeNum+1].levelMode)
 		{
-			if(Global.matchInfo.challengeNum+1 > 33)
+			if(Global.matchInfo.challengeNum+1 > 32)
 			{
 				QuitToMainAction();
 				return;
@@ -255,7 +255,7 @@ public class SPUIControl : MonoBehaviour
 		}
 		else
 		{
-			if(Global.matchInfo.challengeNum+1 > 33)
+			if(Global.matchInfo.challengeNum+1 > 32)
 			{
 				QuitToMainAction();
 				return;
@@ -280,7 +280,10 @@ public class SPUIControl : MonoBehaviour
 			timeControl.text =  m.ToString() + ":" + s.ToString();
 		else
 		{
-			timeControl.renderer.material = fontTime[1];
+			if(m == 0)
+				timeControl.renderer.material = fontTime[1];
+			else
+				timeControl.renderer.material = fontTime[0];
 			timeControl.text =  m.ToString()  + ":0" + s.ToString();
 		}
 	}

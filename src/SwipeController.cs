@@ -118,10 +118,11 @@ public class SwipeController : MonoBehaviour {
 
             float swipeTime = 0.0f;
             Vector2 swipeLength = (Vector2)Input.mousePosition - startPos;
+            bool open = valid;
 
             if(valid) {
                 // Clearing valid here, and cancelling the timer, lets one touch produce only one
-                // shot even if Invalidate already fired.
+                // shot or spin even if Invalidate already fired.
                 valid = false;
                 CancelInvoke("Invalidate");
 
@@ -144,7 +145,7 @@ public class SwipeController : MonoBehaviour {
                 }
             }
 
-            if(Ball.isFired) {
+            if(open && Ball.isFired) {
                 swipeTime = Time.time - startTime;
 
                 Vector3 touchPos = Input.mousePosition;
@@ -227,12 +228,12 @@ public class SwipeController : MonoBehaviour {
             }
         }
 
-        // Adds an impulse every frame until elapsedTime reaches time.
+        // Adds an impulse every physics step until elapsedTime reaches time.
         while(elapsedTime < time) {
             ball.rb.AddForce(direction * spinFactor * 1.5f, ForceMode.Impulse);
             elapsedTime += Time.fixedDeltaTime;
 
-            yield return null;
+            yield return new WaitForFixedUpdate();
         }
     }
 
@@ -264,7 +265,7 @@ public class SwipeController : MonoBehaviour {
         sumX += gos[0].transform.position.x;
         if(gos.Length > 1)
             sumX += gos[1].transform.position.x;
-        sumX /= gos.Length;
+        sumX /= Mathf.Min(gos.Length, 2);
 
         Vector3 newDir = seekerDir;
 
