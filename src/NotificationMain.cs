@@ -38,7 +38,6 @@ public class NotificationMain : NotificationsBase<NotificationMain>
 
     public void AskForNotifs()
     {
-        if (AskedForNotifs) return;
         AskedForNotifs = true;
         SetReminderNotifs();
         SetStandardReminderNotifs();

@@ -48,7 +48,7 @@ public class BootTests
 	}
 
 	[Fact]
-	public void RemindersAreScheduledOnTheFirstLaunchOnly()
+	public void RemindersAreScheduledOnEveryLaunchAfterTheOldOnesAreCleared()
 	{
 		PlayerRun first = PlayerRun.Start("wait 1");
 		Assert.Contains("_scheduleNotification(1, \"\", ", first.Output);
@@ -56,9 +56,11 @@ public class BootTests
 		Assert.Contains("_scheduleRepeatingNotification(5, \"\", ", first.Output);
 		Assert.Contains("604800000, \"It's been a while\", \"Long time no see!\", \"Play now!\"", first.Output);
 
+		// The next launch clears them and schedules them again, from its own date.
 		PlayerRun next = PlayerRun.Start("wait 1", prefsFile: first.PrefsFile);
-		Assert.Contains("NotificationUnityPlugin._clearAll(True)", next.Output);
-		Assert.DoesNotContain("_schedule", next.Output);
+		string scheduled = next.Output.Substring(next.Output.IndexOf("NotificationUnityPlugin._clearAll(True)"));
+		Assert.Contains("_scheduleNotification(1, \"\", ", scheduled);
+		Assert.Contains("_scheduleRepeatingNotification(5, \"\", ", scheduled);
 	}
 
 	// The probe's host and the policy's host, pointed at this machine.
