@@ -1,9 +1,9 @@
 /*
  * Slides a rewarded-video banner between its rest position and an offset anchor. After ten seconds
- * it checks every three seconds whether a MoPub rewarded video is ready. When the slide-in
- * finishes, SetVisibleState starts the child shine effects. PlayVideo snaps the banner home and
- * plays the video, and the reward event credits 15 gold. The static instance lets other code
- * toggle canShow through CanShowPromo.
+ * it checks every three seconds whether the promo may show (canShow) and a MoPub rewarded video is
+ * ready. When the slide-in finishes, SetVisibleState starts the child shine effects. PlayVideo
+ * snaps the banner home, turns canShow off and plays the video, and the reward event credits 15
+ * gold. The static instance lets other code toggle canShow through CanShowPromo.
  */
 using MIVEFEN.MoPubLib;
 using UnityEngine;
@@ -83,9 +83,9 @@ public class InstantVideo : MonoBehaviour {
 	}
 	
 	public void Refresh() {
-		if (Application.isEditor) { //Si soy el editor forzamos el IsReady
+		if (canShow && Application.isEditor) { //Si soy el editor forzamos el IsReady
 			Show ();
-		}else if(MIVEFEN.MoPubLib.AdManagerBase<AdManagerExample>.IsRewardedVideoReady())
+		}else if(canShow && MIVEFEN.MoPubLib.AdManagerBase<AdManagerExample>.IsRewardedVideoReady())
 		{
 			Show();
 		}

@@ -112,10 +112,10 @@ public class MainMenuTests
 	[Fact]
 	public void RewardedVideoBannerComesInAndCreditsFifteenGold()
 	{
-		// A game and the way back reload MainMenu; the kept banner still credits once.
+		// A game and the way back reload MainMenu; the kept banner still credits once, and once played it stays away.
 		string game = "swipe 900 414 400 414 0.3; wait 1; swipe 900 414 400 414 0.3; wait 1; tap PaneTraining; wait 2.5; "
 			+ "tap ButtonPause; tap ExitGame; wait 2; ";
-		PlayerRun run = PlayerRun.Start("wait 2; tap VideoBanner; " + game + "wait 11; tap VideoBanner; wait 1; show",
+		PlayerRun run = PlayerRun.Start("wait 2; tap VideoBanner; " + game + "wait 11; tap VideoBanner; wait 5; tap VideoBanner; wait 1; show",
 			prefsFile: Prefs("GoldAmount", 40));
 		Assert.Single(run.Output.Split("[ads] rewarded video played").Skip(1));
 		Assert.Contains("GoldLabel: 55", run.Output);
