@@ -27,6 +27,12 @@ public class InstantVideo : MonoBehaviour {
 	private bool isVisible;
 	
 	private void Awake() {
+		// A second copy (its scene loaded again) goes at once, so the kept banner credits the reward once.
+		if(instance && instance != this)
+		{
+			Destroy(transform.parent.gameObject);
+			return;
+		}
 		instance = this;
 
 		// Keeps the parent, and with it the banner and its anchor, alive across scene loads, so
