@@ -70,8 +70,6 @@ public class InstantVideo : MonoBehaviour {
 		{
 			SetHasAd(false);
 		}
-		
-		SetHasAd(true);
 	}
 	
 	public void SetCanShow(bool canShow)
@@ -143,6 +141,7 @@ public class InstantVideo : MonoBehaviour {
 		else
 		{
 			gameObject.transform.localPosition = initPos;
+			SetVisibleState(false);
 		}
 	}
 	
