@@ -1,7 +1,8 @@
 /*
  * Persistent singleton for two popups, a plain one and a high-score one. Each is shown by filling
  * its TextMesh fields and activating it, and ClosePopup hides both. Awake publishes the instance
- * in the static field that PopupButtons calls, and each new instance's Awake overwrites it.
+ * in the static field that PopupButtons calls; each new instance's Awake destroys the one published
+ * before (its scene loaded again) and takes its place.
  */
 using System;
 using UnityEngine;
@@ -25,6 +26,10 @@ public class PopupController : MonoBehaviour
 
 	private void Awake()
 	{
+		if (PopupController.instantiate != null && PopupController.instantiate != this)
+		{
+			UnityEngine.Object.Destroy(PopupController.instantiate.gameObject);
+		}
 		UnityEngine.Object.DontDestroyOnLoad(this);
 		PopupController.instantiate = this;
 	}
