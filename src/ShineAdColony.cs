@@ -23,8 +23,10 @@ public class ShineAdColony : MonoBehaviour {
 	
 	public void StopShining()
 	{
-		// This cancels only a pending restart; a sweep already in progress runs to the end.
+		// This cancels a pending restart and a sweep in progress, and parks the shine.
 		CancelInvoke("StartShining");
+		StopCoroutine("StartShiningCoroutine");
+		renderer.material.SetFloat("_Progress", -0.4f);
 	}
 	
 	private IEnumerator StartShiningCoroutine() {
