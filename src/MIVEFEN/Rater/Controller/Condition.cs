@@ -33,13 +33,13 @@ namespace MIVEFEN.Rater.Controller
                     this.conditionEvaluator = () => !(gameValueGetter().CompareTo(targetValueGetter()) == 0);
                     break;
                 case ConditionOperator.LessThan:
-                    this.conditionEvaluator = () => gameValueGetter().CompareTo(targetValueGetter()) == -1;
+                    this.conditionEvaluator = () => gameValueGetter().CompareTo(targetValueGetter()) < 0;
                     break;
                 case ConditionOperator.LEqualThan:
                     this.conditionEvaluator = () => gameValueGetter().CompareTo(targetValueGetter()) <= 0;
                     break;
                 case ConditionOperator.GreaterThan:
-                    this.conditionEvaluator = () => gameValueGetter().CompareTo(targetValueGetter()) == 1;
+                    this.conditionEvaluator = () => gameValueGetter().CompareTo(targetValueGetter()) > 0;
                     break;
                 case ConditionOperator.GEqualThan:
                     this.conditionEvaluator = () => gameValueGetter().CompareTo(targetValueGetter()) >= 0;
