@@ -269,6 +269,7 @@ namespace MIVEFEN.Other.Info
             }
             else
                 callback(true);
+            www.Dispose();
         }
 
         /// <summary>
@@ -345,6 +346,7 @@ namespace MIVEFEN.Other.Info
                 // The whole response body goes to ParseData as one string, unchanged.
                 callback(www.text,false);
             }
+            www.Dispose();
         }
 
         /// <summary>

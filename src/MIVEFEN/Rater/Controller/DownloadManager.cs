@@ -12,6 +12,7 @@ namespace MIVEFEN.Rater.Controller
         {
             if (Application.internetReachability == NetworkReachability.NotReachable)
             {
+                request.Dispose();
                 onFailure("No internet");
             }
             else
