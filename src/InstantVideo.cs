@@ -1,9 +1,9 @@
 /*
  * Slides a rewarded-video banner between its rest position and an offset anchor. After ten seconds
- * it checks every three seconds whether a MoPub rewarded video is ready. When the slide-in
- * finishes, SetVisibleState starts the child shine effects. PlayVideo snaps the banner home and
- * plays the video, and the reward event credits 15 gold. The static instance lets other code
- * toggle canShow through CanShowPromo.
+ * it checks every three seconds whether the promo may show (canShow) and a MoPub rewarded video is
+ * ready. When the slide-in finishes, SetVisibleState starts the child shine effects. PlayVideo
+ * snaps the banner home, turns canShow off and plays the video, and the reward event credits 15
+ * gold. The static instance lets other code toggle canShow through CanShowPromo.
  */
 using MIVEFEN.MoPubLib;
 using UnityEngine;
@@ -27,6 +27,12 @@ public class InstantVideo : MonoBehaviour {
 	private bool isVisible;
 	
 	private void Awake() {
+		// A second copy (its scene loaded again) goes at once, so the kept banner credits the reward once.
+		if(instance && instance != this)
+		{
+			Destroy(transform.parent.gameObject);
+			return;
+		}
 		instance = this;
 
 		// Keeps the parent, and with it the banner and its anchor, alive across scene loads, so
@@ -64,8 +70,6 @@ public class InstantVideo : MonoBehaviour {
 		{
 			SetHasAd(false);
 		}
-		
-		SetHasAd(true);
 	}
 	
 	public void SetCanShow(bool canShow)
@@ -83,9 +87,9 @@ public class InstantVideo : MonoBehaviour {
 	}
 	
 	public void Refresh() {
-		if (Application.isEditor) { //Si soy el editor forzamos el IsReady
+		if (canShow && Application.isEditor) { //Si soy el editor forzamos el IsReady
 			Show ();
-		}else if(MIVEFEN.MoPubLib.AdManagerBase<AdManagerExample>.IsRewardedVideoReady())
+		}else if(canShow && MIVEFEN.MoPubLib.AdManagerBase<AdManagerExample>.IsRewardedVideoReady())
 		{
 			Show();
 		}
@@ -137,6 +141,7 @@ public class InstantVideo : MonoBehaviour {
 		else
 		{
 			gameObject.transform.localPosition = initPos;
+			SetVisibleState(false);
 		}
 	}
 	
