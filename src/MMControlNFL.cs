@@ -170,7 +170,7 @@ public class MMControlNFL : MonoBehaviour {
 		playerLevelFill.transform.localScale = new Vector3(playerLevelFloat ,playerLevelFill.transform.localScale.y,playerLevelFill.transform.localScale.z);
 
 		if(playerLevelInt <= PlayerLevelName.Length){
-			playerLevelLabel.text = PlayerLevelName[playerLevelInt-1];
+			playerLevelLabel.text = PlayerLevelName[Math.Max(playerLevelInt, 1)-1];
 		}
 		else{
 			playerLevelLabel.text = PlayerLevelName[PlayerLevelName.Length-1];

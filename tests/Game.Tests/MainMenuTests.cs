@@ -44,6 +44,14 @@ public class MainMenuTests
 	}
 
 	[Fact]
+	public void AStoredLevelBelowOneShowsLevelOne()
+	{
+		PlayerRun run = PlayerRun.Start("wait 2; show", prefsFile: Prefs("PlayerLevel", 0f));
+		Assert.Contains("LevelLabel: Level1", run.Output);
+		Assert.DoesNotContain("[exception]", run.Errors);
+	}
+
+	[Fact]
 	public void MusicAndSoundSwitchesFlipTheirTextsAndPrefs()
 	{
 		PlayerRun run = PlayerRun.Start("wait 2; tap SettingsButton; wait 1.2; tap MusicText; tap SoundText; show; "
