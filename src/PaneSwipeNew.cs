@@ -140,7 +140,7 @@ public class PaneSwipeNew : MonoBehaviour
 			actualFPosition = -(panes.Length-1);	
 		}
 		
-		StartCoroutine(SetAtNearest(actualFPosition));
+		StartCoroutine("SetAtNearest", actualFPosition);
 	}
 	
 	public IEnumerator SetAtNearest(int setPosition)
@@ -151,13 +151,13 @@ public class PaneSwipeNew : MonoBehaviour
 		{
 			actualPosition = actualPosition - setAtNearestSpeed;
 			yield return new WaitForSeconds(0.00001f);
-			StartCoroutine(SetAtNearest(setPosition));
+			StartCoroutine("SetAtNearest", setPosition);
 		}
 		else if(actualPosition - setPosition < -seAtNearestPrecision)
 		{
 			actualPosition = actualPosition + setAtNearestSpeed;
 			yield return new WaitForSeconds(0.00001f);
-			StartCoroutine(SetAtNearest(setPosition));
+			StartCoroutine("SetAtNearest", setPosition);
 		}
 		else
 		{

@@ -32,7 +32,7 @@ public class SelectMode : MonoBehaviour {
             }
             else
             {
-                StartCoroutine(SetAtZero());
+                StartCoroutine("SetAtZero");
             }
 
         }
@@ -44,13 +44,13 @@ public class SelectMode : MonoBehaviour {
 		{
 			control.ActualPosition = control.ActualPosition - 0.04f;
 			yield return new WaitForSeconds(0.00001f);
-			StartCoroutine(SetAtZero());
+			StartCoroutine("SetAtZero");
 		}
 		else if (transform.localPosition.x < -1f)
 		{
 			control.ActualPosition = control.ActualPosition + 0.04f;
 			yield return new WaitForSeconds(0.00001f);
-			StartCoroutine(SetAtZero());
+			StartCoroutine("SetAtZero");
 		}
 		else
 			control.ActualPosition = Mathf.RoundToInt(control.ActualPosition);

@@ -52,6 +52,19 @@ public class MainMenuTests
 	}
 
 	[Fact]
+	public void APressDuringACarouselSnapStopsTheSnap()
+	{
+		// One pane on and at once back: the snap toward Arcade stops, Time Attack stays centred and starts.
+		PlayerRun back = PlayerRun.Start("wait 2; swipe 900 414 400 414 0.3; swipe 400 414 900 414 0.3; wait 1; tap PaneTimeAttack; wait 2",
+			prefsFile: Prefs());
+		Assert.Contains("[scene] GameScene", back.Output);
+		// A click on the Training pane at the screen's edge starts its move; holding that pane stops the move.
+		PlayerRun held = PlayerRun.Start("wait 2; swipe 1250 414 1250 414 0.04; swipe 1250 414 1260 414 1; wait 1; "
+			+ "tap PaneTimeAttack; wait 2", prefsFile: Prefs());
+		Assert.Contains("[scene] GameScene", held.Output);
+	}
+
+	[Fact]
 	public void MusicAndSoundSwitchesFlipTheirTextsAndPrefs()
 	{
 		PlayerRun run = PlayerRun.Start("wait 2; tap SettingsButton; wait 1.2; tap MusicText; tap SoundText; show; "
