@@ -31,7 +31,7 @@ public class OptionClick : MonoBehaviour {
 
 	void OnMouseDown()
 	{
-		optionsElementsController.ToggleOption(gameObject.GetComponent<MeshRenderer>().material);
+		if(!optionsElementsController.ToggleOption(gameObject.GetComponent<MeshRenderer>().material)) return;
 		
 		if(btnName == "Music")
 		{

@@ -6,8 +6,8 @@ public class OptionsElementsController : MonoBehaviour {
 	bool locked = false;
 	float buttonTime = 0.2f;
 
-	public void ToggleOption(Material mat) {
-		if (locked) return;
+	public bool ToggleOption(Material mat) {
+		if (locked) return false;
 
 		float currentValue = mat.GetFloat("_Blend");
 
@@ -18,6 +18,7 @@ public class OptionsElementsController : MonoBehaviour {
 			StartCoroutine(StartBlendBack(mat));
 		}
 		locked = true;
+		return true;
 	}
 	
 	IEnumerator BlendOptionTex(Material mat){

@@ -76,6 +76,15 @@ public class MainMenuTests
 	}
 
 	[Fact]
+	public void ASwitchTapDuringItsBlendIsIgnored()
+	{
+		// The first tap turns the music off and blends the switch; the second comes within the blend.
+		PlayerRun run = PlayerRun.Start("wait 2; tap SettingsButton; wait 1.2; tap MusicSwitch; tap MusicSwitch; wait 0.5",
+			prefsFile: Prefs());
+		Assert.Equal(0, run.Pref("Music"));
+	}
+
+	[Fact]
 	public void StatisticsPopupShowsSavedValuesAndPlayTime()
 	{
 		string[] stats = Enumerable.Range(0, 76).Select(i => i % 2 == 0 ? "Label" : "0").ToArray();
