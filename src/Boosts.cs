@@ -154,7 +154,7 @@ public class Boosts : MonoBehaviour
                 Seeker(isEquiped);        
                 break;
         }                
-		GoldController.gc.GoldUpdate (- boostCost);     
+		GoldController.gc.GoldUpdate (isEquiped ? - boostCost : boostCost);     
     }
 
 	public void SetGoldMiddlePos(Vector3 goldPos)
@@ -209,28 +209,28 @@ public class Boosts : MonoBehaviour
 
     public void ComboX12(bool isEquiped)
     {
-        PointFieldsController.maxMultiplier = 12;
+        PointFieldsController.maxMultiplier = isEquiped ? 12 : 11;
         if (Global.actualGameMode != "Training")
             Statistics.comboBreakerUsed++;
     }
 
     public void PowerKick(bool isEquiped)
     {
-        powerKickEquiped = true;
+        powerKickEquiped = isEquiped;
         if (Global.actualGameMode != "Training")
             Statistics.powerUsed++;
     }
 
     public void Seeker(bool isEquiped)
     {
-        seekerEquiped = true;
+        seekerEquiped = isEquiped;
         if (Global.actualGameMode != "Training")
             Statistics.seekerUsed++;
     }
     
     public void SlowMotion(bool isEquiped)
     {
-        showSlowMoButton = true;
+        showSlowMoButton = isEquiped;
         if (Global.actualGameMode != "Training")
             Statistics.slowmoUsed++; 
     }

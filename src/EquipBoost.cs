@@ -28,7 +28,7 @@ public class EquipBoost : MonoBehaviour
     /// <summary>
     /// Gold from "GoldAmount" is checked only when equipping: with 40 gold and a cost of 50, the
     /// shortage popup opens and the button unlocks. Nothing is deducted here. After a successful
-    /// toggle, locked stays set, so later taps are ignored.
+    /// toggle, taps are ignored until the click animation ends.
     /// </summary>
     void OnMouseDown()
     {
@@ -56,7 +56,7 @@ public class EquipBoost : MonoBehaviour
     }
 
     /// <summary>
-    /// Shrinks the button to 80% and restores it over 0.2 s, then sets the label.
+    /// Shrinks the button to 80% and restores it over 0.2 s, then sets the label and unlocks the button.
     /// </summary>
     private IEnumerator Clicked()
     {
@@ -65,6 +65,7 @@ public class EquipBoost : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         iTween.ScaleTo(gameObject, iTween.Hash("x", startScale, "y", startScale, "time", 0.1f));
         yield return new WaitForSeconds(0.1f);
-        buttonText.text = "equiped";
+        buttonText.text = equiped ? "equiped" : boostCost.ToString();
+        locked = false;
     }
 }

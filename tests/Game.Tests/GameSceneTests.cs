@@ -144,6 +144,18 @@ public class GameSceneTests
 	}
 
 	[Fact]
+	public void ASecondTapUnequipsABoostAndGivesItsGoldBack()
+	{
+		PlayerRun run = PlayerRun.Start(Arcade + "tap PowerKickBoost; wait 0.5; tap PowerKickBoost; wait 0.5; show; " + Play
+			+ "swipe 640 150 640 230; wait 4.5; show", prefsFile: ArcadePrefs("GoldAmount", 100));
+		string[] screens = Screens(run);
+		Assert.Contains("PowerKickLabel: 50", screens[1]);
+		Assert.Contains("Gold: 100", screens[1]);
+		Assert.Contains("ScoreText: 0", screens[2]);
+		Assert.Equal(100, run.Pref("GoldAmount"));
+	}
+
+	[Fact]
 	public void BoostsBoughtForATimeAttackRunEndWithItsTimeUp()
 	{
 		PlayerRun run = PlayerRun.Start(TimeAttack + "tap PowerKickBoost; wait 0.5; " + Play + "wait 64; tap GoToMain; " + Arcade
