@@ -740,7 +740,8 @@ public class PointFieldsController : MonoBehaviour
             else
                 eventCnt = 1;
 
-            if (availFields == (fieldsNo - eventCnt))
+            // The gold fields just hit still count: TurnObjectOff takes them off a second later
+            if (availFields - eventCnt == (fieldsNo - eventCnt))
             {
                 timeMeasureObj = GameObject.FindGameObjectWithTag("TimeLeft");
                 timeMeasure = timeMeasureObj.GetComponent<TimeMeasure>();

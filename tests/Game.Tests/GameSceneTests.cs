@@ -82,18 +82,19 @@ public class GameSceneTests
 	[Fact]
 	public void TimeAttackChainsTheTargetColoursAgainstTheClockUntilTimeUp()
 	{
-		// Gold, white, blue, red: each the target in turn, so the multiplier grows; clearing the bands gives 10 s.
+		// Gold, white, blue, red: each the target in turn, so the multiplier grows; gold hit first gives 10 s, and
+		// clearing the bands 10 s more.
 		PlayerRun run = PlayerRun.Start(TimeAttack + Play + "show; " + Straight + "show; swipe 640 150 450 450; wait 4.5; "
-			+ "swipe 640 150 560 450; wait 4.5; swipe 640 150 850 450; wait 4.5; show; " + Wide + "show; wait 50; show; "
+			+ "swipe 640 150 560 450; wait 4.5; swipe 640 150 850 450; wait 4.5; show; " + Wide + "show; wait 60; show; "
 			+ "tap GoToMain; wait 1; show", prefsFile: Prefs("PlayerLevel", 1.99f));
 		string[] screens = Screens(run);
 		Assert.Contains("TimeLeftTime: 00:58", screens[1]);
 		Assert.Contains("ScoreText: 5500", screens[2]);
 		Assert.Contains("ComboText: 2", screens[2]);
-		Assert.Contains("TimeLeftTime: 00:54", screens[2]);
+		Assert.Contains("TimeLeftTime: 01:04", screens[2]);
 		Assert.Contains("ScoreText: 32500", screens[3]);
 		Assert.Contains("ComboText: 5", screens[3]);
-		Assert.Contains("TimeLeftTime: 00:50", screens[3]);
+		Assert.Contains("TimeLeftTime: 01:00", screens[3]);
 		Assert.Contains("ComboText: 1", screens[4]);
 		Assert.Contains("EndScore: 32500", screens[5]);
 		Assert.Contains("KickAccuracy: 80%", screens[5]);
@@ -179,7 +180,7 @@ public class GameSceneTests
 	public void TimeAttackSecondChanceGivesExtraTimeThatStillScores()
 	{
 		PlayerRun run = PlayerRun.Start(TimeAttack + "tap SecondChanceBoost; wait 0.5; " + Play + "wait 60; show; " + Straight
-			+ "show; wait 20; show", prefsFile: Prefs("GoldAmount", 100));
+			+ "show; wait 30; show", prefsFile: Prefs("GoldAmount", 100));
 		string[] screens = Screens(run);
 		Assert.Contains("TimeLeftTime: 00:13", screens[1]);
 		Assert.Contains("ScoreText: 5500", screens[2]);
