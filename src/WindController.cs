@@ -96,7 +96,7 @@ public class WindController : MonoBehaviour
 		spinFactor = windSpeed/4000f;
 		StartCoroutine(WindSpeedUi());
 
-		if(windSpeed> Statistics.highestWindSpeed && Global.actualGameMode != "Training")
+		if(Mathf.CeilToInt(windSpeed/2f) > Statistics.highestWindSpeed && Global.actualGameMode != "Training")
 			Statistics.highestWindSpeed = Mathf.CeilToInt(windSpeed/2f);
 		Statistics.SaveStats();
 	}
@@ -141,7 +141,7 @@ public class WindController : MonoBehaviour
 		while (elapsedTime<time) {
 				ball.rb.AddForce(direction  * spinFactor, ForceMode.Impulse);
 				elapsedTime +=Time.fixedDeltaTime;
-				yield return null;
+				yield return new WaitForFixedUpdate();
 				}
 	}
 

@@ -188,6 +188,31 @@ public class GameSceneTests
 	}
 
 	[Fact]
+	public void SlowMotionDoesNotAddToTheWindsPush()
+	{
+		// The fourth ball flies in a wind of 19 km/h; the wind pushes once a physics step, however many frames pass.
+		const string kicks = Straight + Straight + Straight + "swipe 640 150 640 450; ";
+		PlayerRun plain = PlayerRun.Start(Arcade + Play + kicks + "wait 4.5; show", prefsFile: ArcadePrefs("GoldAmount", 100));
+		PlayerRun slow = PlayerRun.Start(Arcade + "tap SlowMotionBoost; wait 0.5; " + Play + kicks + "wait 1; tap SlowMoButton; wait 8; show",
+			prefsFile: ArcadePrefs("GoldAmount", 100));
+		Assert.Contains("WindSpeed: 19km/h", plain.Output);
+		string[] scores = new[] { plain, slow }.Select(r => r.Output.Split("\nScoreText: ").Last().Split('\n')[0]).ToArray();
+		Assert.Equal(scores[0], scores[1]);
+	}
+
+	[Fact]
+	public void AWindBelowTheRecordKeepsTheRecord()
+	{
+		// The record is kept halved: 3, from a wind of 5 or 6; the third ball's wind of 4 (6 km/h) is less.
+		string[] stats = Enumerable.Range(0, 76).Select(i => i % 2 == 0 ? "Label" : "0").ToArray();
+		stats[9] = "3";
+		PlayerRun run = PlayerRun.Start(Arcade + Play + Straight + Straight + "show",
+			prefsFile: ArcadePrefs("SavedStats", string.Join("|", stats)));
+		Assert.Contains("WindSpeed: 6km/h", run.Output);
+		Assert.Contains("|Highest Wind Speed|3|", (string)run.Pref("SavedStats"));
+	}
+
+	[Fact]
 	public void SpinSwipesCurveTheFlyingBallIntoAnotherBand()
 	{
 		const string kick = "swipe 640 150 640 450; wait 1.7; ";
