@@ -65,8 +65,8 @@ public class WindController : MonoBehaviour
 		}
 
 		windSpeedIndicator.transform.rotation = Quaternion.Euler(
-			windSpeedIndicator.transform.rotation.x,
-			windSpeedIndicator.transform.rotation.y,
+			windSpeedIndicator.transform.eulerAngles.x,
+			windSpeedIndicator.transform.eulerAngles.y,
 			UIcam.transform.eulerAngles.y);
 	}
 
@@ -80,8 +80,8 @@ public class WindController : MonoBehaviour
 		yield return new WaitForSeconds(0.4f);
 		UIcam = GameObject.FindGameObjectWithTag("MainCamera");
 		windSpeedIndicator.transform.rotation = Quaternion.Euler(
-			windSpeedIndicator.transform.rotation.x,
-			windSpeedIndicator.transform.rotation.y,
+			windSpeedIndicator.transform.eulerAngles.x,
+			windSpeedIndicator.transform.eulerAngles.y,
 			UIcam.transform.eulerAngles.y);
 	}
 
@@ -153,21 +153,21 @@ public class WindController : MonoBehaviour
 		if(GUI.Button(new Rect(Screen.width-50,0,50,50), "+1"))
 		{
 			windSpeed++;
-			spinFactor = windSpeed/6000f;
+			spinFactor = windSpeed/4000f;
 			if(displayValue == DisplayValue.kilometers)
 			  windSpeedLabel.text = "" + (int)(windSpeed*1.6f)+"km/h";
 			else if(displayValue == DisplayValue.miles)
-				windSpeedLabel.text = windSpeed+"mph";
+				windSpeedLabel.text = "" +Mathf.CeilToInt(windSpeed/2f)+"mph";
 		}
 
         if(GUI.Button(new Rect(Screen.width-50,50,50,50), "-1"))
 		{
 			windSpeed--;
-			spinFactor = windSpeed/6000f;
+			spinFactor = windSpeed/4000f;
 			if(displayValue == DisplayValue.kilometers)
 				windSpeedLabel.text = "" + (int)(windSpeed*1.6f)+"km/h";
 			else if(displayValue == DisplayValue.miles)
-				windSpeedLabel.text = windSpeed+"mph";
+				windSpeedLabel.text = "" +Mathf.CeilToInt(windSpeed/2f)+"mph";
 		}
 
 		if(GUI.Button(new Rect(Screen.width-50,100,50,50), "RIGHT"))
