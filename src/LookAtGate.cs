@@ -88,7 +88,7 @@ public class LookAtGate : MonoBehaviour
 			// The ball gets an x rotation of 90 degrees and the camera's yaw.
 			this.ball.transform.rotation = Quaternion.Euler(new Vector3(90f, this.shooterCam.transform.rotation.eulerAngles.y, 0f));
 			this.UnparentBallTrackPos();
-			this.player.transform.rotation = Quaternion.Euler(new Vector3(this.player.transform.rotation.x, this.shooterCam.transform.rotation.eulerAngles.y, this.player.transform.rotation.z));
+			this.player.transform.rotation = Quaternion.Euler(new Vector3(this.player.transform.eulerAngles.x, this.shooterCam.transform.rotation.eulerAngles.y, this.player.transform.eulerAngles.z));
 			LookAtGate.once = true;
 		}
 		if (this.goal.transform.position.x > 3.3f || this.goal.transform.position.x < -3.3f)
