@@ -39,8 +39,8 @@ public class SwipeNewMenu : MonoBehaviour {
 			move = true;
 			checkDif = true;
 			StopCoroutine("CheckDifference");
-			StopCoroutine("MoveTop");
-			StopCoroutine("MoveBot");
+			StopCoroutine("MoveRight");
+			StopCoroutine("MoveLeft");
 			touchVec = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			touchX = touchVec.x;
 			differenceX = touchVec.x - panes.position.x;
@@ -239,11 +239,11 @@ public class SwipeNewMenu : MonoBehaviour {
 				
 				if(panes.position.x > 0.0f)
 				{
-					StartCoroutine(MoveRight());
+					StartCoroutine("MoveRight");
 				}
 				else if(panes.position.x < -2.4f)
 				{
-					StartCoroutine(MoveLeft());
+					StartCoroutine("MoveLeft");
 				}
 			}
 			
