@@ -76,10 +76,10 @@ public class PaneSwipe : MonoBehaviour
     public void OnTouchDrag()
     {
         float _actualPosition = Camera.main.ScreenToViewportPoint(Input.mousePosition).x;
-        newPos = _actualPosition * xSpeedVal;
+        newPos = actualPosition + (_actualPosition - startPosition) * xSpeedVal;
         float _z = 0f;
         for (int i = 0; i < panes.Length; i++) {
-            panes[i].localPosition = new Vector3(xPosVal * (startPosition + newPos + i), 0f, _z);
+            panes[i].localPosition = new Vector3(xPosVal * (newPos + i), 0f, _z);
         }
     }
 
