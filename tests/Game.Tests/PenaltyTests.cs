@@ -59,12 +59,13 @@ public class PenaltyTests
 		Assert.Contains("Round: 3", s[2]);
 		Assert.Contains("ResultRounds: 5", s[3]);
 		Assert.Contains("ResultGoalsPlayer: 5", s[3]);
-		Assert.Contains("ResultGoalsOpponent: 0", s[3]);
-		Assert.Contains("ResultMissesOpponent: 5", s[3]);
+		// The wind carries one of the computer's wide kicks in (it pushes once a physics step).
+		Assert.Contains("ResultGoalsOpponent: 1", s[3]);
+		Assert.Contains("ResultMissesOpponent: 4", s[3]);
 		Assert.Contains("BackToMenu: Menu", s[3]);
 		Assert.DoesNotContain("PlayAgain", s[3]);
 		Assert.Contains("AchievementName: Did I win?", s[3]);
-		Assert.Contains("AchievementName: Piece of cake", s[3]);
+		Assert.DoesNotContain("AchievementName: Piece of cake", s[3]);
 		Assert.StartsWith("Menu", s[4]);
 		Assert.DoesNotContain("[exception]", run.Errors);
 	}
@@ -107,6 +108,7 @@ public class PenaltyTests
 		Assert.Contains("ResultRounds: 6", s[2]);
 		Assert.Contains("ResultGoalsPlayer: 1", s[2]);
 		Assert.Contains("ResultGoalsOpponent: 0", s[2]);
+		Assert.Contains("AchievementName: Piece of cake", s[2]);
 		Assert.Contains("AchievementName: Hope smasher", s[2]);
 		Assert.DoesNotContain("[exception]", run.Errors);
 	}
