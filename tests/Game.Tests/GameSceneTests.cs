@@ -82,18 +82,19 @@ public class GameSceneTests
 	[Fact]
 	public void TimeAttackChainsTheTargetColoursAgainstTheClockUntilTimeUp()
 	{
-		// Gold, white, blue, red: each the target in turn, so the multiplier grows; clearing the bands gives 10 s.
+		// Gold, white, blue, red: each the target in turn, so the multiplier grows; gold hit first gives 10 s, and
+		// clearing the bands 10 s more.
 		PlayerRun run = PlayerRun.Start(TimeAttack + Play + "show; " + Straight + "show; swipe 640 150 450 450; wait 4.5; "
-			+ "swipe 640 150 560 450; wait 4.5; swipe 640 150 850 450; wait 4.5; show; " + Wide + "show; wait 50; show; "
+			+ "swipe 640 150 560 450; wait 4.5; swipe 640 150 850 450; wait 4.5; show; " + Wide + "show; wait 60; show; "
 			+ "tap GoToMain; wait 1; show", prefsFile: Prefs("PlayerLevel", 1.99f));
 		string[] screens = Screens(run);
 		Assert.Contains("TimeLeftTime: 00:58", screens[1]);
 		Assert.Contains("ScoreText: 5500", screens[2]);
 		Assert.Contains("ComboText: 2", screens[2]);
-		Assert.Contains("TimeLeftTime: 00:54", screens[2]);
+		Assert.Contains("TimeLeftTime: 01:04", screens[2]);
 		Assert.Contains("ScoreText: 32500", screens[3]);
 		Assert.Contains("ComboText: 5", screens[3]);
-		Assert.Contains("TimeLeftTime: 00:50", screens[3]);
+		Assert.Contains("TimeLeftTime: 01:00", screens[3]);
 		Assert.Contains("ComboText: 1", screens[4]);
 		Assert.Contains("EndScore: 32500", screens[5]);
 		Assert.Contains("KickAccuracy: 80%", screens[5]);
@@ -144,6 +145,18 @@ public class GameSceneTests
 	}
 
 	[Fact]
+	public void ASecondTapUnequipsABoostAndGivesItsGoldBack()
+	{
+		PlayerRun run = PlayerRun.Start(Arcade + "tap PowerKickBoost; wait 0.5; tap PowerKickBoost; wait 0.5; show; " + Play
+			+ "swipe 640 150 640 230; wait 4.5; show", prefsFile: ArcadePrefs("GoldAmount", 100));
+		string[] screens = Screens(run);
+		Assert.Contains("PowerKickLabel: 50", screens[1]);
+		Assert.Contains("Gold: 100", screens[1]);
+		Assert.Contains("ScoreText: 0", screens[2]);
+		Assert.Equal(100, run.Pref("GoldAmount"));
+	}
+
+	[Fact]
 	public void BoostsBoughtForATimeAttackRunEndWithItsTimeUp()
 	{
 		PlayerRun run = PlayerRun.Start(TimeAttack + "tap PowerKickBoost; wait 0.5; " + Play + "wait 64; tap GoToMain; " + Arcade
@@ -167,11 +180,36 @@ public class GameSceneTests
 	public void TimeAttackSecondChanceGivesExtraTimeThatStillScores()
 	{
 		PlayerRun run = PlayerRun.Start(TimeAttack + "tap SecondChanceBoost; wait 0.5; " + Play + "wait 60; show; " + Straight
-			+ "show; wait 20; show", prefsFile: Prefs("GoldAmount", 100));
+			+ "show; wait 30; show", prefsFile: Prefs("GoldAmount", 100));
 		string[] screens = Screens(run);
 		Assert.Contains("TimeLeftTime: 00:13", screens[1]);
 		Assert.Contains("ScoreText: 5500", screens[2]);
 		Assert.Contains("EndScore: 5500", screens[3]);
+	}
+
+	[Fact]
+	public void SlowMotionDoesNotAddToTheWindsPush()
+	{
+		// The fourth ball flies in a wind of 19 km/h; the wind pushes once a physics step, however many frames pass.
+		const string kicks = Straight + Straight + Straight + "swipe 640 150 640 450; ";
+		PlayerRun plain = PlayerRun.Start(Arcade + Play + kicks + "wait 4.5; show", prefsFile: ArcadePrefs("GoldAmount", 100));
+		PlayerRun slow = PlayerRun.Start(Arcade + "tap SlowMotionBoost; wait 0.5; " + Play + kicks + "wait 1; tap SlowMoButton; wait 8; show",
+			prefsFile: ArcadePrefs("GoldAmount", 100));
+		Assert.Contains("WindSpeed: 19km/h", plain.Output);
+		string[] scores = new[] { plain, slow }.Select(r => r.Output.Split("\nScoreText: ").Last().Split('\n')[0]).ToArray();
+		Assert.Equal(scores[0], scores[1]);
+	}
+
+	[Fact]
+	public void AWindBelowTheRecordKeepsTheRecord()
+	{
+		// The record is kept halved: 3, from a wind of 5 or 6; the third ball's wind of 4 (6 km/h) is less.
+		string[] stats = Enumerable.Range(0, 76).Select(i => i % 2 == 0 ? "Label" : "0").ToArray();
+		stats[9] = "3";
+		PlayerRun run = PlayerRun.Start(Arcade + Play + Straight + Straight + "show",
+			prefsFile: ArcadePrefs("SavedStats", string.Join("|", stats)));
+		Assert.Contains("WindSpeed: 6km/h", run.Output);
+		Assert.Contains("|Highest Wind Speed|3|", (string)run.Pref("SavedStats"));
 	}
 
 	[Fact]

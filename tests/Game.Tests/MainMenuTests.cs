@@ -44,6 +44,27 @@ public class MainMenuTests
 	}
 
 	[Fact]
+	public void AStoredLevelBelowOneShowsLevelOne()
+	{
+		PlayerRun run = PlayerRun.Start("wait 2; show", prefsFile: Prefs("PlayerLevel", 0f));
+		Assert.Contains("LevelLabel: Level1", run.Output);
+		Assert.DoesNotContain("[exception]", run.Errors);
+	}
+
+	[Fact]
+	public void APressDuringACarouselSnapStopsTheSnap()
+	{
+		// One pane on and at once back: the snap toward Arcade stops, Time Attack stays centred and starts.
+		PlayerRun back = PlayerRun.Start("wait 2; swipe 900 414 400 414 0.3; swipe 400 414 900 414 0.3; wait 1; tap PaneTimeAttack; wait 2",
+			prefsFile: Prefs());
+		Assert.Contains("[scene] GameScene", back.Output);
+		// A click on the Training pane at the screen's edge starts its move; holding that pane stops the move.
+		PlayerRun held = PlayerRun.Start("wait 2; swipe 1250 414 1250 414 0.04; swipe 1250 414 1260 414 1; wait 1; "
+			+ "tap PaneTimeAttack; wait 2", prefsFile: Prefs());
+		Assert.Contains("[scene] GameScene", held.Output);
+	}
+
+	[Fact]
 	public void MusicAndSoundSwitchesFlipTheirTextsAndPrefs()
 	{
 		PlayerRun run = PlayerRun.Start("wait 2; tap SettingsButton; wait 1.2; tap MusicText; tap SoundText; show; "
@@ -52,6 +73,15 @@ public class MainMenuTests
 		Assert.Contains("SoundText: OFF", run.Output);
 		Assert.Equal(1, run.Pref("Music"));
 		Assert.Equal(0, run.Pref("Sound"));
+	}
+
+	[Fact]
+	public void ASwitchTapDuringItsBlendIsIgnored()
+	{
+		// The first tap turns the music off and blends the switch; the second comes within the blend.
+		PlayerRun run = PlayerRun.Start("wait 2; tap SettingsButton; wait 1.2; tap MusicSwitch; tap MusicSwitch; wait 0.5",
+			prefsFile: Prefs());
+		Assert.Equal(0, run.Pref("Music"));
 	}
 
 	[Fact]
