@@ -9,11 +9,11 @@ using MIVEFEN.Other.Info;
 
 public class PrivacyPolicyExample : MonoBehaviour
 {
-    bool brik = false;
+    bool policyClosed = false;
 
     void Awake()
     {
-        // When closed brik value is true, so you can start your play
+        // When closed policyClosed is true, so you can start your play
         PrivacyPolicy.onClosed -= OnClose;
         // Removing before adding keeps a single subscription if Awake runs again.
         PrivacyPolicy.onClosed += OnClose;
@@ -21,7 +21,7 @@ public class PrivacyPolicyExample : MonoBehaviour
 
     IEnumerator Start()
     {
-        while (!brik)
+        while (!policyClosed)
             yield return null;
 
         // Do something which needs privacy police accepted
@@ -35,6 +35,6 @@ public class PrivacyPolicyExample : MonoBehaviour
     void OnClose(bool b)
     {
         PrivacyPolicy.onClosed -= OnClose;
-        brik = true;
+        policyClosed = true;
     }
 }
