@@ -9,7 +9,7 @@ public class RaterMIVEFEN : MonoBehaviour
     /// <summary>
     /// Determine what you do when game was rated
     /// </summary>
-    bool rat = true;
+    bool rated = true;
 
     /// <summary>
     /// Sets game scene maximum value
