@@ -18,23 +18,19 @@ public static class RatingAndroid
 
 	public static bool Show(string shopType, string samsungProductID)
 	{
-		bool result = false;
-		result = RatingAndroid.pluginClass.CallStatic<bool>("_show", new object[]
+		return RatingAndroid.pluginClass.CallStatic<bool>("_show", new object[]
 		{
 			shopType,
 			samsungProductID
 		});
-		return result;
 	}
 
 	public static bool ShowWithManualLink(string marketManualLink)
 	{
-		bool result = false;
-		result = RatingAndroid.pluginClass.CallStatic<bool>("_show", new object[]
+		return RatingAndroid.pluginClass.CallStatic<bool>("_show", new object[]
 		{
 			marketManualLink
 		});
-		return result;
 	}
 
 	public static void SetCallbackName(string name)
