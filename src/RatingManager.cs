@@ -27,16 +27,16 @@ public static class RatingManager
 		RatingManager.InitPlugin();
 		// A missing key starts at 1: the first launch stores 0, and the second launch sees 0 and
 		// allows the prompt.
-		int num = PlayerPrefs.GetInt("Rate", 1);
-		if (num <= 0)
+		int launchesLeft = PlayerPrefs.GetInt(prefsKey, 1);
+		if (launchesLeft <= 0)
 		{
 			RatingManager.hasLaunchedEnoughTimes = true;
 		}
 		else
 		{
-			num--;
+			launchesLeft--;
 		}
-		PlayerPrefs.SetInt("Rate", num);
+		PlayerPrefs.SetInt(prefsKey, launchesLeft);
 	}
 
 	public static bool TryShowing()
@@ -44,7 +44,7 @@ public static class RatingManager
 		if (RatingManager.hasLaunchedEnoughTimes && !RatingManager.hasRatedThisSession)
 		{
 			RatingManager.hasRatedThisSession = true;
-			PlayerPrefs.SetInt("Rate", 0);
+			PlayerPrefs.SetInt(prefsKey, 0);
 			return RatingManager.Show();
 		}
 		return false;
