@@ -152,11 +152,7 @@ namespace MIVEFEN.Rater.Standard
 
         private string GetReviewUrl ()
 		{
-            string url = string.Empty;
-
-            url = ReviewUrl;
-
-            return url;
+            return ReviewUrl;
 		}
 
         private void Save()
