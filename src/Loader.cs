@@ -19,7 +19,7 @@ public class Loader : MonoBehaviour
 		instantiate = this;
     MIVEFEN.MoPubLib.AdManagerBase<AdManagerExample>.Instance.Init();
 		DontDestroyOnLoad(transform.gameObject);
-		Screen.sleepTimeout	= (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout	= SleepTimeout.NeverSleep;
 	}
 
 	public void showLoader()
