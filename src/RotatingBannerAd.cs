@@ -35,7 +35,7 @@ public class RotatingBannerAd : MonoBehaviour
 			{
 				// Pane 0 targets offset 0.33 and pane 1 targets 0, so each texture goes 0.66 →
 				// 0.33 → 0, with each slide taking about one second.
-				currentTextureOffset.y = Mathf.Lerp(lastOffset, (float)(1 - currentPaneNum) * 0.33f, time);
+				currentTextureOffset.y = Mathf.Lerp(lastOffset, (1 - currentPaneNum) * 0.33f, time);
 				bannerMaterial.mainTextureOffset = currentTextureOffset;
 				time += Time.deltaTime;
 				yield return null;
