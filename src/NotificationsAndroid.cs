@@ -4,7 +4,7 @@ using System;
 public static class NotificationsAndroid
 {
     static AndroidJavaClass pluginClass;
-    static DateTime startTime = new DateTime(1970, 1, 1).AddHours((DateTime.Now - DateTime.UtcNow).TotalHours);
+    static DateTime localEpoch = new DateTime(1970, 1, 1).AddHours((DateTime.Now - DateTime.UtcNow).TotalHours);
 
     public static void Init()
     {
@@ -94,6 +94,6 @@ public static class NotificationsAndroid
 
     private static long GetMillisFromDate(DateTime date)
     {
-        return (long)((date - startTime).TotalMilliseconds);
+        return (long)((date - localEpoch).TotalMilliseconds);
     }    
 }
