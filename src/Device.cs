@@ -44,7 +44,7 @@ public static class Device {
 	private static void RefreshAspectRatio() {
 		// Always the long side over the short side, so it is at least 1 in either orientation:
 		// 1920x1080 and 1080x1920 both give 1.7778.
-		screenAspectRaw = (Screen.width > Screen.height ? ((float)Screen.width / (float)Screen.height) : ((float)Screen.height / (float)Screen.width));
+		screenAspectRaw = (Screen.width > Screen.height ? ((float)Screen.width / Screen.height) : ((float)Screen.height / Screen.width));
 		// In landscape this is the raw ratio; in portrait it is the inverse, so 1080x1920 gives
 		// 0.5625, the width-over-height value that the floating UI scripts compare against.
 		uiRange = Screen.width > Screen.height ? screenAspectRaw : 1 / screenAspectRaw;
