@@ -16,9 +16,9 @@ namespace MIVEFEN.Rater.Example
                 RateAction(0);
         }
 
-        public void RateAction(int i)
+        public void RateAction(int answer)
         {
-            switch (i)
+            switch (answer)
             {
                 case 0:
                     GlobalController.instantiate.menuEnabled = true;
