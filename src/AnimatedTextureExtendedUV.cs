@@ -29,21 +29,20 @@ public class AnimatedTextureExtendedUV : MonoBehaviour
 	{
 		// The frame comes from elapsed time: at fps 10 with 4 cells, 1.25 s gives 12, and 12 mod 4
 		// gives frame 0.
-		int num = (int)(Time.time * (float)fps);
-		num %= totalCells;
-		Vector2 mainTextureScale = base.renderer.sharedMaterial.mainTextureScale;
-		float x = mainTextureScale.x;
-		float num2 = 1f / (float)rowCount;
-		Vector2 vector = new Vector2(x, num2);
-		int num3 = num % colCount;
-		int num4 = num / colCount;
-		float x2 = ((float)num3 + (float)colNumber) * vector.x;
+		int index = (int)(Time.time * fps);
+		index %= totalCells;
+		float sizeX = base.renderer.sharedMaterial.mainTextureScale.x;
+		float sizeY = 1f / rowCount;
+		Vector2 size = new Vector2(sizeX, sizeY);
+		int uIndex = index % colCount;
+		int vIndex = index / colCount;
+		float offsetX = (uIndex + colNumber) * size.x;
 		// Rows count down from the top: with rowCount 4 and rowNumber 1, frame 0 gives y = 1 −
 		// 0.25 − 0.25 = 0.5.
-		float y = 1f - vector.y - ((float)num4 + (float)rowNumber) * vector.y;
-		Vector2 value = new Vector2(x2, y);
+		float offsetY = 1f - size.y - (vIndex + rowNumber) * size.y;
+		Vector2 cellOffset = new Vector2(offsetX, offsetY);
 		// The shared material is changed, so every object using it shows the same frame.
-		base.renderer.sharedMaterial.SetTextureOffset("_MainTex", value);
-		base.renderer.sharedMaterial.SetTextureScale("_MainTex", vector);
+		base.renderer.sharedMaterial.SetTextureOffset("_MainTex", cellOffset);
+		base.renderer.sharedMaterial.SetTextureScale("_MainTex", size);
 	}
 }
