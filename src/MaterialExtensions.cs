@@ -6,9 +6,9 @@ public static class MaterialExtensions
 	{
 		try
 		{
-			Color rawr = material.color;
-			rawr.a = newAlpha;
-			material.color = rawr;
+			Color color = material.color;
+			color.a = newAlpha;
+			material.color = color;
 		}
 		catch{}
 	}
@@ -17,11 +17,11 @@ public static class MaterialExtensions
 	{
 		try
 		{
-			Color rawr = material.color;
-			rawr.r = grayScale;
-			rawr.g = grayScale;
-			rawr.b = grayScale;
-			material.color = rawr;
+			Color color = material.color;
+			color.r = grayScale;
+			color.g = grayScale;
+			color.b = grayScale;
+			material.color = color;
 		}
 		catch{}
 	}
