@@ -140,7 +140,7 @@ public class GameControllerChallenge : GameControllerBase
 				
 				AchievementsController.UnlockAchievement (TypeOfAchievement.Challenge, "That was easy");
 				
-				int tmp = PlayerPrefs.GetInt("trophy" + Global.matchInfo.challengeNum, -1);
+				int trophy = PlayerPrefs.GetInt("trophy" + Global.matchInfo.challengeNum, -1);
 				
                 if (score >= levelController.currentCopper && score < levelController.currentSilver)
 				{
@@ -148,7 +148,7 @@ public class GameControllerChallenge : GameControllerBase
 					ui.ShowTrophy(0);
 					ui.resultsPane.coinsAward.AwardPlayer(5);
 					Global.Currency += 5;
-					if (tmp == -1)
+					if (trophy == -1)
 					{
 						PlayerPrefs.SetInt("trophy" + Global.matchInfo.challengeNum, 0);
 					}
@@ -159,7 +159,7 @@ public class GameControllerChallenge : GameControllerBase
 					ui.ShowTrophy(1);
 					ui.resultsPane.coinsAward.AwardPlayer(10);
 					Global.Currency += 10;
-					if (tmp < 1)
+					if (trophy < 1)
 					{
 						
 						PlayerPrefs.SetInt("trophy" + Global.matchInfo.challengeNum, 1);
@@ -173,7 +173,7 @@ public class GameControllerChallenge : GameControllerBase
 
 					Global.Currency += howMuchCurrency;
                     ui.resultsPane.coinsAward.AwardPlayer(howMuchCurrency);
-					if (tmp < 2)
+					if (trophy < 2)
 					{
 						PlayerPrefs.SetInt("trophy" + Global.matchInfo.challengeNum, 2);
 					}
@@ -226,8 +226,8 @@ public class GameControllerChallenge : GameControllerBase
 			if (shields == 0)
 			{
 				AchievementsController.UnlockAchievement (TypeOfAchievement.Challenge, "That was easy");
-				float div = (float)(levelController.BallsInLevel() - levelController.ShieldsInLevel() + 1) / 3f;
-				int i = PlayerPrefs.GetInt("trophy" + Global.matchInfo.challengeNum, -1);
+				float div = (levelController.BallsInLevel() - levelController.ShieldsInLevel() + 1) / 3f;
+				int trophy = PlayerPrefs.GetInt("trophy" + Global.matchInfo.challengeNum, -1);
 				
                 if (balls >= 0 && balls < Mathf.FloorToInt(div))
 				{
@@ -235,7 +235,7 @@ public class GameControllerChallenge : GameControllerBase
 					ui.ShowTrophy(0);
 					ui.resultsPane.coinsAward.AwardPlayer(5);
 					Global.Currency += 5;
-					if (i == -1)
+					if (trophy == -1)
 					{
 						PlayerPrefs.SetInt("trophy" + Global.matchInfo.challengeNum, 0);
 					}
@@ -246,7 +246,7 @@ public class GameControllerChallenge : GameControllerBase
 					ui.ShowTrophy(1);
 					ui.resultsPane.coinsAward.AwardPlayer(10);
 					Global.Currency += 10;
-					if (i < 1)
+					if (trophy < 1)
 					{
 						PlayerPrefs.SetInt("trophy" + Global.matchInfo.challengeNum, 1);
 					}
@@ -257,7 +257,7 @@ public class GameControllerChallenge : GameControllerBase
 					ui.ShowTrophy(2);
 					ui.resultsPane.coinsAward.AwardPlayer(15);
 					Global.Currency += 15;
-					if (i < 2)
+					if (trophy < 2)
 					{
 						PlayerPrefs.SetInt("trophy" + Global.matchInfo.challengeNum, 2);
 					}
