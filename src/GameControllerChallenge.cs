@@ -458,12 +458,12 @@ public class GameControllerChallenge : GameControllerBase
         float x = launchVectorX / hyp * 150f;            
         float y = 0.6f * Mathf.Clamp(launchVectorY - 70f,0f,170f);            
         float z = 300f;        
-        Vector3 vector3 = new Vector3(x,y,z);           
-        vector3 /= vector3.magnitude; // Normalize              
-        vector3 *= (1.5f - (launchTime/2.4f));              
-        vector3 *= 220f;
+        Vector3 shotDirection = new Vector3(x,y,z);           
+        shotDirection /= shotDirection.magnitude; // Normalize              
+        shotDirection *= (1.5f - (launchTime/2.4f));              
+        shotDirection *= 220f;
 
-        return new ShotInfo(vector3);
+        return new ShotInfo(shotDirection);
     }
 
     public virtual void ShotInfoReceived(ShotInfo si) {
