@@ -353,11 +353,11 @@ public class LevelController : MonoBehaviour
     }
     public int BallsInLevel()
     { 
-        int time_session = currentLevel.Count;
-        int ball_count = Mathf.RoundToInt(1.5f * time_session) + 1;
-        if (ball_count - time_session < 2)
-            ball_count = time_session + 2;
-        return ball_count;
+        int shieldCount = currentLevel.Count;
+        int ballCount = Mathf.RoundToInt(1.5f * shieldCount) + 1;
+        if (ballCount - shieldCount < 2)
+            ballCount = shieldCount + 2;
+        return ballCount;
     }
     public void NextLevel()
     {
