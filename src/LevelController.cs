@@ -365,9 +365,9 @@ public class LevelController : MonoBehaviour
     }
     public static void MoveH(Transform tr)
     {
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 offset = new Vector3 (-tr.localPosition.x, tr.localPosition.y, tr.localPosition.z);
-        iTween.MoveTo (tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "NonMoveH", "oncompleteparams", tr));
+        iTween.MoveTo (tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "NonMoveH", "oncompleteparams", tr));
     }
     public void NonMoveH(Transform tr)
     {
@@ -376,16 +376,16 @@ public class LevelController : MonoBehaviour
     public static void MoveV(Transform tr)
     {
         
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 offset = new Vector3(tr.localPosition.x, tr.localPosition.y + 1.6f, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "NonMoveV", "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "NonMoveV", "oncompleteparams", tr));
 
     }
     public void NonMoveV(Transform tr)
     {
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 offset = new Vector3(tr.localPosition.x, tr.localPosition.y - 1.6f, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "MoveVAgain", "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "MoveVAgain", "oncompleteparams", tr));
     }
     public void MoveVAgain(Transform tr)
     {
@@ -393,15 +393,15 @@ public class LevelController : MonoBehaviour
     }
     public static void MoveH1(Transform tr)
     {
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 offset = new Vector3(tr.localPosition.x - 2.6f, tr.localPosition.y, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "NonMoveH1", "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "NonMoveH1", "oncompleteparams", tr));
     }
     public void NonMoveH1(Transform tr)
     {
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 offset = new Vector3(tr.localPosition.x + 2.6f, tr.localPosition.y, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "MoveH1Again", "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "MoveH1Again", "oncompleteparams", tr));
     }
     public void MoveH1Again(Transform tr)
     {
@@ -416,18 +416,18 @@ public class LevelController : MonoBehaviour
         float x = tr.position.x;
         ht.Add("transform", tr);
         ht.Add("b", x);
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 newpos = new Vector3(offset, tr.localPosition.y, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", newpos, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "NonMoveH2", "oncompleteparams", ht));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", newpos, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "NonMoveH2", "oncompleteparams", ht));
     }
     public void NonMoveH2(object param)
     {
         Hashtable ht = (Hashtable)param;
         Transform tr = (Transform)ht["transform"];
         float x = (float)ht["b"];
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 newpos = new Vector3(x, tr.localPosition.y, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", newpos, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "MoveH2Again", "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", newpos, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "MoveH2Again", "oncompleteparams", tr));
     }
     public void MoveH2Again(Transform tr)
     {
