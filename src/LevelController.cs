@@ -302,35 +302,35 @@ public class LevelController : MonoBehaviour
         }
         for (int i = 0; i < currentLevel.Position.Length; i++)
         {
-            Transform temp;
+            Transform obstacle;
             if (currentLevel.Obstacles[i] == ObstacleType.Box)
             {
-                temp = (Transform)Instantiate(box);
-                temp.name = "Box";
-                temp.GetComponent<SPBoxes>().reward = currentLevel.Reward[i];
+                obstacle = (Transform)Instantiate(box);
+                obstacle.name = "Box";
+                obstacle.GetComponent<SPBoxes>().reward = currentLevel.Reward[i];
             }
             else if (currentLevel.Obstacles[i] == ObstacleType.Can)
             {
-                temp = (Transform)Instantiate(can);
-                temp.name = "Can";
-                temp.FindChild("trashcanplastic").GetComponent<SPTrashcan>().reward = currentLevel.Reward[i];
+                obstacle = (Transform)Instantiate(can);
+                obstacle.name = "Can";
+                obstacle.FindChild("trashcanplastic").GetComponent<SPTrashcan>().reward = currentLevel.Reward[i];
             }
             else
             {
-                temp = (Transform)Instantiate(shield);
-                temp.name = "Shield";
-                SPShield front = temp.GetComponent<SPShield>();
-                front.positionInList = i;
-                front.reward = currentLevel.Reward[i];
-                front.control = control;
+                obstacle = (Transform)Instantiate(shield);
+                obstacle.name = "Shield";
+                SPShield shieldScript = obstacle.GetComponent<SPShield>();
+                shieldScript.positionInList = i;
+                shieldScript.reward = currentLevel.Reward[i];
+                shieldScript.control = control;
             }
 
-            temp.parent = transform;
-            temp.localPosition = currentLevel.Position[i];
-            temp.localScale = currentLevel.Scale[i];
+            obstacle.parent = transform;
+            obstacle.localPosition = currentLevel.Position[i];
+            obstacle.localScale = currentLevel.Scale[i];
             if ((currentLevel.delegates != null) && (currentLevel.delegates[i] != null))
-                currentLevel.delegates[i](temp);
-            list.Add(temp.gameObject);
+                currentLevel.delegates[i](obstacle);
+            list.Add(obstacle.gameObject);
 
         }
         if ((currentLevel.Booster) && (booster != null))
