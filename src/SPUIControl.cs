@@ -274,17 +274,15 @@ public class SPUIControl : MonoBehaviour
 	
 	public void SetTimer(int min, int sec)
 	{
-		int m =  min;
-		int s =  sec;
-		if(s > 9)
-			timeControl.text =  m.ToString() + ":" + s.ToString();
+		if(sec > 9)
+			timeControl.text =  min.ToString() + ":" + sec.ToString();
 		else
 		{
-			if(m == 0)
+			if(min == 0)
 				timeControl.renderer.material = fontTime[1];
 			else
 				timeControl.renderer.material = fontTime[0];
-			timeControl.text =  m.ToString()  + ":0" + s.ToString();
+			timeControl.text =  min.ToString()  + ":0" + sec.ToString();
 		}
 	}
 	
