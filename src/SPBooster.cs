@@ -15,8 +15,7 @@ public class SPBooster : MonoBehaviour {
 	private void Init() {
 		gameObject.SetActive( true );
 		if (levelController.childCount > 0) {
-			Vector3 bPosition = new Vector3(levelController.GetChild(0).position.x, levelController.GetChild(0).position.y, levelController.GetChild(0).position.z);
-			transform.position = bPosition;
+			transform.position = levelController.GetChild(0).position;
 			// A zero-delay Invoke starts the move chain, and each finished move calls MoveToRandom
 			// again through oncomplete.
 			Invoke("MoveToRandom", 0);
@@ -25,19 +24,19 @@ public class SPBooster : MonoBehaviour {
 	
 	private void Check() {
 		float minDistance = 9999;
-		int toParenting = -1;
+		int nearest = -1;
 		if (levelController.childCount > 0) {
 			for (int i=0; i < levelController.childCount; i++) {
 				if (minDistance > Vector3.Distance(transform.position, levelController.GetChild(i).position) ) {
 					minDistance = Vector3.Distance(transform.position, levelController.GetChild(i).position);
-					toParenting = i;
+					nearest = i;
 				}
 			}
 			
 			// Check runs on every tween update, so the parent changes as the booster enters or
 			// leaves a child's 0.5 radius.
 			if (minDistance < 0.5f) {
-				transform.parent = levelController.GetChild(toParenting);
+				transform.parent = levelController.GetChild(nearest);
 			} else {
 				transform.parent = null;
 			}
@@ -52,9 +51,9 @@ public class SPBooster : MonoBehaviour {
 			}
 			// Travel time scales with distance, so 4 units take 6 seconds and speed stays
 			// constant.
-			float distance = Vector3.Distance(transform.position, levelController.GetChild(random).position) * 1.5f;
+			float moveTime = Vector3.Distance(transform.position, levelController.GetChild(random).position) * 1.5f;
 
-			iTween.MoveTo( gameObject, iTween.Hash("position", levelController.GetChild(random).position, "isLocal", false, "time", distance, "easetype", iTween.EaseType.linear, "onupdatetarget", gameObject, "onupdate", "Check", "oncompletetarget", gameObject, "oncomplete", "MoveToRandom"));
+			iTween.MoveTo( gameObject, iTween.Hash("position", levelController.GetChild(random).position, "isLocal", false, "time", moveTime, "easetype", iTween.EaseType.linear, "onupdatetarget", gameObject, "onupdate", "Check", "oncompletetarget", gameObject, "oncomplete", "MoveToRandom"));
 
 		}
 		
