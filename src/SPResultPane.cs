@@ -98,11 +98,11 @@ public class SPResultPane : MonoBehaviour
 		// bar shares that start point before it is moved into place.
 		bottomBar.transform.position = topBar.transform.position = pos;
 
-		pos = underlay.transform.localScale;
+		Vector3 scale = underlay.transform.localScale;
 		// A near-zero y scale keeps the underlay invisible until the ScaleTo at 1.1 s grows it to
 		// underlayScaleY.
-		pos.y = 0.001f;
-		underlay.transform.localScale = pos;
+		scale.y = 0.001f;
+		underlay.transform.localScale = scale;
 
 		// move top bar into screen, with a buffer of 0.5s of empty field
 		iTween.MoveTo(topBar, iTween.Hash("x", 0f, "time", 0.5f, "delay", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
@@ -138,9 +138,9 @@ public class SPResultPane : MonoBehaviour
 		pos.x = outOfScreenX;
 		bottomBar.transform.position = topBar.transform.position = pos;
 
-		pos = underlay.transform.localScale;
-		pos.y = 0.001f;
-		underlay.transform.localScale = pos;
+		Vector3 scale = underlay.transform.localScale;
+		scale.y = 0.001f;
+		underlay.transform.localScale = scale;
 
 		// move top bar into screen, with a buffer of 0.5s of empty field
 		iTween.MoveTo(topBar, iTween.Hash("x", 0f, "time", 0.5f, "delay", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
