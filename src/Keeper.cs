@@ -167,9 +167,7 @@ public class Keeper : MonoBehaviour {
 	}
 	
 	public string StateToString() {
-		string resState = string.Empty;
-		resState += (int)currAnim + "." + tf.SerializePositionLocal() + "." + Mathf.CeilToInt(anim[currentAnimName].time * 1000.0f);
-		return resState;
+		return (int)currAnim + "." + tf.SerializePositionLocal() + "." + Mathf.CeilToInt(anim[currentAnimName].time * 1000.0f);
 	}
 	
 	public void StringToState(string stateString) {

@@ -53,9 +53,7 @@ public class Shooter : MonoBehaviour {
     
     public string StateToString()
     {
-        string output = string.Empty;
-        output += currentAnimNum + "." + Mathf.CeilToInt(anim[currentAnimName].time * 1000f);
-        return output;
+        return currentAnimNum + "." + Mathf.CeilToInt(anim[currentAnimName].time * 1000f);
     }
     public void StringToState(string stateString)
     {
