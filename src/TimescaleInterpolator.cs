@@ -45,8 +45,7 @@ public class TimescaleInterpolator : MonoBehaviour
 	void Update ()
 	{
 		currentFrame += 0.8f;
-		float angle = currentFrame;
-		float tan = Mathf.Tan (Mathf.Deg2Rad * angle);
+		float tan = Mathf.Tan (Mathf.Deg2Rad * currentFrame);
 		float result = tan * tan * tan;
 		
 		if (currentFrame >= 45 || result >= 1) {
