@@ -126,8 +126,7 @@ public class MatchInfo {
     }
 
     public static MatchInfo NewTrainingMatch(Nationality n, int stadiumNum) {
-        var on = 0;
-        var m = new MatchInfo(n, Global.nations[on], stadiumNum);
+        var m = new MatchInfo(n, Global.nations[0], stadiumNum);
         m.isTraining = true;
         m.gameMode = MatchInfo.GameMode.Training;
         Global.matchInfo = m;
