@@ -80,7 +80,7 @@ public class Global
 	
 	public static ChampionshipInfo LoadChampionship()
 	{
-		championship = ChampionshipInfo.CreateAndLoad();;
+		championship = ChampionshipInfo.CreateAndLoad();
 		return championship;
 	}
 
