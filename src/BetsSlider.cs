@@ -13,10 +13,9 @@ public class BetsSlider : MonoBehaviour
 	
 	private void OnTouchDrag()
 	{
-		float gdt;
-		gdt = Mathf.Clamp((Camera.main.ScreenToWorldPoint(Input.mousePosition).x - zeroPercent) / 100, 0, 1);
-		cv =  Mathf.RoundToInt(gdt * Global.Currency);
+		float fraction = Mathf.Clamp((Camera.main.ScreenToWorldPoint(Input.mousePosition).x - zeroPercent) / 100, 0, 1);
+		cv =  Mathf.RoundToInt(fraction * Global.Currency);
 		currentValue.text = cv.ToString();
-		transform.localPosition = new Vector3 (gdt * 0.8f - 0.4f, transform.localPosition.y, transform.localPosition.z);
+		transform.localPosition = new Vector3 (fraction * 0.8f - 0.4f, transform.localPosition.y, transform.localPosition.z);
 	}
 }
