@@ -56,9 +56,7 @@ public class GameTrigger : MonoBehaviour {
 				AudioControl.AC.PlayCrowdMiss();
 
 				if(Time.timeScale != 1.0f) {
-					GameObject go = GameObject.FindGameObjectWithTag("Boosts");
-					Boosts b = go.GetComponent<Boosts>();
-					b.ChangeTimeScale();
+					GameObject.FindGameObjectWithTag("Boosts").GetComponent<Boosts>().ChangeTimeScale();
 				}
 				if(Global.actualGameMode == "Arcade") {
 					Statistics.arcadeMissedFieldGoals++;
@@ -76,7 +74,7 @@ public class GameTrigger : MonoBehaviour {
 								
 								Statistics.totalGamesCompleted++;
 								Statistics.arcadeGamesCompleted++;
-								Statistics.arcadeKickAccuracy = (int)((float)Statistics.arcadeFieldGoalsMade / (float)Statistics.arcadeKicksAttemted * 100.0f);
+								Statistics.arcadeKickAccuracy = (int)((float)Statistics.arcadeFieldGoalsMade / Statistics.arcadeKicksAttemted * 100.0f);
 								if(Global.maxMultiplier > Statistics.arcadeHighestCombo) {
 									Statistics.arcadeHighestCombo = Global.maxMultiplier;
 								}
