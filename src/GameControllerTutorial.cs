@@ -93,9 +93,9 @@ public class GameControllerTutorial : GameControllerPenalty {
 	private void Stage1() {
 		fade = Instantiate(fadePrefab) as GameObject;
 		fade.SetActive(true);
-		Transform finger = fade.transform.GetChild(0);
+		Transform fadeFinger = fade.transform.GetChild(0);
 		
-		iTween.MoveBy(finger.gameObject, iTween.Hash("amount", new Vector3(-0.1f, 0), "islocal", true, "easetype", iTween.EaseType.linear, "time", 0.5f, "looptype", iTween.LoopType.loop));
+		iTween.MoveBy(fadeFinger.gameObject, iTween.Hash("amount", new Vector3(-0.1f, 0), "islocal", true, "easetype", iTween.EaseType.linear, "time", 0.5f, "looptype", iTween.LoopType.loop));
 		
 		Invoke("Stage1c", 2);
 	}
