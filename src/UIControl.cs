@@ -92,8 +92,8 @@ public class UIControl : MonoBehaviour {
 		Toggle(false);
 	}
 
-	public void ShowSlider(string text, float t, float d) {
-		slider.Slide(text, t, d);
+	public void ShowSlider(string text, float time, float delay) {
+		slider.Slide(text, time, delay);
 	}
 
 	public void ToggleWaitingForOpponent(bool on) {
