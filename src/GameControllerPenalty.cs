@@ -129,9 +129,9 @@ public class GameControllerPenalty : GameControllerBase {
 	
 	protected ShotInfo CreateShotInfo (float launchVectorX, float launchVectorY, float launchTime) {
 		
-		float launchVectorXAbsolute = Mathf.Sqrt(launchVectorX * launchVectorX + launchVectorY * launchVectorY);
+		float launchVectorLength = Mathf.Sqrt(launchVectorX * launchVectorX + launchVectorY * launchVectorY);
 		// It represents left/right direction.
-		float curlXFactor = ((launchVectorX) / launchVectorXAbsolute) * 150.0f;
+		float curlXFactor = ((launchVectorX) / launchVectorLength) * 150.0f;
 
 		float curlYFactor = 0.6f * Mathf.Clamp(launchVectorY - 70.0f, 0.0f, 170.0f);
 		float zAxisDirField = 300.0f;
@@ -141,17 +141,17 @@ public class GameControllerPenalty : GameControllerBase {
 		baseShotDirection *= 1.5f - launchTime / 2f;
 		baseShotDirection *= 220.0f;
 		
-		float shootFactor = 0f;
-		GameObject[] searchFor =  GameObject.FindGameObjectsWithTag("MainCamera");
-		for (int i = 0; i < searchFor.Length; i++)
+		float shooterCamYaw = 0f;
+		GameObject[] cameras =  GameObject.FindGameObjectsWithTag("MainCamera");
+		for (int i = 0; i < cameras.Length; i++)
 		{
-			if (searchFor[i].name.Equals ("ShooterCam"))
+			if (cameras[i].name.Equals ("ShooterCam"))
 			{
-				shootFactor = searchFor[i].transform.rotation.eulerAngles.y;
+				shooterCamYaw = cameras[i].transform.rotation.eulerAngles.y;
 				break;
 			}
 		}
-		Quaternion shootAngle = Quaternion.Euler(0.0f, shootFactor, 0.0f);
+		Quaternion shootAngle = Quaternion.Euler(0.0f, shooterCamYaw, 0.0f);
 		baseShotDirection = shootAngle * baseShotDirection;
 		
 		return new ShotInfo(baseShotDirection);
@@ -543,18 +543,18 @@ public class GameControllerPenalty : GameControllerBase {
 	private void MoveShooterCamBack()
 	{
 		CameraZoom.isZoomed = false;
-		GameObject[] searchFor =  GameObject.FindGameObjectsWithTag("MainCamera");
+		GameObject[] cameras =  GameObject.FindGameObjectsWithTag("MainCamera");
 		GameObject shooterCam = null;
-		for (int i = 0; i < searchFor.Length; i++)
+		for (int i = 0; i < cameras.Length; i++)
 		{
-			if (searchFor[i].name.Equals ("ShooterCam"))
+			if (cameras[i].name.Equals ("ShooterCam"))
 			{
-				shooterCam = searchFor[i];
+				shooterCam = cameras[i];
 				break;
 			}
 		}
-		Vector3 shCam = Hit.cameraBackPosition.transform.position;
-		iTween.MoveTo (shooterCam, iTween.Hash ("position", shCam, "time", 0.2f, "easetype", iTween.EaseType.easeInOutCubic));
+		Vector3 backPosition = Hit.cameraBackPosition.transform.position;
+		iTween.MoveTo (shooterCam, iTween.Hash ("position", backPosition, "time", 0.2f, "easetype", iTween.EaseType.easeInOutCubic));
 	}
 	
 	void ShootAfterDelay () {
