@@ -126,20 +126,20 @@ public class SwipeController : MonoBehaviour {
                 valid = false;
                 CancelInvoke("Invalidate");
 
-                float swipeSpeed = Time.time - startTime;
+                float swipeDuration = Time.time - startTime;
 
                 // Movement under the dead zone on both axes cancels the swipe.
                 if((Mathf.Abs(swipeLength.x) >= inputDeadZone) || (Mathf.Abs(swipeLength.y) >= inputDeadZone)) {
                     swipeLength = NormalizeSwipe(swipeLength);
 
-                    if(swipeSpeed < 0.1f)
-                        swipeSpeed = 0.1f;
-                    else if(swipeSpeed > timeLimit)
-                        swipeSpeed = timeLimit;
+                    if(swipeDuration < 0.1f)
+                        swipeDuration = 0.1f;
+                    else if(swipeDuration > timeLimit)
+                        swipeDuration = timeLimit;
 
-                    swipeSpeed = 0.2f;
-                    swipeSpeed *= 2;
-                    control.Swipe(swipeLength, swipeSpeed);
+                    swipeDuration = 0.2f;
+                    swipeDuration *= 2;
+                    control.Swipe(swipeLength, swipeDuration);
                 } else {
                     control.SwipeCancelled();
                 }
