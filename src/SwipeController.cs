@@ -303,11 +303,11 @@ public class SwipeController : MonoBehaviour {
     /// downward swipes still give 0.6.
     /// </summary>
     Vector2 NormalizeSwipe(Vector2 swipe) {
-        swipe.x = swipe.x / (float)Screen.width;
+        swipe.x = swipe.x / Screen.width;
         swipe.x = Mathf.Clamp(swipe.x, -0.4f, 0.4f);
         swipe.x *= 100;
 
-        swipe.y = swipe.y / (float)Screen.height;
+        swipe.y = swipe.y / Screen.height;
         swipe.y = Mathf.Clamp(swipe.y, 0.001f, 0.31f);
         swipe.y *= 600;
         return swipe;
