@@ -254,18 +254,18 @@ public class SwipeController : MonoBehaviour {
     }
 
     IEnumerator SeekerStart() {
-        GameObject[] gos;
+        GameObject[] targets;
         if(Global.actualGameMode.Equals("TimeAttack"))
-            gos = GameObject.FindGameObjectsWithTag("Target");
+            targets = GameObject.FindGameObjectsWithTag("Target");
         else
-            gos = GameObject.FindGameObjectsWithTag("GoldField");
+            targets = GameObject.FindGameObjectsWithTag("GoldField");
         // The target x is the mean of the first one or two found objects; targets at x -2 and 4
         // give 1. At least one object with the tag must exist.
         float sumX = 0f;
-        sumX += gos[0].transform.position.x;
-        if(gos.Length > 1)
-            sumX += gos[1].transform.position.x;
-        sumX /= Mathf.Min(gos.Length, 2);
+        sumX += targets[0].transform.position.x;
+        if(targets.Length > 1)
+            sumX += targets[1].transform.position.x;
+        sumX /= Mathf.Min(targets.Length, 2);
 
         Vector3 newDir = seekerDir;
 
