@@ -44,20 +44,20 @@ public class SPBoxes : MonoBehaviour {
 
 	// Craete points text above the box
 	private void ShowText (int amount) {
-		Transform temp = (Transform)Instantiate(points);
-		temp.GetComponent<TextMesh>().text = "+" + amount.ToString ();
-		temp.parent = transform.parent;
-		temp.localPosition = startPosition;
+		Transform label = (Transform)Instantiate(points);
+		label.GetComponent<TextMesh>().text = "+" + amount.ToString ();
+		label.parent = transform.parent;
+		label.localPosition = startPosition;
 		// The label animation chains through callbacks: it fades in over 0.5 s, then Move drifts
 		// it by (-1, 0.5, 0) at speed 1, then FadeOut fades it to zero.
-		iTween.FadeTo(temp.gameObject, iTween.Hash("alpha", 1f, "time", 0.5f, "oncompletetarget", gameObject, "oncomplete", "Move", "easetype", iTween.EaseType.linear, "oncompleteparams", temp.gameObject));
+		iTween.FadeTo(label.gameObject, iTween.Hash("alpha", 1f, "time", 0.5f, "oncompletetarget", gameObject, "oncomplete", "Move", "easetype", iTween.EaseType.linear, "oncompleteparams", label.gameObject));
 	}
 	
-	private void Move (GameObject temp) {
-		iTween.MoveBy(temp, iTween.Hash("amount", new Vector3(-1f, 0.5f, 0f), "speed", 1f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "FadeOut", "oncompleteparams", temp.gameObject));
+	private void Move (GameObject label) {
+		iTween.MoveBy(label, iTween.Hash("amount", new Vector3(-1f, 0.5f, 0f), "speed", 1f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "FadeOut", "oncompleteparams", label.gameObject));
 	}
 	
-	private void FadeOut (GameObject temp) {
-		iTween.FadeTo (temp, iTween.Hash ("alpha", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
+	private void FadeOut (GameObject label) {
+		iTween.FadeTo (label, iTween.Hash ("alpha", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
 	}
 }

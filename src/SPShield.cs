@@ -141,31 +141,31 @@ public class SPShield : MonoBehaviour {
 
 	// function for showting score
 	private void ShowText(int amount, bool opponent) {
-		Transform temp = (Transform) Instantiate(points);
+		Transform label = (Transform) Instantiate(points);
 		// Only positive amounts get a plus sign, so 0 prints "0" and -10 prints "-10".
 		if (amount > 0)
-			temp.GetComponent<TextMesh> ().text = "+" + amount.ToString (); 
+			label.GetComponent<TextMesh> ().text = "+" + amount.ToString (); 
 		else
-			temp.GetComponent<TextMesh> ().text = amount.ToString (); 
+			label.GetComponent<TextMesh> ().text = amount.ToString (); 
 
 		if (opponent)
-			temp.renderer.material = opponentPointsMat;
+			label.renderer.material = opponentPointsMat;
 		else
-			temp.renderer.material = pointsMat;
+			label.renderer.material = pointsMat;
 		
-		temp.parent = transform;
+		label.parent = transform;
 		// The label starts at path[0]'s local position under the shield, fades in over 0.5 s,
 		// follows path for 2 s while growing, fades out during the second half, and is then
 		// destroyed by RemoveText.
-		temp.localPosition = startPosition;
-		iTween.FadeTo(temp.gameObject, iTween.Hash("alpha", 1f, "time", 0.5f, "easetype", iTween.EaseType.linear));
-		iTween.MoveTo(temp.gameObject, iTween.Hash("path", path, "movetopath", false, "time", 2f, "easetype", iTween.EaseType.easeInSine));
-		iTween.ScaleAdd(temp.gameObject, iTween.Hash("amount", new Vector3(0.1f, 0.1f, 0.1f), "time", 2f, "easetype", iTween.EaseType.linear));
-		iTween.FadeTo(temp.gameObject, iTween.Hash("alpha", 0f, "time", 1f, "easetype", iTween.EaseType.linear, "delay", 1f, "oncompletetarget", gameObject, "oncompleteparams", temp.gameObject, "oncomplete", "RemoveText"));
+		label.localPosition = startPosition;
+		iTween.FadeTo(label.gameObject, iTween.Hash("alpha", 1f, "time", 0.5f, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo(label.gameObject, iTween.Hash("path", path, "movetopath", false, "time", 2f, "easetype", iTween.EaseType.easeInSine));
+		iTween.ScaleAdd(label.gameObject, iTween.Hash("amount", new Vector3(0.1f, 0.1f, 0.1f), "time", 2f, "easetype", iTween.EaseType.linear));
+		iTween.FadeTo(label.gameObject, iTween.Hash("alpha", 0f, "time", 1f, "easetype", iTween.EaseType.linear, "delay", 1f, "oncompletetarget", gameObject, "oncompleteparams", label.gameObject, "oncomplete", "RemoveText"));
 	}
 	
-	private void RemoveText(GameObject temp) {
-		Destroy(temp);
+	private void RemoveText(GameObject label) {
+		Destroy(label);
 	}
 	
 	public void RestartMat(){

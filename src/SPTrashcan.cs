@@ -44,49 +44,49 @@ public class SPTrashcan : MonoBehaviour
         }
     }
 
-    void ShowText(int amount, bool o)
+    void ShowText(int amount, bool opponent)
     {
-        Transform t = (Transform)Instantiate(points);
+        Transform label = (Transform)Instantiate(points);
 
         if(amount > 0)
-            t.GetComponent<TextMesh>().text = "+" + amount.ToString();
+            label.GetComponent<TextMesh>().text = "+" + amount.ToString();
         else
-            t.GetComponent<TextMesh>().text = amount.ToString();
+            label.GetComponent<TextMesh>().text = amount.ToString();
 
-        if(o)
-            t.renderer.material = opponentPointsMat;
+        if(opponent)
+            label.renderer.material = opponentPointsMat;
         else
-            t.renderer.material = pointsMat;
+            label.renderer.material = pointsMat;
 
-        t.parent = transform;
-        t.localPosition = startPosition;
+        label.parent = transform;
+        label.localPosition = startPosition;
 
-        iTween.FadeTo(t.gameObject, iTween.Hash(
+        iTween.FadeTo(label.gameObject, iTween.Hash(
             "alpha", 1.0f,
             "time",0.5f,
             "easetype", iTween.EaseType.linear));
-        iTween.MoveTo(t.gameObject, iTween.Hash(
+        iTween.MoveTo(label.gameObject, iTween.Hash(
             "path",path,
             "movetopath",false,
             "time", 2,
             "easetype", iTween.EaseType.easeInSine));
-        iTween.ScaleAdd(t.gameObject, iTween.Hash(
+        iTween.ScaleAdd(label.gameObject, iTween.Hash(
             "amount", new Vector3(0.1f,0.1f,0.1f),
             "time", 2,
             "easetype", iTween.EaseType.linear));
-        iTween.FadeTo(t.gameObject, iTween.Hash(
+        iTween.FadeTo(label.gameObject, iTween.Hash(
             "alpha", 0,
             "time", 1,
             "easetype", iTween.EaseType.linear,
             "delay", 1,
             "oncompletetarget",gameObject,
-            "oncompleteparams",t.gameObject,
+            "oncompleteparams",label.gameObject,
             "oncomplete", "RemoveText"));
     }
 
-    void RemoveText(GameObject temp)
+    void RemoveText(GameObject label)
     {
         collider.enabled = true;
-        Destroy(temp);
+        Destroy(label);
     }
 }
