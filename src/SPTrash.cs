@@ -5,13 +5,13 @@ public class SPTrash : MonoBehaviour
     public GameObject up;
     public GameObject down;
     bool closed;
-    float xPosUp;
-    float xPosDown;
+    float upAngleX;
+    float downAngleX;
 
     void Awake()
     {
-        xPosUp = up.transform.localEulerAngles.x;
-        xPosDown = down.transform.localEulerAngles.x;
+        upAngleX = up.transform.localEulerAngles.x;
+        downAngleX = down.transform.localEulerAngles.x;
     }
 
     void OnCollisionEnter(Collision coll)
@@ -20,12 +20,12 @@ public class SPTrash : MonoBehaviour
         {
             closed = true;
             iTween.RotateTo(up,iTween.Hash(
-                "rotation",new Vector3(xPosUp - 90, 0, 0),
+                "rotation",new Vector3(upAngleX - 90, 0, 0),
                 "isLocal",true,
                 "time",0.5f,
                 "easetype",iTween.EaseType.easeInCubic));
             iTween.RotateTo(down,iTween.Hash(
-                "rotation",new Vector3(xPosDown + 30, 0, 0),
+                "rotation",new Vector3(downAngleX + 30, 0, 0),
                 "isLocal",true,
                 "time",1f,
                 "easetype", iTween.EaseType.easeInOutBack));
@@ -36,12 +36,12 @@ public class SPTrash : MonoBehaviour
     void Return()
     {
         iTween.RotateTo(up, iTween.Hash(
-            "rotation", new Vector3(xPosUp, 0, 0),
+            "rotation", new Vector3(upAngleX, 0, 0),
             "isLocal", true,
             "time", 1f,
             "easetype", iTween.EaseType.easeInOutSine));
         iTween.RotateTo(down, iTween.Hash(
-            "rotation", new Vector3(xPosDown, 0, 0),
+            "rotation", new Vector3(downAngleX, 0, 0),
             "isLocal", true,
             "time", 2f,
             "easetype", iTween.EaseType.easeInOutBack,
