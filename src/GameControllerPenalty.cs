@@ -403,7 +403,7 @@ public class GameControllerPenalty : GameControllerBase {
 			if (matchInfo.HasPlayerWon())
 			{
 				AchievementsController.UnlockAchievement(TypeOfAchievement.Penalty, "Did I win?");
-				if (matchInfo.round > 5)
+				if (matchInfo.round > roundNum)
 					AchievementsController.UnlockAchievement(TypeOfAchievement.Penalty, "Hope smasher");
 			}
 			else
