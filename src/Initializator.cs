@@ -167,9 +167,9 @@ public class Initializator : MonoBehaviour
 		gameController.ui = ui;
 
 		
-		Transform tempTransform = Instantiate(this.booster) as Transform;
-		tempTransform.name = "Booster";
-		SPBooster booster = tempTransform.GetComponent<SPBooster>();
+		Transform boosterTransform = Instantiate(this.booster) as Transform;
+		boosterTransform.name = "Booster";
+		SPBooster booster = boosterTransform.GetComponent<SPBooster>();
 		booster.levelController = levelController.transform;
 		levelController.booster = booster;
 		
