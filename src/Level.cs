@@ -16,25 +16,25 @@ public class Level {
 	public Movement[] delegates;
 	public LevelMode levelMode;
 
-	public Level(ObstacleType[] o, Vector3[] p, Movement[] d, LevelMode m, bool uk, bool b, int n) {
-		obstacles = o;
-		position = p;
-		delegates = d;
-		useKeeper = uk;
-		booster = b;
-		level = n;
-		levelMode = m;
+	public Level(ObstacleType[] obstacleTypes, Vector3[] positions, Movement[] movements, LevelMode mode, bool withKeeper, bool withBooster, int number) {
+		obstacles = obstacleTypes;
+		position = positions;
+		delegates = movements;
+		useKeeper = withKeeper;
+		booster = withBooster;
+		level = number;
+		levelMode = mode;
 
 		SetupParameters();
 	}
 
-	public Level(ObstacleType[] o, Vector3[] p, LevelMode m, bool uk, bool b, int n) {
-		obstacles = o;
-		position = p;
-		useKeeper = uk;
-		booster = b;
-		level = n;
-		levelMode = m;
+	public Level(ObstacleType[] obstacleTypes, Vector3[] positions, LevelMode mode, bool withKeeper, bool withBooster, int number) {
+		obstacles = obstacleTypes;
+		position = positions;
+		useKeeper = withKeeper;
+		booster = withBooster;
+		level = number;
+		levelMode = mode;
 
 		delegates = new Movement[obstacles.Length];
 		for(int i = 0; i < obstacles.Length; i++) {
