@@ -302,35 +302,35 @@ public class LevelController : MonoBehaviour
         }
         for (int i = 0; i < currentLevel.Position.Length; i++)
         {
-            Transform temp;
+            Transform obstacle;
             if (currentLevel.Obstacles[i] == ObstacleType.Box)
             {
-                temp = (Transform)Instantiate(box);
-                temp.name = "Box";
-                temp.GetComponent<SPBoxes>().reward = currentLevel.Reward[i];
+                obstacle = (Transform)Instantiate(box);
+                obstacle.name = "Box";
+                obstacle.GetComponent<SPBoxes>().reward = currentLevel.Reward[i];
             }
             else if (currentLevel.Obstacles[i] == ObstacleType.Can)
             {
-                temp = (Transform)Instantiate(can);
-                temp.name = "Can";
-                temp.FindChild("trashcanplastic").GetComponent<SPTrashcan>().reward = currentLevel.Reward[i];
+                obstacle = (Transform)Instantiate(can);
+                obstacle.name = "Can";
+                obstacle.FindChild("trashcanplastic").GetComponent<SPTrashcan>().reward = currentLevel.Reward[i];
             }
             else
             {
-                temp = (Transform)Instantiate(shield);
-                temp.name = "Shield";
-                SPShield front = temp.GetComponent<SPShield>();
-                front.positionInList = i;
-                front.reward = currentLevel.Reward[i];
-                front.control = control;
+                obstacle = (Transform)Instantiate(shield);
+                obstacle.name = "Shield";
+                SPShield shieldScript = obstacle.GetComponent<SPShield>();
+                shieldScript.positionInList = i;
+                shieldScript.reward = currentLevel.Reward[i];
+                shieldScript.control = control;
             }
 
-            temp.parent = transform;
-            temp.localPosition = currentLevel.Position[i];
-            temp.localScale = currentLevel.Scale[i];
+            obstacle.parent = transform;
+            obstacle.localPosition = currentLevel.Position[i];
+            obstacle.localScale = currentLevel.Scale[i];
             if ((currentLevel.delegates != null) && (currentLevel.delegates[i] != null))
-                currentLevel.delegates[i](temp);
-            list.Add(temp.gameObject);
+                currentLevel.delegates[i](obstacle);
+            list.Add(obstacle.gameObject);
 
         }
         if ((currentLevel.Booster) && (booster != null))
@@ -353,11 +353,11 @@ public class LevelController : MonoBehaviour
     }
     public int BallsInLevel()
     { 
-        int time_session = currentLevel.Count;
-        int ball_count = Mathf.RoundToInt(1.5f * time_session) + 1;
-        if (ball_count - time_session < 2)
-            ball_count = time_session + 2;
-        return ball_count;
+        int shieldCount = currentLevel.Count;
+        int ballCount = Mathf.RoundToInt(1.5f * shieldCount) + 1;
+        if (ballCount - shieldCount < 2)
+            ballCount = shieldCount + 2;
+        return ballCount;
     }
     public void NextLevel()
     {
@@ -365,9 +365,9 @@ public class LevelController : MonoBehaviour
     }
     public static void MoveH(Transform tr)
     {
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 offset = new Vector3 (-tr.localPosition.x, tr.localPosition.y, tr.localPosition.z);
-        iTween.MoveTo (tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "NonMoveH", "oncompleteparams", tr));
+        iTween.MoveTo (tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "NonMoveH", "oncompleteparams", tr));
     }
     public void NonMoveH(Transform tr)
     {
@@ -376,16 +376,16 @@ public class LevelController : MonoBehaviour
     public static void MoveV(Transform tr)
     {
         
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 offset = new Vector3(tr.localPosition.x, tr.localPosition.y + 1.6f, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "NonMoveV", "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "NonMoveV", "oncompleteparams", tr));
 
     }
     public void NonMoveV(Transform tr)
     {
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 offset = new Vector3(tr.localPosition.x, tr.localPosition.y - 1.6f, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "MoveVAgain", "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "MoveVAgain", "oncompleteparams", tr));
     }
     public void MoveVAgain(Transform tr)
     {
@@ -393,15 +393,15 @@ public class LevelController : MonoBehaviour
     }
     public static void MoveH1(Transform tr)
     {
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 offset = new Vector3(tr.localPosition.x - 2.6f, tr.localPosition.y, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "NonMoveH1", "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "NonMoveH1", "oncompleteparams", tr));
     }
     public void NonMoveH1(Transform tr)
     {
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 offset = new Vector3(tr.localPosition.x + 2.6f, tr.localPosition.y, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "MoveH1Again", "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", offset, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "MoveH1Again", "oncompleteparams", tr));
     }
     public void MoveH1Again(Transform tr)
     {
@@ -416,18 +416,18 @@ public class LevelController : MonoBehaviour
         float x = tr.position.x;
         ht.Add("transform", tr);
         ht.Add("b", x);
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 newpos = new Vector3(offset, tr.localPosition.y, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", newpos, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "NonMoveH2", "oncompleteparams", ht));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", newpos, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "NonMoveH2", "oncompleteparams", ht));
     }
     public void NonMoveH2(object param)
     {
         Hashtable ht = (Hashtable)param;
         Transform tr = (Transform)ht["transform"];
         float x = (float)ht["b"];
-        GameObject tempSp = GameObject.Find("_LevelController");
+        GameObject levelControllerObject = GameObject.Find("_LevelController");
         Vector3 newpos = new Vector3(x, tr.localPosition.y, tr.localPosition.z);
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", newpos, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", tempSp, "oncomplete", "MoveH2Again", "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", newpos, "isLocal", true, "easetype", iTween.EaseType.easeInOutSine, "time", 4f, "oncompletetarget", levelControllerObject, "oncomplete", "MoveH2Again", "oncompleteparams", tr));
     }
     public void MoveH2Again(Transform tr)
     {

@@ -126,20 +126,20 @@ public class SwipeController : MonoBehaviour {
                 valid = false;
                 CancelInvoke("Invalidate");
 
-                float swipeSpeed = Time.time - startTime;
+                float swipeDuration = Time.time - startTime;
 
                 // Movement under the dead zone on both axes cancels the swipe.
                 if((Mathf.Abs(swipeLength.x) >= inputDeadZone) || (Mathf.Abs(swipeLength.y) >= inputDeadZone)) {
                     swipeLength = NormalizeSwipe(swipeLength);
 
-                    if(swipeSpeed < 0.1f)
-                        swipeSpeed = 0.1f;
-                    else if(swipeSpeed > timeLimit)
-                        swipeSpeed = timeLimit;
+                    if(swipeDuration < 0.1f)
+                        swipeDuration = 0.1f;
+                    else if(swipeDuration > timeLimit)
+                        swipeDuration = timeLimit;
 
-                    swipeSpeed = 0.2f;
-                    swipeSpeed *= 2;
-                    control.Swipe(swipeLength, swipeSpeed);
+                    swipeDuration = 0.2f;
+                    swipeDuration *= 2;
+                    control.Swipe(swipeLength, swipeDuration);
                 } else {
                     control.SwipeCancelled();
                 }
@@ -254,18 +254,18 @@ public class SwipeController : MonoBehaviour {
     }
 
     IEnumerator SeekerStart() {
-        GameObject[] gos;
+        GameObject[] targets;
         if(Global.actualGameMode.Equals("TimeAttack"))
-            gos = GameObject.FindGameObjectsWithTag("Target");
+            targets = GameObject.FindGameObjectsWithTag("Target");
         else
-            gos = GameObject.FindGameObjectsWithTag("GoldField");
+            targets = GameObject.FindGameObjectsWithTag("GoldField");
         // The target x is the mean of the first one or two found objects; targets at x -2 and 4
         // give 1. At least one object with the tag must exist.
         float sumX = 0f;
-        sumX += gos[0].transform.position.x;
-        if(gos.Length > 1)
-            sumX += gos[1].transform.position.x;
-        sumX /= Mathf.Min(gos.Length, 2);
+        sumX += targets[0].transform.position.x;
+        if(targets.Length > 1)
+            sumX += targets[1].transform.position.x;
+        sumX /= Mathf.Min(targets.Length, 2);
 
         Vector3 newDir = seekerDir;
 
@@ -303,11 +303,11 @@ public class SwipeController : MonoBehaviour {
     /// downward swipes still give 0.6.
     /// </summary>
     Vector2 NormalizeSwipe(Vector2 swipe) {
-        swipe.x = swipe.x / (float)Screen.width;
+        swipe.x = swipe.x / Screen.width;
         swipe.x = Mathf.Clamp(swipe.x, -0.4f, 0.4f);
         swipe.x *= 100;
 
-        swipe.y = swipe.y / (float)Screen.height;
+        swipe.y = swipe.y / Screen.height;
         swipe.y = Mathf.Clamp(swipe.y, 0.001f, 0.31f);
         swipe.y *= 600;
         return swipe;
