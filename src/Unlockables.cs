@@ -82,21 +82,17 @@ public class Unlockables
 		private static void Save()
 		{
 			StringBuilder stringBuilder = new StringBuilder(Nations.count);
-			bool[] array = Unlockables.teams;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < Unlockables.teams.Length; i++)
 			{
-				bool configChg = array[i];
 				// ToBit appends each flag as one digit, which the loaders read back by comparing
 				// it with '1'.
-				stringBuilder.Append(configChg.ToBit());
+				stringBuilder.Append(Unlockables.teams[i].ToBit());
 			}
 			PlayerPrefs.SetString("UnTData", stringBuilder.ToString());
 			stringBuilder = new StringBuilder(4);
-			bool[] array2 = Unlockables.stadiums;
-			for (int j = 0; j < array2.Length; j++)
+			for (int j = 0; j < Unlockables.stadiums.Length; j++)
 			{
-				bool configChg = array2[j];
-				stringBuilder.Append(configChg.ToBit());
+				stringBuilder.Append(Unlockables.stadiums[j].ToBit());
 			}
 			PlayerPrefs.SetString("UnSData", stringBuilder.ToString());
 		}
