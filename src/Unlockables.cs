@@ -48,8 +48,8 @@ public class Unlockables
 		{
 			// The default "0" means nothing is saved. A saved string has one character per item,
 			// so the loaded array's length equals the saved length rather than Nations.count.
-			string @string = PlayerPrefs.GetString("UnTData", "0");
-			if (@string == "0")
+			string saved = PlayerPrefs.GetString(PREFS_TEAMS, "0");
+			if (saved == "0")
 			{
 				Unlockables.teams = new bool[Nations.count];
 				// The first five teams start unlocked, which needs Nations.count to be at least 5.
@@ -60,14 +60,14 @@ public class Unlockables
 			}
 			else
 			{
-				Unlockables.teams = Array.ConvertAll<char, bool>(@string.ToCharArray(), (char c) => c == '1');
+				Unlockables.teams = Array.ConvertAll<char, bool>(saved.ToCharArray(), (char c) => c == '1');
 			}
 		}
 
 		private static void LoadStadiums()
 		{
-			string @string = PlayerPrefs.GetString("UnSData", "0");
-			if (@string == "0")
+			string saved = PlayerPrefs.GetString(PREFS_STADIUM, "0");
+			if (saved == "0")
 			{
 				// There are four stadiums, and only the first is free.
 				Unlockables.stadiums = new bool[4];
@@ -75,7 +75,7 @@ public class Unlockables
 			}
 			else
 			{
-				Unlockables.stadiums = Array.ConvertAll<char, bool>(@string.ToCharArray(), (char c) => c == '1');
+				Unlockables.stadiums = Array.ConvertAll<char, bool>(saved.ToCharArray(), (char c) => c == '1');
 			}
 		}
 
@@ -88,13 +88,13 @@ public class Unlockables
 				// it with '1'.
 				stringBuilder.Append(Unlockables.teams[i].ToBit());
 			}
-			PlayerPrefs.SetString("UnTData", stringBuilder.ToString());
+			PlayerPrefs.SetString(PREFS_TEAMS, stringBuilder.ToString());
 			stringBuilder = new StringBuilder(4);
 			for (int j = 0; j < Unlockables.stadiums.Length; j++)
 			{
 				stringBuilder.Append(Unlockables.stadiums[j].ToBit());
 			}
-			PlayerPrefs.SetString("UnSData", stringBuilder.ToString());
+			PlayerPrefs.SetString(PREFS_STADIUM, stringBuilder.ToString());
 		}
 
 		public static bool UnlockTeam(int num)
