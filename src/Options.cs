@@ -35,7 +35,7 @@ public class Options
 		get
 		{
 			// Effective volume: a stored 0.8 with loweredVolume on gives 0.008.
-			return (!loweredVolume) ? pMusicVolume : (pMusicVolume * 0.01f);
+			return (!loweredVolume) ? pMusicVolume : (pMusicVolume * loweredVolumeMultiplier);
 		}
 		set
 		{
@@ -45,7 +45,7 @@ public class Options
 			PlayerPrefs.Save();
 			if (Options.MusicVolumeChangedEvent != null)
 			{
-				Options.MusicVolumeChangedEvent((!loweredVolume) ? pMusicVolume : (pMusicVolume * 0.01f));
+				Options.MusicVolumeChangedEvent((!loweredVolume) ? pMusicVolume : (pMusicVolume * loweredVolumeMultiplier));
 			}
 		}
 	}
@@ -54,7 +54,7 @@ public class Options
 	{
 		get
 		{
-			return (!loweredVolume) ? pSoundVolume : (pSoundVolume * 0.01f);
+			return (!loweredVolume) ? pSoundVolume : (pSoundVolume * loweredVolumeMultiplier);
 		}
 		set
 		{
@@ -63,7 +63,7 @@ public class Options
 			PlayerPrefs.Save();
 			if (Options.SoundVolumeChangedEvent != null)
 			{
-				Options.SoundVolumeChangedEvent((!loweredVolume) ? pSoundVolume : (pSoundVolume * 0.01f));
+				Options.SoundVolumeChangedEvent((!loweredVolume) ? pSoundVolume : (pSoundVolume * loweredVolumeMultiplier));
 			}
 		}
 	}
@@ -81,11 +81,11 @@ public class Options
 			pLoweredVolume = value;
 			if (Options.MusicVolumeChangedEvent != null)
 			{
-				Options.MusicVolumeChangedEvent((!loweredVolume) ? pMusicVolume : (pMusicVolume * 0.01f));
+				Options.MusicVolumeChangedEvent((!loweredVolume) ? pMusicVolume : (pMusicVolume * loweredVolumeMultiplier));
 			}
 			if (Options.SoundVolumeChangedEvent != null)
 			{
-				Options.SoundVolumeChangedEvent((!loweredVolume) ? pSoundVolume : (pSoundVolume * 0.01f));
+				Options.SoundVolumeChangedEvent((!loweredVolume) ? pSoundVolume : (pSoundVolume * loweredVolumeMultiplier));
 			}
 		}
 	}
