@@ -209,71 +209,71 @@ public class ChampionshipInfo {
         PlayerPrefs.SetInt(startParam_PlayerLadderPos, playerLadderPos);
         PlayerPrefs.SetInt(startParam_PlayerNation, playerNation.num);
         PlayerPrefs.SetInt(startParam_RoundsWon, roundsWon);
-        string prefix = string.Empty;
-        string suffix = string.Empty;
+        string nationNums = string.Empty;
+        string groupTeamsData = string.Empty;
         switch (phase) {
             case ChampionshipPhase.GroupStage:
                 for (int i = 0; i < 3; i++) {
-                    prefix += groupTeams[i].nation.num + seperator;
-                    suffix += groupTeams[i] + seperator;
+                    nationNums += groupTeams[i].nation.num + seperator;
+                    groupTeamsData += groupTeams[i] + seperator;
                 }
-                prefix += groupTeams[3].nation.num;
-                suffix += groupTeams[3];
-                PlayerPrefs.SetString(startParam_GroupTeams, suffix);
+                nationNums += groupTeams[3].nation.num;
+                groupTeamsData += groupTeams[3];
+                PlayerPrefs.SetString(startParam_GroupTeams, groupTeamsData);
                 PlayerPrefs.SetInt(startParam_CurrentRound, currentRound);
                 break;
             case ChampionshipPhase.Quarter:
                 for (int i = 0; i < 4; i++) {
-                    prefix += groupTeams[i].nation.num + seperator;
-                    suffix += groupTeams[i] + seperator;
+                    nationNums += groupTeams[i].nation.num + seperator;
+                    groupTeamsData += groupTeams[i] + seperator;
                 }
-                suffix = suffix.Substring(0, suffix.Length - 1);
-                PlayerPrefs.SetString(startParam_GroupTeams, suffix);
+                groupTeamsData = groupTeamsData.Substring(0, groupTeamsData.Length - 1);
+                PlayerPrefs.SetString(startParam_GroupTeams, groupTeamsData);
                 if (!eliminated) {
-                    suffix += seperator;
+                    groupTeamsData += seperator;
                     foreach (var n in quarter) {
-                        prefix += n.num + seperator;
+                        nationNums += n.num + seperator;
                     }
                 }
                 break;
             case ChampionshipPhase.Semi:
                 foreach (var nation in quarter) {
-                    prefix += nation.num + seperator;
+                    nationNums += nation.num + seperator;
                 }
                 foreach (var n in semi) {
-                    prefix += n.num + seperator;
+                    nationNums += n.num + seperator;
                 }
                 break;
             case ChampionshipPhase.Final:
                 foreach (var nation in quarter) {
-                    prefix += nation.num + seperator;
+                    nationNums += nation.num + seperator;
                 }
                 foreach (var n in semi) {
-                    prefix += n.num + seperator;
+                    nationNums += n.num + seperator;
                 }
                 foreach (var n in final) {
-                    prefix += n.num + seperator;
+                    nationNums += n.num + seperator;
                 }
                 break;
             case ChampionshipPhase.Finished:
                 foreach (var nation in quarter) {
-                    prefix += nation.num + seperator;
+                    nationNums += nation.num + seperator;
                 }
                 foreach (var n in semi) {
-                    prefix += n.num + seperator;
+                    nationNums += n.num + seperator;
                 }
                 foreach (var n in final) {
-                    prefix += n.num + seperator;
+                    nationNums += n.num + seperator;
                 }
                 break;
         }
 
-        var len = prefix.Length;
-        if (len > 0 && prefix[len - 1] == 'a') {
-            prefix = prefix.Substring(0, len - 1);
+        var len = nationNums.Length;
+        if (len > 0 && nationNums[len - 1] == 'a') {
+            nationNums = nationNums.Substring(0, len - 1);
         }
 
-        PlayerPrefs.SetString(startParam_CurrentNations, prefix);
+        PlayerPrefs.SetString(startParam_CurrentNations, nationNums);
         PlayerPrefs.SetInt(startParam_Eliminated, eliminated.ToBit());
         PlayerPrefs.SetInt(startParam_CurrentRound, currentRound);
         PlayerPrefs.SetInt(startParam_CurrentScorePlayer, currentPlayerScore);
