@@ -289,7 +289,7 @@ public class ChampionshipInfo {
             playerNation = Global.nations[PlayerPrefs.GetInt(startParam_PlayerNation)];
             roundsWon = PlayerPrefs.GetInt(startParam_RoundsWon, 0);
             eliminated = PlayerPrefs.GetInt(startParam_Eliminated, 0) == 1;
-            var indexes = Array.ConvertAll(PlayerPrefs.GetString(startParam_CurrentNations).Split(seperator[0]), delegate(string s) {
+            var nations = Array.ConvertAll(PlayerPrefs.GetString(startParam_CurrentNations).Split(seperator[0]), delegate(string s) {
                 return Global.nations[int.Parse(s)];
             }
             );
@@ -315,41 +315,41 @@ public class ChampionshipInfo {
                     }
                     if (!eliminated) {
                         for (int i = 0; i < 8; i++) {
-                            quarter[i] = indexes[i + 4];
+                            quarter[i] = nations[i + 4];
                         }
                     }
                     currentOpponent = quarter[playerLadderPos % 2 == 1 ? playerLadderPos - 1 : playerLadderPos + 1];
                     break;
                 case ChampionshipPhase.Semi:
                     for (int i = 0; i < 8; i++) {
-                        quarter[i] = indexes[i];
+                        quarter[i] = nations[i];
                     }
                     for (int i = 0; i < 4; i++) {
-                        semi[i] = indexes[i + 8];
+                        semi[i] = nations[i + 8];
                     }
                     currentOpponent = semi[playerLadderPos % 2 == 1 ? playerLadderPos - 1 : playerLadderPos + 1];
                     break;
                 case ChampionshipPhase.Final:
                     for (int i = 0; i < 8; i++) {
-                        quarter[i] = indexes[i];
+                        quarter[i] = nations[i];
                     }
                     for (int i = 0; i < 4; i++) {
-                        semi[i] = indexes[i + 8];
+                        semi[i] = nations[i + 8];
                     }
                     for (int i = 0; i < 2; i++) {
-                        final[i] = indexes[i + 12];
+                        final[i] = nations[i + 12];
                     }
                     currentOpponent = playerLadderPos == 0 ? final[1] : final[0];
                     break;
                 case ChampionshipPhase.Finished:
                     for (int i = 0; i < 8; i++) {
-                        quarter[i] = indexes[i];
+                        quarter[i] = nations[i];
                     }
                     for (int i = 0; i < 4; i++) {
-                        semi[i] = indexes[i + 8];
+                        semi[i] = nations[i + 8];
                     }
                     for (int i = 0; i < 2; i++) {
-                        final[i] = indexes[i + 12];
+                        final[i] = nations[i + 12];
                     }
                     champWinner = final[eliminated ? 1 - playerLadderPos : playerLadderPos];
                     break;
