@@ -367,7 +367,7 @@ public class ChampionshipInfo {
     #endregion
     #region Logic
     public Nationality GetRandomNation() {
-        var num = UnityEngine.Random.Range(0, (int)currentNations.Count);
+        var num = UnityEngine.Random.Range(0, currentNations.Count);
         var n = (Nationality)currentNations[num];
         currentNations.Remove(n);
         return n;
