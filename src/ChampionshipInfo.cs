@@ -269,7 +269,7 @@ public class ChampionshipInfo {
         }
 
         var len = nationNums.Length;
-        if (len > 0 && nationNums[len - 1] == 'a') {
+        if (len > 0 && nationNums[len - 1] == seperator[0]) {
             nationNums = nationNums.Substring(0, len - 1);
         }
 
