@@ -422,7 +422,7 @@ public class MMControl : MonoBehaviour {
 		
 		if( championship != null ) {
 			
-			if( (int)championship.phase == 0 ) {
+			if( championship.phase == ChampionshipInfo.ChampionshipPhase.GroupStage ) {
 				Game();
 			} else {
 				SwitchToPane( Pane.ChampLadder );
@@ -451,7 +451,7 @@ public class MMControl : MonoBehaviour {
 	/// Continue Championship.
 	/// </summary>
 	public void LoadChampionship() {
-		if( (int)Global.championship.phase == 0 ) {
+		if( Global.championship.phase == ChampionshipInfo.ChampionshipPhase.GroupStage ) {
 			SwitchToPane( Pane.ChampGroup );
 		} else {
 			SwitchToPane( Pane.ChampLadder );
