@@ -39,7 +39,7 @@ public class UIFloatingElementScale : MonoBehaviour {
 					// Uses the same factor as the position: 0.75 / 0.5625 = 1.333 widens the
 					// collider by a third.
 					newSize.x *= Device.UIRange / designLimit;
-					((BoxCollider)col).size = newSize;
+					col.size = newSize;
 				}
 			}
 		}
