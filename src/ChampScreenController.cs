@@ -55,7 +55,7 @@ public class ChampGroupTeam : IComparable
     public override string ToString()
     {
         // <ParseValue> . <played> . <wins> . <losses> . <pointsDiff> . <isPlayer>
-        return nation.num + "." + played + "." + wins + "." + losses + "." + pointDiff + "." + (isPlayer ? "1" : "0"); ;
+        return nation.num + "." + played + "." + wins + "." + losses + "." + pointDiff + "." + (isPlayer ? "1" : "0");
     }
 
     public int CompareTo(object obj) // Never gets tie situations so let's not worry about ties
