@@ -5,7 +5,7 @@ public class MPTestScene : MonoBehaviour
 	public MPTestThing one;
 	public MPTestThing two;
 	
-	bool rawr = true;
+	bool sendOnGUI = true;
 	
 	void Awake()
 	{
@@ -29,12 +29,12 @@ public class MPTestScene : MonoBehaviour
 	
 	void OnGUI()
 	{
-		if (rawr)
+		if (sendOnGUI)
 			SendState();
 		
 		if (GUI.Button(new Rect(0, 0, 50, 50), "STOP"))
 		{
-			rawr = false;
+			sendOnGUI = false;
 			CancelInvoke("SendState");
 		}
 		
