@@ -79,13 +79,13 @@ public class AchievementsController : MonoBehaviour
 		bars.gameObject.SetActive(false);
 	}
 	
-	public void ShowAchievementsGroup(Achievement[] array, Material mat)
+	public void ShowAchievementsGroup(Achievement[] group, Material mat)
 	{
 		backButtons[0].SetActive(false);
 		backButtons[1].SetActive(true);
 		bars.gameObject.SetActive(true);
 		foreach (GameObject go in icons) go.SetActive(false);
-		foreach (Achievement achievement in array)
+		foreach (Achievement achievement in group)
 		{
 			GameObject go = Instantiate(achievementPrefab) as GameObject;
 			AchievementPrefab ach = go.GetComponent<AchievementPrefab>();
