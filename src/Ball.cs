@@ -141,13 +141,13 @@ public class Ball : MonoBehaviour
 		}
 		Statistics.SaveStats();
 
-		float a = 0.225f + 0.005f*Mathf.Abs(zValGlobal - 35);
-		a *= 1.5f;
-		Vector3 skokZamkovy = new Vector3(shotInfo.direction.x * a, (60f+shotInfo.direction.y*0.44f) * 0.8f * 0.9f, shotInfo.direction.z*a);
-		rb.AddForce(skokZamkovy*0.2f, ForceMode.VelocityChange);
+		float horizontalScale = 0.225f + 0.005f*Mathf.Abs(zValGlobal - 35);
+		horizontalScale *= 1.5f;
+		Vector3 kickForce = new Vector3(shotInfo.direction.x * horizontalScale, (60f+shotInfo.direction.y*0.44f) * 0.8f * 0.9f, shotInfo.direction.z*horizontalScale);
+		rb.AddForce(kickForce*0.2f, ForceMode.VelocityChange);
 		if (Boosts.powerKickEquiped) {
-			skokZamkovy = new Vector3(shotInfo.direction.x * a, (60f+shotInfo.direction.y*0.44f) * 0.2f, shotInfo.direction.z*a);
-			rb.AddForce(skokZamkovy*0.1f, ForceMode.VelocityChange); 
+			kickForce = new Vector3(shotInfo.direction.x * horizontalScale, (60f+shotInfo.direction.y*0.44f) * 0.2f, shotInfo.direction.z*horizontalScale);
+			rb.AddForce(kickForce*0.1f, ForceMode.VelocityChange); 
 		}
 		rb.AddTorque(Vector3.right*700f);
 
@@ -158,9 +158,6 @@ public class Ball : MonoBehaviour
 
 		windController.StartWind();
 		Global.ballsFired++;
-
-		GameObject movedBoosts = GameObject.FindGameObjectWithTag("Boosts");
-		Boosts boosts2 = movedBoosts.GetComponent<Boosts>();
 	}
 
 	private void MoveCamAfterShot() 
@@ -192,8 +189,8 @@ public class Ball : MonoBehaviour
 	}
 	
 	private void HideOldShooter(){
-		GameObject shooter = GameObject.FindGameObjectWithTag("Shooter");
-		SkinnedMeshRenderer[] meshes = shooter.GetComponentsInChildren<SkinnedMeshRenderer>();
+		GameObject oldShooter = GameObject.FindGameObjectWithTag("Shooter");
+		SkinnedMeshRenderer[] meshes = oldShooter.GetComponentsInChildren<SkinnedMeshRenderer>();
 		for (int i=0; i<meshes.Length; i++) {
 			meshes[i].enabled = false;
 		}
@@ -389,7 +386,6 @@ public class Ball : MonoBehaviour
 				if (zValGlobal > 20 && zValGlobal < 25) zPos = 6.5f;
 				if (zValGlobal >= 25) zPos = 6.5f;
 				goal.transform.position = new Vector3(goal.transform.position.x, zPos, goal.transform.position.z);
-				Hit hit = goal.GetComponent<Hit>();
 				Global.camPos = new Vector3(t.position.x, yOffset, t.position.z-zOffset);
 
 				GameObject wall = GameObject.FindGameObjectWithTag("CamWall");
