@@ -7,12 +7,12 @@ public class StartAnim : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		Animator rawr = gameObject.GetComponent<Animator>();
+		Animator animator = gameObject.GetComponent<Animator>();
 		
 		if (win)
-			rawr.SetBool("Won", true);
+			animator.SetBool("Won", true);
 		else
-			rawr.SetBool("Lost", true);
+			animator.SetBool("Lost", true);
 	}
 	
 	// Update is called once per frame
