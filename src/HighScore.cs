@@ -13,14 +13,14 @@ public class HighScore : MonoBehaviour
 
 	private void Awake()
 	{
-		int @int = PlayerPrefs.GetInt(Global.actualGameMode + "HighScore");
-		this.highScore.text = @int.ToString();
+		int savedHighScore = PlayerPrefs.GetInt(Global.actualGameMode + "HighScore");
+		this.highScore.text = savedHighScore.ToString();
 	}
 
 	public void SaveHighScore()
 	{
-		int @int = PlayerPrefs.GetInt(Global.actualGameMode + "HighScore");
-		if (Global.score > @int)
+		int savedHighScore = PlayerPrefs.GetInt(Global.actualGameMode + "HighScore");
+		if (Global.score > savedHighScore)
 		{
 			PlayerPrefs.SetInt(Global.actualGameMode + "HighScore", Global.score);
 			this.highScore.text = Global.score.ToString();
@@ -33,9 +33,6 @@ public class HighScore : MonoBehaviour
 				Statistics.taHighScore = Global.score;
 			}
 			Statistics.SaveStats();
-		}
-		else
-		{
 		}
 	}
 }
