@@ -3,10 +3,10 @@ using UnityEngine;
 public class PlayerLevel : MonoBehaviour {
 	public static float playerLevel = 1;
 	void Awake(){
-		float i = PlayerPrefs.GetFloat("PlayerLevel",1);
-		if(i==0)
-			i = 1;
-		playerLevel = i;
+		float level = PlayerPrefs.GetFloat("PlayerLevel",1);
+		if(level==0)
+			level = 1;
+		playerLevel = level;
 	}
 	public void UpdateLevel(float val)
 	{
