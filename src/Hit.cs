@@ -48,12 +48,12 @@ public class Hit : MonoBehaviour
 		// position onto it before each move.
 		Hit.cameraBackPosition = new GameObject("CameraBackPosition");
 		this.ball = GameObject.FindGameObjectWithTag("Ball");
-		GameObject[] array = GameObject.FindGameObjectsWithTag("MainCamera");
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] cameras = GameObject.FindGameObjectsWithTag("MainCamera");
+		for (int i = 0; i < cameras.Length; i++)
 		{
-			if (array[i].name.Equals("ShooterCam"))
+			if (cameras[i].name.Equals("ShooterCam"))
 			{
-				this.shooterCam = array[i];
+				this.shooterCam = cameras[i];
 				break;
 			}
 		}
@@ -67,9 +67,6 @@ public class Hit : MonoBehaviour
 			{
 				this.ballPosTrack = GameObject.FindGameObjectWithTag("BallPosTrack");
 				this.ballPosTrackMarker = GameObject.FindGameObjectWithTag("BallPosTrackMarker");
-			}
-			else
-			{
 			}
 			// The flag is cleared first so aiming runs once per request; other code must set it
 			// again to re-aim.
@@ -102,8 +99,8 @@ public class Hit : MonoBehaviour
 		if (Physics.Raycast(base.transform.position, Hit.hitDir, out this.hit2, 1000f, this.layerMask2))
 		{
 			Hit.hitDirNew = this.hit2.point;
-			GameObject gameObject = GameObject.FindGameObjectWithTag("ShooterNew");
-			gameObject.transform.position = new Vector3(this.hit2.point.x, gameObject.transform.position.y, this.hit2.point.z);
+			GameObject shooter = GameObject.FindGameObjectWithTag("ShooterNew");
+			shooter.transform.position = new Vector3(this.hit2.point.x, shooter.transform.position.y, this.hit2.point.z);
 		}
 	}
 
@@ -121,8 +118,6 @@ public class Hit : MonoBehaviour
 		// Only x and z follow the hit point, and the camera keeps the height in Global.camPos.y.
 		Global.camPos = new Vector3(Hit.hitPoint.x, Global.camPos.y, Hit.hitPoint.z);
 		Hit.cameraBackPosition.transform.position = this.shooterCam.transform.position;
-		Vector3 target = new Vector3(Hit.hitPoint.x, this.shooterCam.transform.position.y, Hit.hitPoint.z);
-		Vector3 target2 = new Vector3(Hit.hitPoint.x, Global.camPos.y, Hit.hitPoint.z);
 		base.StartCoroutine(this.ImproveSmooth(this.shooterCam, Global.camPos));
 	}
 
@@ -140,15 +135,14 @@ public class Hit : MonoBehaviour
 			yield return null;
 		}
 		camera.transform.position = target;
-		yield break;
 	}
 
 	private void MoveCamToFront()
 	{
-		Vector3 vector = new Vector3(Hit.hitDirNew.x, 0.15f, Hit.hitDirNew.z);
-		vector += Hit.hitDir * 0.005f;
-		vector = new Vector3(vector.x, 0.15f, vector.z);
-		this.shooterCam.transform.position = vector;
+		Vector3 camPos = new Vector3(Hit.hitDirNew.x, 0.15f, Hit.hitDirNew.z);
+		camPos += Hit.hitDir * 0.005f;
+		camPos = new Vector3(camPos.x, 0.15f, camPos.z);
+		this.shooterCam.transform.position = camPos;
 		this.shooterCam.transform.position = new Vector3(this.shooterCam.transform.position.x, 0.15f, this.ball.transform.position.z - 1.77f);
 	}
 }
