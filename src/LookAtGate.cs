@@ -63,10 +63,10 @@ public class LookAtGate : MonoBehaviour
 
 	private void UnparentBallTrackPos()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("BallPosTrack");
-		if (gameObject != null)
+		GameObject ballPosTrack = GameObject.FindGameObjectWithTag("BallPosTrack");
+		if (ballPosTrack != null)
 		{
-			gameObject.transform.parent = null;
+			ballPosTrack.transform.parent = null;
 		}
 	}
 
@@ -136,7 +136,6 @@ public class LookAtGate : MonoBehaviour
 			yield return null;
 		}
 		LookAtGate.lookAtEnabled = true;
-		yield break;
 	}
 
 	private void MoveGoalAnchor2()
@@ -145,30 +144,30 @@ public class LookAtGate : MonoBehaviour
 		{
 			this.goal = GameObject.FindGameObjectWithTag("Goal2");
 		}
-		Vector3 position = this.goal.transform.position;
-		Vector3 vector = new Vector3(this.goal.transform.position.x + 5f, this.goal.transform.position.y, this.goal.transform.position.z);
-		float num = 1.5f;
+		Vector3 startPos = this.goal.transform.position;
+		Vector3 sidePos = new Vector3(this.goal.transform.position.x + 5f, this.goal.transform.position.y, this.goal.transform.position.z);
+		float moveTime = 1.5f;
 		// Two eased iTween moves: 5 units along x over 1.5 s, then back to the start over 0.5 s
 		// after a 1.5 s delay.
 		iTween.MoveTo(this.goal, iTween.Hash(new object[]
 		{
 			"position",
-			vector,
+			sidePos,
 			"time",
-			num,
+			moveTime,
 			"easetype",
 			iTween.EaseType.easeInOutCubic
 		}));
 		iTween.MoveTo(this.goal, iTween.Hash(new object[]
 		{
 			"position",
-			position,
+			startPos,
 			"time",
 			0.5f,
 			"easetype",
 			iTween.EaseType.easeInOutCubic,
 			"delay",
-			num
+			moveTime
 		}));
 	}
 }
