@@ -62,7 +62,7 @@ public class EndGameScreenController : MonoBehaviour {
 			arcadeFieldGoalsMade.text = PointFieldsController.goals.ToString();
 
 			if(PointFieldsController.kicks > 0)
-				arcadeKickAccuracy.text = (int)((float)PointFieldsController.goals / (float)PointFieldsController.kicks * 100.0f) + "%";
+				arcadeKickAccuracy.text = (int)((float)PointFieldsController.goals / PointFieldsController.kicks * 100.0f) + "%";
 			else arcadeKickAccuracy.text = "0%";
 			arcadeLongestStreak.text = Statistics.taLongestStreak.ToString();
 			arcadeKickYardage.text = PointFieldsController.yards + "yds";
@@ -70,7 +70,7 @@ public class EndGameScreenController : MonoBehaviour {
 		else {
 			arcadeFieldGoalsMade.text = PointFieldsController.goals.ToString();
 			if(PointFieldsController.kicks > 0)
-				arcadeKickAccuracy.text = (int)((float)PointFieldsController.goals / (float)PointFieldsController.kicks * 100.0f) + "%";
+				arcadeKickAccuracy.text = (int)((float)PointFieldsController.goals / PointFieldsController.kicks * 100.0f) + "%";
 			else arcadeKickAccuracy.text = "0%";
 			arcadeLongestStreak.text = Statistics.arcadeLongestStreak.ToString();
 			arcadeKickYardage.text = PointFieldsController.yards + "yds";
@@ -101,16 +101,13 @@ public class EndGameScreenController : MonoBehaviour {
 		}
 		whileCounting = true;
 
-		int points = Global.score;
-		this.points = points;
+		points = Global.score;
 
 		StartCoroutine("StartCounting");
 	}
 
 	IEnumerator StartCounting() {
 		int interval = Global.score / 100;
-		float timeCount = interval * 0.05f;
-		float timePassed = 0;
 
 		int score = 0;
 		int cnt = 1;
@@ -137,10 +134,10 @@ public class EndGameScreenController : MonoBehaviour {
 	}
 
 	void ShowCreditsEarned() {
-		int creadits = (int)System.Math.Floor((Global.score / 5000.0f));
-		if(creadits > 0) {
-			creditsEarnedText.text = "+" + creadits;
-			GoldController.gc.GoldUpdate(creadits);
+		int credits = (int)System.Math.Floor(Global.score / 5000.0f);
+		if(credits > 0) {
+			creditsEarnedText.text = "+" + credits;
+			GoldController.gc.GoldUpdate(credits);
 		}
 		else {
 			creditsEarnedText.text = "+0";
