@@ -63,7 +63,7 @@ public class STouchSCamController : MonoBehaviour
 			else if (this.touch.phase.Equals(TouchPhase.Began))
 			{
 				this.ray = this.cam.ScreenPointToRay(this.touch.position);
-				if (Physics.Raycast(this.ray, out this.hit, (float)this.distance, this.layerMaskVal))
+				if (Physics.Raycast(this.ray, out this.hit, this.distance, this.layerMaskVal))
 				{
 					this.managedObject = this.hit.transform.gameObject;
 					this.managedObject.SendMessage("OnTouchDown");

@@ -37,7 +37,7 @@ public class StatsSwipe : MonoBehaviour {
 	{
 		if(Screen.height != 0)
 		{
-			normalizeVert = 1.0f/(float)Screen.height;
+			normalizeVert = 1.0f/Screen.height;
 		}else{
 			normalizeVert = 1.0f/400.0f;
 		}

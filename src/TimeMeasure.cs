@@ -79,7 +79,7 @@ public class TimeMeasure : MonoBehaviour
 				Statistics.taGamesCompleted++;
 
 				if(Statistics.taKicksAttemted != 0)
-					Statistics.taKickAccuracy = (int)((float)Statistics.taFieldGoalsMade / (float)Statistics.taKicksAttemted * 100.0f);
+					Statistics.taKickAccuracy = (int)((float)Statistics.taFieldGoalsMade / Statistics.taKicksAttemted * 100.0f);
 				else
 					Statistics.taKickAccuracy = 0;
 
