@@ -106,8 +106,7 @@ public class Statistics : MonoBehaviour
     /// </summary>
     void Start()
     {
-		float time = PlayerPrefs.GetFloat("TimePlayed");
-		timePassed = time;
+		timePassed = PlayerPrefs.GetFloat("TimePlayed");
 		
     }
 
