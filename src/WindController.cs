@@ -46,8 +46,6 @@ public class WindController : MonoBehaviour
 		StartCoroutine(ShowWindDir(dirVec));
 
 		direction = dirVec;
-
-		direction = dirVec;
 		return dirVec;
 	}
 
@@ -172,18 +170,14 @@ public class WindController : MonoBehaviour
 
 		if(GUI.Button(new Rect(Screen.width-50,100,50,50), "RIGHT"))
 		{
-			Vector3 dirVec = Vector3.zero;
-			dirVec = Vector3.right;
 			windSpeedIndicator.renderer.material.mainTextureScale = new Vector2(1,1);
-			direction = dirVec;
+			direction = Vector3.right;
 		}
 
 		if(GUI.Button(new Rect(Screen.width-50,150,50,50), "LEFT"))
 		{
-			Vector3 dirVec = Vector3.zero;
-			dirVec =  Vector3.left;
 			windSpeedIndicator.renderer.material.mainTextureScale = new Vector2(-1,1);
-			direction = dirVec;
+			direction = Vector3.left;
 		}
 	}
 }
