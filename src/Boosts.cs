@@ -12,7 +12,7 @@ public class Boosts : MonoBehaviour
 	public static bool powerKickEquiped;
 	private GameObject ball;
 	public GameObject goalAnchor;
-	private float goalMiddleX;
+	private float goldMiddleX;
 	public GameObject swipeControlObj;
 	public SwipeController swipeControl;
 	private bool ballRight;
@@ -159,7 +159,7 @@ public class Boosts : MonoBehaviour
 
 	public void SetGoldMiddlePos(Vector3 goldPos)
 	{
-        goalMiddleX = goldPos.x;
+        goldMiddleX = goldPos.x;
 	}
 
 	public void Play()
@@ -184,7 +184,7 @@ public class Boosts : MonoBehaviour
         {
             slowMoButton.SetActive(true);
             SlowMoButtonToggle(true);
-            slowMoButtonText.text = ("x" + (6 - slowMoUseCnt)).ToString();
+            slowMoButtonText.text = "x" + (6 - slowMoUseCnt);
         }
    }
     private void SlowMoButtonToggle(bool enabled)
@@ -256,26 +256,26 @@ public class Boosts : MonoBehaviour
 
 	public void StartSeek()
 	{
-		GameObject[] arr;
+		GameObject[] targets;
 
 		if(Global.actualGameMode.Equals("TimeAttack"))
 		{
-			arr = GameObject.FindGameObjectsWithTag("Target");
+			targets = GameObject.FindGameObjectsWithTag("Target");
 		}
 		else
 		{
-			arr = GameObject.FindGameObjectsWithTag("GoldField");
+			targets = GameObject.FindGameObjectsWithTag("GoldField");
 		}
 
-		float tmp = 0;
+		float targetsMiddleX = 0;
 
-		if(arr.Length > 0)
-			tmp += arr[0].transform.position.x;
+		if(targets.Length > 0)
+			targetsMiddleX += targets[0].transform.position.x;
 
-		if(arr.Length > 1)
-			tmp += arr[1].transform.position.x;
+		if(targets.Length > 1)
+			targetsMiddleX += targets[1].transform.position.x;
 		
-		tmp /= arr.Length;
+		targetsMiddleX /= targets.Length;
 
 		SwipeController.spinFactor = 0.005f;
 
@@ -301,7 +301,7 @@ public class Boosts : MonoBehaviour
 		{
 			if (Ball.isFired)
 			{
-				if (ball.transform.position.x <= goalMiddleX)
+				if (ball.transform.position.x <= goldMiddleX)
 				{
 					ballRight = false;
 				}
