@@ -9,7 +9,7 @@ public class BallTrack : MonoBehaviour {
 	public LayerMask lmField;
 	public static float rayX;
 
-	private int layerMask, layerMask2;
+	private int layerMask, fieldLayerMask;
 	
 
 	Transform tr;
@@ -21,7 +21,7 @@ public class BallTrack : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		layerMask = lm.value;
-		layerMask2 = lmField.value;
+		fieldLayerMask = lmField.value;
 		tr = transform;
 		go = gameObject;
 		ball = go.GetComponent<Ball>();
@@ -35,7 +35,7 @@ public class BallTrack : MonoBehaviour {
 
 		lastPos = transform.position;
 
-		if(tr.position.z > 58.99449f && !fieldFounded && Physics.Raycast(transform.position, -gameObject.rigidbody.velocity, out hit, 10, layerMask2))
+		if(tr.position.z > 58.99449f && !fieldFounded && Physics.Raycast(transform.position, -gameObject.rigidbody.velocity, out hit, 10, fieldLayerMask))
 		{
 			fieldFounded = true;
 			Invoke("FiledFounded", 1.3f);
