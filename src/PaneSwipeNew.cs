@@ -11,7 +11,7 @@ public class PaneSwipeNew : MonoBehaviour
 	public GameObject shine;
 
 	private float setAtNearestSpeed = 0.05f;
-	private float seAtNearestPrecision = 0.05f;
+	private float setAtNearestPrecision = 0.05f;
 	private float zCoordParam = 0.4f;
 		
 	private float actualPosition;
@@ -147,13 +147,13 @@ public class PaneSwipeNew : MonoBehaviour
 	{
 		float newZcoord = 0.0f;
 		
-		if(actualPosition - setPosition > seAtNearestPrecision)
+		if(actualPosition - setPosition > setAtNearestPrecision)
 		{
 			actualPosition = actualPosition - setAtNearestSpeed;
 			yield return new WaitForSeconds(0.00001f);
 			StartCoroutine("SetAtNearest", setPosition);
 		}
-		else if(actualPosition - setPosition < -seAtNearestPrecision)
+		else if(actualPosition - setPosition < -setAtNearestPrecision)
 		{
 			actualPosition = actualPosition + setAtNearestSpeed;
 			yield return new WaitForSeconds(0.00001f);
