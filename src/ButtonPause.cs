@@ -36,8 +36,8 @@ public class ButtonPause : MonoBehaviour
 	void Update()
 	{
 
-	    Ray MouseRay = UICamera.camera.ScreenPointToRay (Input.mousePosition);
-		if (Physics.Raycast (MouseRay, out hit, 100, layerMask) ){
+	    Ray mouseRay = UICamera.camera.ScreenPointToRay (Input.mousePosition);
+		if (Physics.Raycast (mouseRay, out hit, 100, layerMask) ){
 			onButton = true;
 			timeOnUI = Time.time;
 			canSwipe = false;
