@@ -438,7 +438,7 @@ public class PointFieldsController : MonoBehaviour
             Statistics.SaveStats();
             
             GameObject scoreObj = GameObject.FindGameObjectWithTag("Score");
-            TextMesh scoreText3 = scoreObj.GetComponent<TextMesh>();
+            TextMesh scoreLabel = scoreObj.GetComponent<TextMesh>();
             TextMesh comboText = Initializator.instantiate.combo;
 
             if (meshName.Contains("Red"))
@@ -446,7 +446,7 @@ public class PointFieldsController : MonoBehaviour
                 Statistics.arcadeNumberOfInnerBands += 1;
                 Statistics.SaveStats();
                 Global.score += 2000;
-                scoreText3.text = Global.score.ToString();
+                scoreLabel.text = Global.score.ToString();
                 scoreText = "+2000";
                 Global.multiplier = 1;
                 streak = 0;
@@ -457,7 +457,7 @@ public class PointFieldsController : MonoBehaviour
                 Statistics.arcadeNumberOfCenterBands += 1;
                 Statistics.SaveStats();
                 Global.score += 3500;
-                scoreText3.text = Global.score.ToString();
+                scoreLabel.text = Global.score.ToString();
                 scoreText = "+3500";
                 Global.multiplier = 1;
                 streak = 0;
@@ -468,7 +468,7 @@ public class PointFieldsController : MonoBehaviour
                 Statistics.arcadeNumberOfOuterBands += 1;
                 Statistics.SaveStats();
                 Global.score += 4000;
-                scoreText3.text = Global.score.ToString();
+                scoreLabel.text = Global.score.ToString();
                 scoreText = "+4000";
                 Global.multiplier = 1;
                 streak = 0;
@@ -484,7 +484,7 @@ public class PointFieldsController : MonoBehaviour
                 }
                 Statistics.SaveStats();
                 Global.score += 5500 * Global.multiplier;
-                scoreText3.text = Global.score.ToString();
+                scoreLabel.text = Global.score.ToString();
                 scoreText = "+" + 5500 * Global.multiplier;
                 Global.multiplier++;
 
@@ -519,7 +519,7 @@ public class PointFieldsController : MonoBehaviour
             Statistics.SaveStats();
             
             GameObject scoreObj = GameObject.FindGameObjectWithTag("Score");
-            TextMesh scoreText3 = scoreObj.GetComponent<TextMesh>();
+            TextMesh scoreLabel = scoreObj.GetComponent<TextMesh>();
             GameObject comboTextObj = GameObject.FindGameObjectWithTag("Combo");
             TextMesh comboText = comboTextObj.GetComponent<TextMesh>();
 
@@ -536,7 +536,7 @@ public class PointFieldsController : MonoBehaviour
                     }
 
                     Global.score += 2000 * Global.multiplier;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+" + 2000 * Global.multiplier;
 
                     Global.multiplier++;
@@ -556,7 +556,7 @@ public class PointFieldsController : MonoBehaviour
                 else
                 {
                     Global.score += 2000;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+2000";
                     Global.multiplier = 1;
                     streak = 0;
@@ -576,7 +576,7 @@ public class PointFieldsController : MonoBehaviour
                     }
 
                     Global.score += 3500 * Global.multiplier;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+" + 3500 * Global.multiplier;
 
                     Global.multiplier++;
@@ -595,7 +595,7 @@ public class PointFieldsController : MonoBehaviour
                 else
                 {
                     Global.score += 3500;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+3500";
                     Global.multiplier = 1;
                     streak = 0;
@@ -615,7 +615,7 @@ public class PointFieldsController : MonoBehaviour
                     }
 
                     Global.score += 4000 * Global.multiplier;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+" + 4000 * Global.multiplier;
 
                     Global.multiplier++;
@@ -635,7 +635,7 @@ public class PointFieldsController : MonoBehaviour
                 else
                 {
                     Global.score += 4000;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+4000";
                     Global.multiplier = 1;
                     streak = 0;
@@ -655,7 +655,7 @@ public class PointFieldsController : MonoBehaviour
                     }
 
                     Global.score += 5500 * Global.multiplier;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+" + 5500 * Global.multiplier;
 
                     Global.multiplier++;
@@ -675,7 +675,7 @@ public class PointFieldsController : MonoBehaviour
                 else
                 {
                     Global.score += 5500;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+5500";
                     Global.multiplier = 1;
                     streak = 0;
