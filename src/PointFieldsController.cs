@@ -99,7 +99,7 @@ public class PointFieldsController : MonoBehaviour
 
     public void GenerateFields(bool isEasy)
     {
-        actualFieldsNo = 5;
+        actualFieldsNo = fieldsNo;
         easyRound = isEasy;
 
         for (int i = 0; i < fieldsNo; i++)
@@ -144,11 +144,7 @@ public class PointFieldsController : MonoBehaviour
             
             if (i == goldIndex)
             {
-                Vector3 goldPos = new Vector3(
-                                                meshObj.transform.localPosition.x,
-                                                meshObj.transform.localPosition.y,
-                                                meshObj.transform.localPosition.z);
-                Global.goldPos = goldPos;
+                Global.goldPos = meshObj.transform.localPosition;
             }
 
             if(i == goldIndex && isEasy)
@@ -700,10 +696,10 @@ public class PointFieldsController : MonoBehaviour
             {
                 if (!goldOnce)
                 {
-                    Vector3 localPos = new Vector3(scoreToAddUI.gameObject.transform.localPosition.x, scoreToAddUI.gameObject.transform.localPosition.y, scoreToAddUI.gameObject.transform.localPosition.z);
+                    Vector3 localPos = scoreToAddUI.gameObject.transform.localPosition;
 
                     iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", new Vector3(localPos.x + 2.0f, localPos.y, localPos.z), "islocal", true, "time", 0.5f));
-                    iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", new Vector3(localPos.x, localPos.y, localPos.z), "islocal", true, "time", 0.5f, "delay", 1.5f));
+                    iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", localPos, "islocal", true, "time", 0.5f, "delay", 1.5f));
                     iTween.FadeTo(scoreToAddUI.gameObject, iTween.Hash("alpha", 1f, "time", 0.5f));
                     iTween.FadeTo(scoreToAddUI.gameObject, iTween.Hash("alpha", 0f, "time", 0.5f, "delay", 1.5f));
                     scoreToAddUI.text = scoreText;
@@ -711,21 +707,21 @@ public class PointFieldsController : MonoBehaviour
                     goldOnce = true;
                 }
                 StartCoroutine(LightObject(generatedPointFieldsMeshes[i].gameObject));
-                objectToOff = generatedPointFieldsMeshes[i].transform.gameObject;
+                objectToOff = generatedPointFieldsMeshes[i].gameObject;
                 Invoke("TurnObjectOff", 1f);
             }
             else if (generatedPointFieldsMeshes[i].gameObject.name.Equals(meshName))
             {
-                Vector3 localPos = new Vector3(scoreToAddUI.gameObject.transform.localPosition.x, scoreToAddUI.gameObject.transform.localPosition.y, scoreToAddUI.gameObject.transform.localPosition.z);
+                Vector3 localPos = scoreToAddUI.gameObject.transform.localPosition;
                 
                 iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", new Vector3(localPos.x + 2.0f, localPos.y, localPos.z), "islocal", true, "time", 0.5f));
-                iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", new Vector3(localPos.x, localPos.y, localPos.z), "islocal", true, "time", 0.5f, "delay", 1.5f));
+                iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", localPos, "islocal", true, "time", 0.5f, "delay", 1.5f));
                 iTween.FadeTo(scoreToAddUI.gameObject, iTween.Hash("alpha", 1f, "time", 0.5f));
                 iTween.FadeTo(scoreToAddUI.gameObject, iTween.Hash("alpha", 0f, "time", 0.5f, "delay", 1.5f));
                 scoreToAddUI.text = scoreText;
 
                 StartCoroutine(LightObject(generatedPointFieldsMeshes[i].gameObject));
-                objectToOff = generatedPointFieldsMeshes[i].transform.gameObject;
+                objectToOff = generatedPointFieldsMeshes[i].gameObject;
                 Invoke("TurnObjectOff", 1f);
             }
         }
