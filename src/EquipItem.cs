@@ -32,7 +32,6 @@ public class EquipItem : MonoBehaviour
 			return;
 		
 		locked = true;
-		float check = mat.GetFloat("_Blend");
 		
 		if(on)
 			StartCoroutine(BlendOptionTex(mat));
