@@ -75,8 +75,8 @@ public class PaneSwipe : MonoBehaviour
 
     public void OnTouchDrag()
     {
-        float _actualPosition = Camera.main.ScreenToViewportPoint(Input.mousePosition).x;
-        newPos = actualPosition + (_actualPosition - startPosition) * xSpeedVal;
+        float pointerX = Camera.main.ScreenToViewportPoint(Input.mousePosition).x;
+        newPos = actualPosition + (pointerX - startPosition) * xSpeedVal;
         float _z = 0f;
         for (int i = 0; i < panes.Length; i++) {
             panes[i].localPosition = new Vector3(xPosVal * (newPos + i), 0f, _z);
