@@ -355,9 +355,9 @@ public class PointFieldsController : MonoBehaviour
         block = false;
     }
 
-    public void NextTarget(int num)
+    public void NextTarget(int targetNo)
     {
-        switch (num)
+        switch (targetNo)
         {
             case 4:
                 if (GameObject.FindGameObjectWithTag("RedField"))
