@@ -144,7 +144,7 @@ public class SwipeNewMenu : MonoBehaviour {
 	private IEnumerator CheckDifference()
 	{
 		float pos1 = 0.0f,pos2 = 0.0f;
-		float dif = 0.0f,dif2 = 0.0f;
+		float dif = 0.0f,swipeDistance = 0.0f;
 		float moveLength = 0.0f;
 		float startSwipeX = 0.0f;
 		bool right;
@@ -161,10 +161,10 @@ public class SwipeNewMenu : MonoBehaviour {
 		}
 		
 		dif = pos2 - pos1;
-		dif2 = startSwipeX - pos1;
-		if(dif2 < 0.0f)
+		swipeDistance = startSwipeX - pos1;
+		if(swipeDistance < 0.0f)
 		{
-			dif2 = -dif2;
+			swipeDistance = -swipeDistance;
 		}
 		if(dif > 0.0f)
 		{
@@ -177,7 +177,7 @@ public class SwipeNewMenu : MonoBehaviour {
 		}
 		
 		timeDif = Time.time - timeDif;
-		if(timeDif < 1.0f && dif2 < 0.02f)
+		if(timeDif < 1.0f && swipeDistance < 0.02f)
 		{
 			if(canTouch)
 			{
