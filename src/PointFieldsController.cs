@@ -99,7 +99,7 @@ public class PointFieldsController : MonoBehaviour
 
     public void GenerateFields(bool isEasy)
     {
-        actualFieldsNo = 5;
+        actualFieldsNo = fieldsNo;
         easyRound = isEasy;
 
         for (int i = 0; i < fieldsNo; i++)
@@ -144,11 +144,7 @@ public class PointFieldsController : MonoBehaviour
             
             if (i == goldIndex)
             {
-                Vector3 goldPos = new Vector3(
-                                                meshObj.transform.localPosition.x,
-                                                meshObj.transform.localPosition.y,
-                                                meshObj.transform.localPosition.z);
-                Global.goldPos = goldPos;
+                Global.goldPos = meshObj.transform.localPosition;
             }
 
             if(i == goldIndex && isEasy)
@@ -359,9 +355,9 @@ public class PointFieldsController : MonoBehaviour
         block = false;
     }
 
-    public void NextTarget(int num)
+    public void NextTarget(int targetNo)
     {
-        switch (num)
+        switch (targetNo)
         {
             case 4:
                 if (GameObject.FindGameObjectWithTag("RedField"))
@@ -438,7 +434,7 @@ public class PointFieldsController : MonoBehaviour
             Statistics.SaveStats();
             
             GameObject scoreObj = GameObject.FindGameObjectWithTag("Score");
-            TextMesh scoreText3 = scoreObj.GetComponent<TextMesh>();
+            TextMesh scoreLabel = scoreObj.GetComponent<TextMesh>();
             TextMesh comboText = Initializator.instantiate.combo;
 
             if (meshName.Contains("Red"))
@@ -446,7 +442,7 @@ public class PointFieldsController : MonoBehaviour
                 Statistics.arcadeNumberOfInnerBands += 1;
                 Statistics.SaveStats();
                 Global.score += 2000;
-                scoreText3.text = Global.score.ToString();
+                scoreLabel.text = Global.score.ToString();
                 scoreText = "+2000";
                 Global.multiplier = 1;
                 streak = 0;
@@ -457,7 +453,7 @@ public class PointFieldsController : MonoBehaviour
                 Statistics.arcadeNumberOfCenterBands += 1;
                 Statistics.SaveStats();
                 Global.score += 3500;
-                scoreText3.text = Global.score.ToString();
+                scoreLabel.text = Global.score.ToString();
                 scoreText = "+3500";
                 Global.multiplier = 1;
                 streak = 0;
@@ -468,7 +464,7 @@ public class PointFieldsController : MonoBehaviour
                 Statistics.arcadeNumberOfOuterBands += 1;
                 Statistics.SaveStats();
                 Global.score += 4000;
-                scoreText3.text = Global.score.ToString();
+                scoreLabel.text = Global.score.ToString();
                 scoreText = "+4000";
                 Global.multiplier = 1;
                 streak = 0;
@@ -484,7 +480,7 @@ public class PointFieldsController : MonoBehaviour
                 }
                 Statistics.SaveStats();
                 Global.score += 5500 * Global.multiplier;
-                scoreText3.text = Global.score.ToString();
+                scoreLabel.text = Global.score.ToString();
                 scoreText = "+" + 5500 * Global.multiplier;
                 Global.multiplier++;
 
@@ -519,7 +515,7 @@ public class PointFieldsController : MonoBehaviour
             Statistics.SaveStats();
             
             GameObject scoreObj = GameObject.FindGameObjectWithTag("Score");
-            TextMesh scoreText3 = scoreObj.GetComponent<TextMesh>();
+            TextMesh scoreLabel = scoreObj.GetComponent<TextMesh>();
             GameObject comboTextObj = GameObject.FindGameObjectWithTag("Combo");
             TextMesh comboText = comboTextObj.GetComponent<TextMesh>();
 
@@ -536,7 +532,7 @@ public class PointFieldsController : MonoBehaviour
                     }
 
                     Global.score += 2000 * Global.multiplier;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+" + 2000 * Global.multiplier;
 
                     Global.multiplier++;
@@ -556,7 +552,7 @@ public class PointFieldsController : MonoBehaviour
                 else
                 {
                     Global.score += 2000;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+2000";
                     Global.multiplier = 1;
                     streak = 0;
@@ -576,7 +572,7 @@ public class PointFieldsController : MonoBehaviour
                     }
 
                     Global.score += 3500 * Global.multiplier;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+" + 3500 * Global.multiplier;
 
                     Global.multiplier++;
@@ -595,7 +591,7 @@ public class PointFieldsController : MonoBehaviour
                 else
                 {
                     Global.score += 3500;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+3500";
                     Global.multiplier = 1;
                     streak = 0;
@@ -615,7 +611,7 @@ public class PointFieldsController : MonoBehaviour
                     }
 
                     Global.score += 4000 * Global.multiplier;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+" + 4000 * Global.multiplier;
 
                     Global.multiplier++;
@@ -635,7 +631,7 @@ public class PointFieldsController : MonoBehaviour
                 else
                 {
                     Global.score += 4000;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+4000";
                     Global.multiplier = 1;
                     streak = 0;
@@ -655,7 +651,7 @@ public class PointFieldsController : MonoBehaviour
                     }
 
                     Global.score += 5500 * Global.multiplier;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+" + 5500 * Global.multiplier;
 
                     Global.multiplier++;
@@ -675,7 +671,7 @@ public class PointFieldsController : MonoBehaviour
                 else
                 {
                     Global.score += 5500;
-                    scoreText3.text = Global.score.ToString();
+                    scoreLabel.text = Global.score.ToString();
                     scoreText = "+5500";
                     Global.multiplier = 1;
                     streak = 0;
@@ -700,10 +696,10 @@ public class PointFieldsController : MonoBehaviour
             {
                 if (!goldOnce)
                 {
-                    Vector3 localPos = new Vector3(scoreToAddUI.gameObject.transform.localPosition.x, scoreToAddUI.gameObject.transform.localPosition.y, scoreToAddUI.gameObject.transform.localPosition.z);
+                    Vector3 localPos = scoreToAddUI.gameObject.transform.localPosition;
 
                     iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", new Vector3(localPos.x + 2.0f, localPos.y, localPos.z), "islocal", true, "time", 0.5f));
-                    iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", new Vector3(localPos.x, localPos.y, localPos.z), "islocal", true, "time", 0.5f, "delay", 1.5f));
+                    iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", localPos, "islocal", true, "time", 0.5f, "delay", 1.5f));
                     iTween.FadeTo(scoreToAddUI.gameObject, iTween.Hash("alpha", 1f, "time", 0.5f));
                     iTween.FadeTo(scoreToAddUI.gameObject, iTween.Hash("alpha", 0f, "time", 0.5f, "delay", 1.5f));
                     scoreToAddUI.text = scoreText;
@@ -711,21 +707,21 @@ public class PointFieldsController : MonoBehaviour
                     goldOnce = true;
                 }
                 StartCoroutine(LightObject(generatedPointFieldsMeshes[i].gameObject));
-                objectToOff = generatedPointFieldsMeshes[i].transform.gameObject;
+                objectToOff = generatedPointFieldsMeshes[i].gameObject;
                 Invoke("TurnObjectOff", 1f);
             }
             else if (generatedPointFieldsMeshes[i].gameObject.name.Equals(meshName))
             {
-                Vector3 localPos = new Vector3(scoreToAddUI.gameObject.transform.localPosition.x, scoreToAddUI.gameObject.transform.localPosition.y, scoreToAddUI.gameObject.transform.localPosition.z);
+                Vector3 localPos = scoreToAddUI.gameObject.transform.localPosition;
                 
                 iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", new Vector3(localPos.x + 2.0f, localPos.y, localPos.z), "islocal", true, "time", 0.5f));
-                iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", new Vector3(localPos.x, localPos.y, localPos.z), "islocal", true, "time", 0.5f, "delay", 1.5f));
+                iTween.MoveTo(scoreToAddUI.gameObject, iTween.Hash("position", localPos, "islocal", true, "time", 0.5f, "delay", 1.5f));
                 iTween.FadeTo(scoreToAddUI.gameObject, iTween.Hash("alpha", 1f, "time", 0.5f));
                 iTween.FadeTo(scoreToAddUI.gameObject, iTween.Hash("alpha", 0f, "time", 0.5f, "delay", 1.5f));
                 scoreToAddUI.text = scoreText;
 
                 StartCoroutine(LightObject(generatedPointFieldsMeshes[i].gameObject));
-                objectToOff = generatedPointFieldsMeshes[i].transform.gameObject;
+                objectToOff = generatedPointFieldsMeshes[i].gameObject;
                 Invoke("TurnObjectOff", 1f);
             }
         }
